@@ -1,0 +1,42 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+
+namespace MyelvoTor
+{
+    /// <summary>
+    /// Static-only helper. Its constructors are private, so it is never instantiated.
+    /// </summary>
+    public class CommentValidator
+    {
+        /// <summary>
+        /// Returns true when the comment contains one of \ % &lt; &gt; &amp; *, and shows a message
+        /// in that case. A null comment makes IsMatch throw.
+        /// </summary>
+        public static bool Validate(String comment)
+        {
+            bool isValidated = new Regex(@"[\\%<>&*]").IsMatch(comment);
+            if(isValidated)
+            {
+                MessageBox.Show("\\%<>'&*は入力することができません", "コメント登録", System.Windows.Forms.MessageBoxButtons.OK);
+
+            }
+
+            return isValidated;
+        }
+
+        private CommentValidator(CommentValidator other)
+        {
+        }
+
+        private CommentValidator()
+        {
+        }
+
+        private CommentValidator op_Assign(CommentValidator other)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,339 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Net;
+using System.Windows.Forms;
+using System.IO;
+using System.Collections;
+using System.Xml;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace MyelvoTor
+{
+	/// <summary>
+	///         3d place downloard, comment upload $B$N%/%i%9(B
+	/// @date 2007.11.13
+	/// </summary>
+	public partial class Downloader : Form
+	{
+		// ---------------------------------------------------------------------------
+		#region $B%a%s%P$NDj5A(B
+
+		private System.ComponentModel.Container components = null;
+
+		private string m_csUrl;
+		private string m_headerKey;
+		private string m_entryKey;
+		private ArrayList m_loadElementKeys;		//$B:F@8;~$KMQ$$$kMWAG(B
+		private string m_searchWord;
+
+		private e_ScriptType _scriptType;
+		private string			m_folderPath;		// $B:n$k%U%)%k%@$NKvHx(B
+		private int				m_loadLimit;		// $B%m!<%I$9$k%G!<%?$N8D?t(B
+		private e_OrderStatus	_listMode;
+
+		#endregion
+
+		// ------------------------------------------------------------------
+		#region $B%3%s%9%H%i%/%?(B
+		/// <summary> DL$BMQ(B
+		/// </summary>
+		public Downloader( e_ScriptType scriptType )
+		{
+			// Every field set below is read back only by SetupLoadXmlFormat and GetOfflineList, so
+			// the script type fixes the XML layout for this instance's whole lifetime.
+			InitializeComponent();
+
+			{
+				_scriptType = scriptType;
+				m_searchWord = "";
+				ArrayList array = new ArrayList();
+				m_loadElementKeys = array;
+				// Each case pairs a server script path, relative to a base address kept elsewhere,
+				// with the tag names expected in its reply. The default case leaves m_csUrl null.
+				switch( _scriptType ){
+				case e_ScriptType.UPLOAD_LIST:
+					m_csUrl = "cgi-bin/uplist.pl";
+					SetupLoadXmlFormat( "heder", "entry", array );
+					break;
+				case e_ScriptType.GET_LIST:
+					m_csUrl = "cgi-bin/getlist.pl";
+					SetupLoadXmlFormat( "heder", "entry", array );
+					break;
+				case e_ScriptType.GET_LIST_3D:
+					m_csUrl = "cgi-bin/getlist3dpl.pl";
+					SetupLoadXmlFormat( "heder", "entry", array );
+					break;
+				case e_ScriptType.GET_LIST_COMMENT:
+					m_csUrl = "cgi-bin/getcomment.pl";
+					SetupLoadXmlFormat( "heder", "comment", array );
+					break;
+				case e_ScriptType.UPLOAD_COMMENT:
+					m_csUrl = "cgi-bin/upcomment.pl";
+					SetupLoadXmlFormat( "heder", "respons", array );
+					break;
+				case e_ScriptType.UPLOAD_PHOTO:
+					m_csUrl = "cgi-bin/upcommentphoto.pl";
+					SetupLoadXmlFormat( "heder", "respons", array );
+					break;
+				case e_ScriptType.GET_FAV:
+					m_csUrl = "cgi-bin/getfavorite3dpl.pl";
+					SetupLoadXmlFormat( "heder", "favorite", array );
+					break;
+				case e_ScriptType.SET_FAV:
+					m_csUrl = "cgi-bin/setfavorite.pl";
+					// SET_FAV is the only layout with an empty header tag, because its reply
+					// carries just "msg" elements.
+					SetupLoadXmlFormat( "", "msg", array );
+					break;
+				case e_ScriptType.UPLOAD_DOC:
+					m_csUrl = "cgi-bin/updocument.pl";
+					SetupLoadXmlFormat( "heder", "documents", array );
+					break;
+				case e_ScriptType.UPLOAD_FACEBOOKID:
+					m_csUrl = "cgi-bin/upfacebookid.pl";
+					SetupLoadXmlFormat( "heder", "respons", array );
+					break;
+				case e_ScriptType.CREATE_HTML:
+					m_csUrl = "cgi-bin/createhtml.pl";
+					// The local array and m_loadElementKeys are the same list, so passing either
+					// here fills the same key set.
+					SetupLoadXmlFormat( "heder", "entry", m_loadElementKeys );
+					break;
+				case e_ScriptType.CHANGE_OPENID:
+					m_csUrl = "cgi-bin/changeopenid.pl";
+					SetupLoadXmlFormat( "heder", "entry", array );
+					break;
+				case e_ScriptType.OFFLINE:
+					// OFFLINE runs setup twice on the same list; any keys added are appended
+					// again, so the list may hold duplicates.
+					SetupLoadXmlFormat( "heder", "entry", array );
+					m_csUrl = "cgi-bin/createhtml.pl";
+					SetupLoadXmlFormat( "heder", "entry", m_loadElementKeys );
+					break;
+				default:
+					SetupLoadXmlFormat( "heder", "entry", array );
+					break;
+				}
+			}
+			_listMode = e_OrderStatus.NORMAL;
+			// 24 matches the non-history value that dListMode applies, so a new instance behaves
+			// as if NORMAL had been assigned through the property.
+			dLoadLimit = 24;
+		}
+
+		#endregion
+		// ------------------------------------------------------------------
+		#region $B%G%9%H%i%/%?!"%]%C%W%"%C%W!"%/%i%9@'8@(B
+
+		/// <summary>
+		/// disposed$B%"%/%;%9;~$K%G!<%?$,%/%j%"$5$l$J$$$h$&$K$7$F9(!9$/$l$J$$(B
+		/// @date 2008.10.13
+		/// </summary>
+		/// <param name="disposing"></param>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing ){
+				(m_loadElementKeys as IDisposable)?.Dispose();
+				if (components != null) {
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+		#endregion
+		// ------------------------------------------------------------------
+		#region Factory
+
+		public string dFolderPath
+		{
+			get{ return m_folderPath; }
+			set{ m_folderPath = value; }
+		}
+
+		/// <summary>
+		/// @date 2008.11.17
+		/// </summary>
+		public int dLoadLimit
+		{
+			get{ return m_loadLimit; }
+			set{ m_loadLimit = value; }
+		}
+		public e_OrderStatus dListMode
+		{
+			get{ return _listMode; }
+			// Changing the mode resets the load limit: 48 for HISTORY, 24 for every other mode.
+			// Any earlier dLoadLimit assignment is overwritten.
+			set{
+				_listMode = value;
+				if( value == e_OrderStatus.HISTORY ){
+					dLoadLimit = 48;
+				}
+				else{
+					dLoadLimit = 24;
+				}
+			}
+		}
+		#endregion
+		// ------------------------------------------------------------------
+		#region ----
+
+		/// <summary>
+		/// XML$B%U%!%$%k$+$i%G!<%?$r<h$j9$&$s$G<+J,$N(B ArrayLIst$B$K@Q$`(B
+		/// <param name="_dataList">$B!|!|!|(B</param>
+		/// <returns>true:$BA4$F$NI,MW$J%G!<%?$r<h$j9$`$3$H$,$G$-$?$+(B</returns>
+		/// </summary>
+		public bool GetOfflineList( ArrayList dataList, string localXmlPath, string searchWord )
+		{
+			// A missing file returns false before dataList is touched.
+			if( System.IO.File.Exists( localXmlPath ) == false ){ return false; }
+			FileStream fs = System.IO.File.OpenRead( localXmlPath );
+			XmlReader reader = XmlReader.Create( fs );
+			XmlDocument doc = new XmlDocument();
+			doc.Load( reader );
+
+			// An XML document with no child nodes is treated as unusable; the reader and stream
+			// are closed before returning.
+			if( doc.ChildNodes.Count == 0 ){		//XML$B$r%\%3$C$F$$$J$$;~(4BDj$6$l$k(B
+				reader.Close();
+				fs.Close();
+				return false;
+			}
+
+			{
+				string entryKey = m_entryKey;
+				// Returning here leaves the reader and file stream open.
+				if( entryKey == null ){ return false; }
+				// Every element named m_entryKey at any depth becomes one row, not just direct
+				// children of the header.
+				IEnumerator ienum = doc.GetElementsByTagName(m_entryKey).GetEnumerator();
+				try{
+					while (ienum.MoveNext()){
+						XmlNode node2 = (ienum.Current as XmlNode);
+						XmlNodeList entryNodeList = node2.ChildNodes;
+						Dictionary<string, string> dictionary = new Dictionary<string, string>();
+						IEnumerator enumerator2 = entryNodeList.GetEnumerator();
+						try{
+							while (enumerator2.MoveNext()){
+								XmlNode node = (XmlNode)enumerator2.Current;
+								// Only child elements whose names are in m_loadElementKeys are
+								// kept. A repeated child name within one entry makes
+								// Dictionary.Add throw, and that exception is not caught here.
+								if( m_loadElementKeys.Contains( node.Name ) == true ){
+									dictionary.Add( node.Name, node.InnerText );
+								}
+							}
+						} finally{
+							(enumerator2 as IDisposable)?.Dispose();
+						}
+						// Each row is added even when no keys matched, so an entry always yields a
+						// dictionary, possibly an empty one.
+						dataList.Add( dictionary );
+					}
+				} finally{
+					(ienum as IDisposable)?.Dispose();
+				}
+			}
+			reader.Close();
+			fs.Close();
+			// When reading offline, the load limit becomes the total row count in dataList,
+			// including any rows the caller had already placed there. For example, 0 rows before
+			// and 30 entries read gives 30.
+			dLoadLimit = dataList.Count;
+			return true;
+
+		}
+
+		/// <summary>
+		/// $B;XDj$7$?(BURL$B$+$i%U%!%$%k$r%@%&%s%m!<%I(B
+		/// 
+		/// </summary>
+		/// <param name="_URL">$B8=:_(BHTTP$B$N$_(B</param>
+		/// <param name="_SaveAs">$B%@%&%s%m!<%I$X$NAw6jL>(B</param>
+		/// <returns></returns>
+		public bool DownloadFile( string _URL, string _SaveAs )
+		{
+			try {
+				WebClient wc = new WebClient();
+				// WebClient.DownloadFile overwrites _SaveAs if it exists. On failure a partly
+				// written file may remain while false is returned.
+				wc.DownloadFile( _URL, _SaveAs );
+			}
+			catch( System.Exception ex ){
+				Debug.Print("DownloadFile :" + ex.ToString());
+				return false;
+			}
+			return true;
+		}
+
+		#endregion
+		// ------------------------------------------------------------------
+		#region ---- Windows $B%U%)!<%`%G%6%$%J(B ----
+
+		/// <summary>
+		/// $B%G%6%$%J%5%]!<%H$KI,MW$JJQ?t$G$9!#(B
+		/// $B%3!<%I%(%G%#%?$rMQ$$$FJQ99$7$J$$$G$/$@$5$$!#(B
+		/// </summary>
+		public void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// Downloader
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(590, 302);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.Name = "Downloader";
+			this.Text = "Downloader";
+			this.ResumeLayout(false);
+		}
+
+		#endregion
+		// ------------------------------------------------------------------
+		#region ----
+		/// <summary>
+		/// $B%U%)%k%@0J2<Cf?H$r:o=|(B
+		/// @date 2008.10.02
+		/// </summary>
+		/// <param name="dir"></param>
+		public static void DeleteDirectory( string dir )
+		{
+			// Read-only flags are cleared first because DirectoryInfo.Delete(true) fails on
+			// read-only files. Throws if dir does not exist.
+			DirectoryInfo di = new DirectoryInfo( dir );
+			// $BA4$F$NG[2<$N(BReadOny$B$r<h$j=|$/(B
+			RemoveReadonlyAttribute( di );
+			// $B%U%)%k%@$r:o=|(B
+			di.Delete( true );
+		}
+
+		/// <summary>
+		/// $BG[2<$N(BReadOny$B$N:o=|(B
+		/// @date 2008.10.02
+		/// </summary>
+		/// <param name="dirInfo"></param>
+		public static void RemoveReadonlyAttribute( DirectoryInfo dirInfo )
+		{
+			// $B$=$N%U%)%k%@!<$N:G=*99?7$NF|IU$HB0@-$NHf3S(B
+			if( ( dirInfo.Attributes & FileAttributes.ReadOnly ) == FileAttributes.ReadOnly ){
+				// $BB0@-$+$i(BReadOnly$B!&(BHidden$B!&(BSystem$B$r<h$j=|$/(B
+				dirInfo.Attributes = FileAttributes.Normal;
+			}
+
+			// $BG[2<$N%U%!%$%k$N(BReadOnly$B$r<h$j=|$/(B
+			foreach( FileInfo fi in dirInfo.GetFiles() ){
+				if( ( fi.Attributes & FileAttributes.ReadOnly ) == FileAttributes.ReadOnly ){
+					fi.Attributes = FileAttributes.Normal;
+				}
+			}
+
+			// $BG[2<$N%U%!%$%k$KBP$7$F]F7h$mJV$9(B
+			foreach( DirectoryInfo d in dirInfo.GetDirectories() ){
+				RemoveReadonlyAttribute( d );
+			}
+		}
+		#endregion
+	}
+}

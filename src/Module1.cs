@@ -1,0 +1,212 @@
+using MyelvoTor;
+using Microsoft.VisualBasic.CompilerServices;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Web;
+using System.Windows.Forms;
+
+internal partial class Module1
+{
+    internal static void UpdateAccessCodeList(string accessCode)
+    {
+        // An empty code is ignored and the list file is left untouched.
+        if (!(accessCode == ""))
+        {
+            List<string> list = new List<string>();
+            StreamWriter writer;
+            string text = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + "\\ELVOTOR\\codelist.txt";
+            // On first use the file is seeded with the default code so that it is never empty;
+            // StreamWriter throws if the ELVOTOR folder does not exist.
+            if (!System.IO.File.Exists(text))
+            {
+                StreamWriter writer2 = new StreamWriter(text, false);
+                writer2.WriteLine("DEFAULT_ACCESS_CODE");
+                writer2.Close();
+            }
+            StreamReader reader2 = new StreamReader(text);
+            if (reader2.Peek() >= 0)
+            {
+                do
+                {
+                    string item = reader2.ReadLine();
+                    if (!list.Contains(item))
+                    {
+                        list.Add(item);
+                    }
+                }
+                while (reader2.Peek() >= 0);
+            }
+            // The reader must be closed before the same file is reopened for overwriting.
+            reader2.Close();
+            if (!list.Contains(accessCode))
+            {
+                list.Add(accessCode);
+            }
+            // Rewrites the whole file: the old entries without duplicates, in file order, then the
+            // new code if it was absent.
+            writer = new StreamWriter(text, false);
+            IEnumerator enumerator = list.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                string str2 = Conversions.ToString(enumerator.Current);
+                writer.WriteLine(str2);
+            }
+            writer.Close();
+        }
+    }
+
+    internal static void ShowInvalidCommentCharsMessage()
+    {
+        MessageBox.Show("\\%<>'&*は入力することができません", "コメント登録", MessageBoxButtons.OK);
+    }
+
+    /// <summary>
+    /// Math.Atan(1.0) * 4.0 is pi, so the factor is about 57.2958; for example 1.5708 becomes 90.
+    /// </summary>
+    internal static float ToDegree(float angle) => 
+        (float) ((double) (float) (180.0 / (Math.Atan(1.0) * 4.0)) * (double) angle);
+
+    internal static int CompareByCommentUpdateTime(CommentInfoCrl item1, CommentInfoCrl item2)
+    {
+        int num;
+        // Newest first: a later _commentUpdateTime sorts before an earlier one, and equal times
+        // fall back to the larger _myId first, so the order is stable for the same data.
+        int num2 = item1._commentUpdateTime.CompareTo(item2._commentUpdateTime);
+        if (num2 > 0)
+        {
+            num = -1;
+        }
+        else
+        {
+            if (num2 == 0)
+            {
+                return -item1._myId.CompareTo(item2._myId);
+            }
+            num = 1;
+        }
+        return num;
+    }
+
+    internal static int CompareByUpdateTimeString(CommentInfoCrl item1, CommentInfoCrl item2)
+    {
+        int num;
+        // Compares as strings with culture-sensitive CompareTo, not as times, so the order is
+        // descending text order; ties again put the larger _myId first.
+        int num2 = item1._updatetimeStr.CompareTo(item2._updatetimeStr);
+        if (num2 > 0)
+        {
+            num = -1;
+        }
+        else
+        {
+            if (num2 == 0)
+            {
+                return -item1._myId.CompareTo(item2._myId);
+            }
+            num = 1;
+        }
+        return num;
+    }
+
+    internal static bool IsPostDataNull(PostData data) => 
+        data == null;
+
+    internal static void NormalizePostData(PostData post, string url)
+    {
+        if (post.title == null)
+        {
+            post.title = string.Empty;
+        }
+        if (post.user == null)
+        {
+            post.user = string.Empty;
+        }
+        if (post.updateTime == null)
+        {
+            post.updateTime = string.Empty;
+        }
+        if (post.comment == null)
+        {
+            post.comment = string.Empty;
+        }
+        // A post with only a photo still gets comment text.
+        if (post.comment.Equals(string.Empty))
+        {
+            post.comment = "写真のみのコメントです。";
+        }
+    }
+
+    internal static string CreateViewerLinkText(string accessCode, string fileId, PostData postData)
+    {
+        int area;
+        // A non-empty access code selects area 1, and an empty one selects area 0.
+        if (!accessCode.Equals(string.Empty))
+        {
+            area = 1;
+        }
+        else
+        {
+            area = 0;
+        }
+        AreaType.enum_t t = (AreaType.enum_t) area;
+        string link = URLSchemeGenerator.Generate(accessCode, fileId, postData.commentId, t, default(PlatformType.enum_t)) + "\n";
+        return ("【３Ｄで見るならこちらから】\n" + link) + "\n";
+    }
+
+    internal static string CreatePostText(PostData post, string url)
+    {
+        string str3 = string.Empty;
+        // A null post yields an empty string; any other post has its null fields filled in place
+        // first.
+        if (post == null)
+        {
+            return str3;
+        }
+        NormalizePostData(post, url);
+        string str2 = " ";
+        string str = "\n";
+        return str + post.comment + str + url + str + str2 + "(" + post.user + str2 + post.dataName + "へのコメント " + post.updateTime + ")\n";
+    }
+
+    internal static string CreateServiceDescription(bool isFacebook)
+    {
+        bool flag = true;
+        string str = "※「3Dプレイス」は建築3Dデータをスマホ／タブレットで表示するサービスです。";
+        if (isFacebook == flag)
+        {
+            str = str + "\n\n#エグザンプル社 #マイホームデザイナー #3Dプレイス\n";
+        }
+        return str;
+    }
+
+    internal static string CreateCommentKey(string fileId, string commentId) => 
+        (fileId + commentId);
+
+    internal static string CreateViewerUrlScheme(string accessCode, string fileId, string commentId, AreaType.enum_t area)
+    {
+        string str = string.Empty;
+        // The form of the link follows the vi and vk states; the area argument does not select it.
+        if (vi == e_FavStatus.Both)
+        {
+            if (vk == default(e_MainStatus))
+            {
+                str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
+            }
+            else if (vk == e_MainStatus.Member)
+            {
+                str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
+            }
+        }
+        else if ((vi == default(e_FavStatus)) || (vi == e_FavStatus.Favorite))
+        {
+            str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
+        }
+        else if (vi == e_FavStatus.Shared)
+        {
+            str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
+        }
+        return HttpUtility.UrlEncode(str);
+    }
+}
