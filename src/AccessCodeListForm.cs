@@ -500,6 +500,31 @@ namespace MyelvoTor
         #endregion
         #region メソッド
 
+        /// <summary>
+        /// The checked code becomes the target, the others are unchecked (each button sits in a
+        /// panel of its own), and a shown dialog closes with the choice.
+        /// </summary>
+        private void radioButton_CheckedChanged(object sender, EventArgs e)
+        {
+            RadioButton button = (RadioButton)sender;
+            if (!button.Checked)
+            {
+                return;
+            }
+            _targetAccessCode = button;
+            foreach (RadioButton other in _radioBtnList)
+            {
+                if (other != button)
+                {
+                    other.Checked = false;
+                }
+            }
+            if (Visible)
+            {
+                Hide();
+            }
+        }
+
         private void PopBackBtn_Click(object sender, EventArgs e)
         {
             // The form is hidden, not closed, so the caller reads m_Back_end and can show it again

@@ -10,6 +10,7 @@ using MyelvoTor;
 
 partial class CAttachedInfo : System.IDisposable
 {
+        private bool GetTmpFileInfo(string id) { throw new NotImplementedException("part C"); }
     private string _id;
     private string _memo;
     private string _referenceUrlStr;

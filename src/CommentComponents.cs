@@ -13,6 +13,7 @@ namespace MyelvoTor
     #region CommentComponents
     public partial class CommentComponents : UserControl
     {
+        private void PictureBox_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
         public Label EditorName;
         public TextBox CommentTextBox;
         public Button DoEditBtn;

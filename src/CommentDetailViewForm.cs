@@ -11,6 +11,11 @@ namespace MyelvoTor
 {
     public partial class CommentDetailViewForm : Form
     {
+        private void DoEditTopBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
+        private void DoEditChildBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
+        private void MoreReadBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
+        private bool IsMyOpenId(string openId) { throw new NotImplementedException("part D"); }
+        public void EnableEditButtons(bool enable) { throw new NotImplementedException("part D"); }
         private TableLayoutPanel tableLayoutPanel2;
         private PictureBox CommentIcon;
         private Label CustomWindowTitle;
@@ -186,7 +191,7 @@ namespace MyelvoTor
                         }
                     }
                 }
-                Bitmap image = new Bitmap(Application.StartupPath + "\\res\\win_comment_open_2.png");
+                Bitmap image = new Bitmap(Application.StartupPath + "/res/win_comment_open_2.png");
                 this.MoreReadBtn.Image = image;
                 this.MoreReadBtn.Enabled = false;
                 this.Resize();
@@ -651,14 +656,14 @@ namespace MyelvoTor
             }
             if (this.m_ChildCrl.Count == 0)
             {
-                Bitmap image = new Bitmap(Application.StartupPath + "\\res\\win_comment_open_0.png");
+                Bitmap image = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
                 this.MoreReadBtn.Image = image;
                 this.MoreReadBtn.Enabled = true;
                 return;
             }
             this.NewCountStr.Text = "コメント(" + this.m_ChildCrl.Count + "件)";
             this.NewCountStr.Visible = true;
-            Bitmap image2 = new Bitmap(Application.StartupPath + "\\res\\win_comment_open_0.png");
+            Bitmap image2 = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
             this.MoreReadBtn.Image = image2;
             this.MoreReadBtn.Enabled = true;
             Application.DoEvents();
@@ -780,7 +785,7 @@ namespace MyelvoTor
                 this._status = e_CommentListStatus.SIMPLE;
                 this.AddCommonComponents(this._margin, this.m_TopComment, true);
                 this.EnableEditButtons(false);
-                Bitmap image = new Bitmap(Application.StartupPath + "\\res\\win_comment_open_0.png");
+                Bitmap image = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
                 this.MoreReadBtn.Image = image;
                 this.MoreReadBtn.Enabled = true;
                 this.Resize();

@@ -17,6 +17,8 @@ namespace MyelvoTor
 	/// </summary>
 	public partial class Downloader : Form
 	{
+        public bool DeleteComment(string id) { throw new NotImplementedException("part D"); }
+        public bool GetFavoriteList(ArrayList list, string word) { throw new NotImplementedException("part E"); }
 		// ---------------------------------------------------------------------------
 		#region $B%a%s%P$NDj5A(B
 
@@ -32,6 +34,15 @@ namespace MyelvoTor
 		private string			m_folderPath;		// $B:n$k%U%)%k%@$NKvHx(B
 		private int				m_loadLimit;		// $B%m!<%I$9$k%G!<%?$N8D?t(B
 		private e_OrderStatus	_listMode;
+		private string			m_accessCode = "";
+
+		// The child elements that each reply layout's readers use, by its entry tag.
+		private static readonly string[] EntryKeys = { "id", "name", "nick", "url", "referenceURL", "thumb", "date", "comment",
+			"size", "comment_flag", "access_code", "free_flag", "madori" };
+		private static readonly string[] CommentKeys = { "id", "parent_id", "open_id", "title", "name", "comment", "date",
+			"viewpos", "photo", "read" };
+		private static readonly string[] DocumentKeys = { "name", "url" };
+		private static readonly string[] ResponseKeys = { "id", "result" };
 
 		#endregion
 
@@ -117,6 +128,7 @@ namespace MyelvoTor
 					break;
 				}
 			}
+			m_folderPath = Path.GetTempPath() + "ELVOTOR\\";
 			_listMode = e_OrderStatus.NORMAL;
 			// 24 matches the non-history value that dListMode applies, so a new instance behaves
 			// as if NORMAL had been assigned through the property.
@@ -145,6 +157,13 @@ namespace MyelvoTor
 		#endregion
 		// ------------------------------------------------------------------
 		#region Factory
+
+		/// <summary>The access code that the closed-area list sends.</summary>
+		public string dAccessCode
+		{
+			get{ return m_accessCode; }
+			set{ m_accessCode = value; }
+		}
 
 		public string dFolderPath
 		{
@@ -265,6 +284,117 @@ namespace MyelvoTor
 				return false;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Sets the reply's header and entry tag names, and adds to keys the child names that the
+		/// readers of that layout use.
+		/// </summary>
+		public void SetupLoadXmlFormat( string headerKey, string entryKey, ArrayList keys )
+		{
+			m_headerKey = headerKey;
+			m_entryKey = entryKey;
+			switch( entryKey ){
+			case "entry":
+			case "favorite":
+				keys.AddRange( EntryKeys );
+				break;
+			case "comment":
+				keys.AddRange( CommentKeys );
+				break;
+			case "documents":
+				keys.AddRange( DocumentKeys );
+				break;
+			default:
+				keys.AddRange( ResponseKeys );
+				break;
+			}
+		}
+
+		/// <summary>
+		/// Reads the first page of the open-area list in the given order and with the search word:
+		/// time gets the server's time string, count the number of all matching items.
+		/// </summary>
+		public bool GetFirstFeedsList( ArrayList list, e_OrderStatus order, string word, ref string time, ref string count )
+		{
+			_listMode = order;
+			m_searchWord = word ?? "";
+			string ave = null;
+			time = "";
+			return ReadFeeds( list, 0, ref time, ref count, ref ave );
+		}
+
+		/// <summary>
+		/// Reads the first page of the closed area of dAccessCode with the search word; ave gets the
+		/// header's ave value.
+		/// </summary>
+		public bool GetFirstFeedsList3D( ArrayList list, string word, ref string time, ref string count, ref string ave )
+		{
+			m_searchWord = word ?? "";
+			time = "";
+			return ReadFeeds( list, 0, ref time, ref count, ref ave );
+		}
+
+		/// <summary>Reads page (0 is the first) of the list that the last GetFirstFeedsList read.</summary>
+		public bool GetNextFeedsList( ArrayList list, int page, string time )
+		{
+			string count = null, ave = null;
+			return ReadFeeds( list, page, ref time, ref count, ref ave );
+		}
+
+		/// <summary>true, with the area's folder name, for an access code the server knows.</summary>
+		public bool GetHeaderList3D( string code, ref string folderName )
+		{
+			m_accessCode = code;
+			XmlDocument doc = Request( "code=" + Uri.EscapeDataString( code ) + "&page=0&limit=0" );
+			XmlNode name = doc?.SelectSingleNode( "//" + m_headerKey + "/name" );
+			if( name == null ){ return false; }
+			folderName = name.InnerText;
+			return true;
+		}
+
+		private bool ReadFeeds( ArrayList list, int page, ref string time, ref string count, ref string ave )
+		{
+			string order = _listMode == e_OrderStatus.ORDER_STATUS_FAV ? "popular" : "new";
+			XmlDocument doc = Request( "order=" + order + "&code=" + Uri.EscapeDataString( m_accessCode ?? "" )
+				+ "&word=" + Uri.EscapeDataString( m_searchWord ) + "&page=" + page + "&limit=" + m_loadLimit
+				+ "&time=" + Uri.EscapeDataString( time ?? "" ) );
+			if( doc == null ){ return false; }
+			time = doc.SelectSingleNode( "//" + m_headerKey + "/time" )?.InnerText ?? time;
+			count = doc.SelectSingleNode( "//" + m_headerKey + "/count" )?.InnerText ?? count;
+			ave = doc.SelectSingleNode( "//" + m_headerKey + "/ave" )?.InnerText ?? ave;
+			ReadEntries( doc, list );
+			return true;
+		}
+
+		/// <summary>Adds one dictionary of the known child elements for each entry element.</summary>
+		private void ReadEntries( XmlDocument doc, ArrayList list )
+		{
+			foreach( XmlNode entry in doc.GetElementsByTagName( m_entryKey ) ){
+				Dictionary<string, string> row = new Dictionary<string, string>();
+				foreach( XmlNode node in entry.ChildNodes ){
+					if( m_loadElementKeys.Contains( node.Name ) ){ row[node.Name] = node.InnerText; }
+				}
+				list.Add( row );
+			}
+		}
+
+		/// <summary>GETs this script with the query from the server of the settings; null when it fails.</summary>
+		private XmlDocument Request( string query )
+		{
+			try {
+				using( WebClient wc = new WebClient() ){
+					wc.Proxy = null;
+					wc.Encoding = System.Text.Encoding.UTF8;
+					XmlDocument doc = new XmlDocument();
+					doc.LoadXml( wc.DownloadString( Properties.Settings.Default.ServerUrl + m_csUrl + "?" + query ) );
+					return doc;
+				}
+			}
+			catch( Exception ex ){
+				Debug.Print( "Request :" + ex.Message );
+				return null;
+			}
 		}
 
 		#endregion

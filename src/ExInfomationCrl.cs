@@ -13,6 +13,8 @@ namespace MyelvoTor
 {
     public partial class ExInfomationCrl : System.Windows.Forms.Form
     {
+        private void TmpFileLoaderDoWork() { throw new NotImplementedException("part C"); }
+        private void _downloadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e) { throw new NotImplementedException("part C"); }
         public ExInfomationCrl(bool havTmpfile)
         {
             InitializeComponent();
@@ -394,7 +396,7 @@ namespace MyelvoTor
 
             // A new Bitmap is loaded from the res folder on every call and the previous image is
             // not disposed; a missing file throws here before any size changes.
-            Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_fuzokubar_open_2.png");
+            Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_fuzokubar_open_2.png");
 				
             // Shrinking the top panel to 8 lets the form reach _minHeight (30) while the 22-high
             // tab panel stays visible at the bottom.
@@ -429,7 +431,7 @@ namespace MyelvoTor
               Module1.vj = e_3DStatus.LimitedCameraOperationMode;
               HideLabel.Enabled = true;
               HideLabel.Visible = true;
-              Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_fuzokubar_open_0.png");
+              Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_fuzokubar_open_0.png");
               MoreReadLabel.Image = bmp;
               MoreReadLabel.Cursor = Cursors.Hand;
               MoreReadLabel.Enabled = true;
@@ -444,7 +446,7 @@ namespace MyelvoTor
 
         public void SetReadMore_EnableImage()
         {
-             Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_fuzokubar_open_0.png");
+             Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_fuzokubar_open_0.png");
              MoreReadLabel.Image = bmp;
              MoreReadLabel.Cursor = Cursors.Hand;
              MoreReadLabel.Enabled = true;
@@ -452,7 +454,7 @@ namespace MyelvoTor
         }
         public void SetReadMore_DisableImage()
         {
-             Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_fuzokubar_open_2.png");
+             Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_fuzokubar_open_2.png");
              MoreReadLabel.Image = bmp;
              MoreReadLabel.Cursor = Cursors.Default;
         }

@@ -14,6 +14,7 @@ using FacebookUtil;
 
 namespace MyelvoTor{
 	public partial class FacebookForm : System.Windows.Forms.Form{
+        private void FacebookForm_Load(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
 		
 		#region Designer Fields
 		

@@ -296,13 +296,13 @@ namespace MyelvoTor
 
 		private void button1_MouseEnter(object sender, EventArgs e)
 		{
-			this.button1.Image = new Bitmap(Application.StartupPath + "\\res\\win_search_cancel_4.png");
+			this.button1.Image = new Bitmap(Application.StartupPath + "/res/win_search_cancel_4.png");
 			this.Update();
 		}
 
 		private void button1_MouseLeave(object sender, EventArgs e)
 		{
-			this.button1.Image = new Bitmap(Application.StartupPath + "\\res\\win_search_cancel_0.png");
+			this.button1.Image = new Bitmap(Application.StartupPath + "/res/win_search_cancel_0.png");
 			this.Update();
 		}
 

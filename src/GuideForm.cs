@@ -423,6 +423,9 @@ namespace MyelvoTor {
         /// 現在のガイド画像を設定する
         /// </summary>
         public static int CurrentGuideNumber {
+            get {
+                return _currentGuideNumber;
+            }
             // Setting this stores both the current index and the index that closing goes back to.
             set {
                 _currentGuideNumber = value;

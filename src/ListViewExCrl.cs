@@ -16,6 +16,9 @@ namespace MyelvoTor
 {
     public partial class ListViewExCrl : UserControl
     {
+        public bool CopyDataToDataBox() { throw new NotImplementedException("part E"); }
+        public int DeleteLocalListItems(e_MainStatus status) { throw new NotImplementedException("part E"); }
+        public void SetCommentIcon(e_MainStatus status) { throw new NotImplementedException("part E"); }
         //! 内部使用.margin間隔
         private int _margin;
         //! 内部使用.列数(MaxColumnWidth)で余る
@@ -94,6 +97,113 @@ namespace MyelvoTor
         public int GetTotalCount()
         {
             return (this._total);
+        }
+
+        public ListViewExCrl(Label targetLabel)
+        {
+            InitializeComponent();
+            this.Scroll += new ScrollEventHandler(Scroll_ScrollMax);
+            this._targetLabel = targetLabel;
+            this._pageIndexManager = new ArrayList();
+            this._margin = 8;
+            this._searchWord = "";
+            this._accessCodeStr = "";
+        }
+
+        /// <summary>
+        /// Shows the first page of the area's list, in place of what was shown, and starts its
+        /// thumbnails on FirstUpdateBgw.
+        /// </summary>
+        public void InitLoadList(e_MainStatus status)
+        {
+            foreach (PictureExCrl crl in this.m_TmpList.Values)
+            {
+                this.Controls.Remove(crl);
+                crl.Dispose();
+            }
+            this.m_TmpList.Clear();
+            this.AutoScrollPosition = new Point(0, 0);
+            this._pageIndexManager.Clear();
+            this._pageIndexManager.Add(0);
+            this.m_ScroolMax = false;
+
+            ArrayList list = CreateXmlList(status);
+            SetupTmpDirectory();
+            // The last page index; page 0 is the one read here.
+            this._pageLimit = this._downloader.dLoadLimit > 0 ? (this._allCount - 1) / this._downloader.dLoadLimit : 0;
+            AddListItems(list, this.FirstUpdateBgw);
+        }
+
+        /// <summary>
+        /// Adds page (0 is the first) of the current list below the items shown, with its thumbnails
+        /// on FirstUpdateBgw or MultiUpdateBgw; false when that worker is busy or nothing was read.
+        /// </summary>
+        public bool UpdateAddNextPage(int page, bool useFirstWorker)
+        {
+            BackgroundWorker worker = useFirstWorker ? this.FirstUpdateBgw : this.MultiUpdateBgw;
+            ArrayList list = new ArrayList();
+            if (this._downloader == null || worker.IsBusy ||
+                !this._downloader.GetNextFeedsList(list, page, this._timeStr) || list.Count == 0)
+            {
+                return false;
+            }
+            AddListItems(list, worker);
+            return true;
+        }
+
+        /// <summary>One PictureExCrl a row, placed in columns below the last one, keyed by its id.</summary>
+        private void AddListItems(ArrayList list, BackgroundWorker worker)
+        {
+            this._maxColumn = Math.Max(1, (this.ClientSize.Width - this._margin) / (180 + this._margin));
+            var thumbs = new Dictionary<string, string>();
+            foreach (Dictionary<string, string> row in list)
+            {
+                int index = this.m_TmpList.Count;
+                var crl = new PictureExCrl(row, index + 1);
+                if (this.m_TmpList.ContainsKey(crl.dIdStr))
+                {
+                    crl.Dispose();
+                    continue;
+                }
+                crl.Location = new Point(this._margin + index % this._maxColumn * (crl.Width + this._margin),
+                    this._margin + index / this._maxColumn * (crl.Height + this._margin) + this.AutoScrollPosition.Y);
+                crl.SelectCheckBox.Visible = this._isEditMode;
+                crl.SelectCheckBox.CheckedChanged += new EventHandler(PictureExCrl_CheckedChanged);
+                this.m_TmpList.Add(crl.dIdStr, crl);
+                this.Controls.Add(crl);
+                if (crl.dThumbnailURL != "")
+                {
+                    thumbs[crl.dIdStr] = crl.dThumbnailURL;
+                }
+            }
+            this._maxRow = (this.m_TmpList.Count + this._maxColumn - 1) / this._maxColumn;
+            SetTotalCount(this.m_TmpList.Count);
+            if (!worker.IsBusy)
+            {
+                worker.RunWorkerAsync(thumbs);
+            }
+        }
+
+        /// <summary>
+        /// Runs on the download's thread: the thumbnail saved for the id in the pair is shown on the
+        /// UI thread.
+        /// </summary>
+        private void _thumbDownloadCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            var kv = (KeyValuePair<string, string>)e.UserState;
+            var path = this._downloader.dFolderPath + "Thumb\\" + System.IO.Path.GetFileName(kv.Value);
+            if (e.Error != null || this.IsDisposed || !this.IsHandleCreated)
+            {
+                return;
+            }
+            this.BeginInvoke((MethodInvoker)delegate
+            {
+                PictureExCrl crl;
+                if (this.m_TmpList.TryGetValue(kv.Key, out crl))
+                {
+                    crl.SetThumbnail(path);
+                }
+            });
         }
 
         public PictureExCrl GetPictureExCrl(string id)
@@ -207,6 +317,7 @@ namespace MyelvoTor
 
                 case e_MainStatus.eOnline_3DMode:
                     this._downloader = new Downloader(e_ScriptType.GET_LIST_3D);
+                    this._downloader.dAccessCode = _accessCodeStr;
                     this._downloader.dFolderPath += "ClosedArea\\";
                     string ave = null;
                     this._downloader.GetFirstFeedsList3D(list, _searchWord, ref this._timeStr, ref ago,ref ave );
@@ -626,6 +737,7 @@ namespace MyelvoTor
         /// </summary>
         private void SetupTmpDirectory()
         { 
+            Directory.CreateDirectory(this._downloader.dFolderPath + "Thumb\\");
         }
 
         private void PictureExCrl_CheckedChanged(object sender, EventArgs e)

@@ -71,6 +71,36 @@ namespace MyelvoTor
 		private bool m_View_zenlerix_logo_Down;		
 		private bool m_End_Event;
 
+		public MainForm()
+		{
+			InitializeComponent();
+			m_CodeListForm = new AccessCodeListForm(Module1.DataFolder + "codelist.txt");
+			// The menu bar only holds each area's buttons and labels; SetBar moves them onto
+			// UpperToolStrip and HeaderLabel, so it is not added to Controls.
+			m_MenuBar = new MenuBarCrl(UpperToolStrip, HeaderLabel);
+			m_MenuBar.MenuItem_New.Click += new EventHandler(MenuItem_New_Click);
+			m_MenuBar.MenuItem_Fav.Click += new EventHandler(MenuItem_Fav_Click);
+			m_MenuBar.MenuItem_LogList.Click += new EventHandler(MenuItem_LogList_Click);
+			m_MenuBar.MenuItem_InCode.Click += new EventHandler(MenuItem_InCode_Click);
+			m_MenuBar.MenuItem_LogDelete.Click += new EventHandler(MenuItem_LogDelete_Click);
+			m_MenuBar.DbDeleteBtn.Click += new EventHandler(DbDeleteBtn_Click);
+			m_MenuBar.FavDeleteBtn.Click += new EventHandler(FavDeleteBtn_Click);
+			try {
+				m_DataList = new ListViewExCrl(HeaderLabel);
+				m_DataList.Location = new Point(0, UpperToolStrip.Bottom);
+				m_DataList.Size = new Size(ClientSize.Width, LowerToolStrip.Top - UpperToolStrip.Bottom);
+				m_DataList.m_CommonMenu = new CCommonComponents();
+				m_DataList._orderStatus = e_OrderStatus.ORDER_STATUS_NEW;
+				m_DataList._isScrollLoad = true;
+				m_DataList._searchWord = "";
+				m_DataList._targetXmlPath = Module1.DataFolder + "databox.xml";
+				Controls.Add(m_DataList);
+			} catch (Exception ex) {
+				Debug.Print("ListViewExCrl :" + ex.ToString());
+				m_DataList = null;
+			}
+		}
+
 		// 標準の System.Windows.Forms.Form の Dispose メソッドをオーバーロードし、
 		// コンポーネント一覧のクリーンアップを行います。
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -600,6 +630,130 @@ namespace MyelvoTor
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+		private void MainForm_Load(object sender, EventArgs e)
+		{
+			Module1.m_MainStatus = e_MainStatus.MAIN_STATUS_OPEN;
+			m_MenuBar.SetBar(e_MainStatus.MAIN_STATUS_OPEN);
+			SetAreaImages(e_MainStatus.MAIN_STATUS_OPEN);
+			ReplaceLowerBarItems();
+		}
+
+		/// <summary>The lower bar's area buttons, the one of status pressed.</summary>
+		private void SetAreaImages(e_MainStatus status)
+		{
+			OpenAreaBtn.Image = new Bitmap(Application.StartupPath + (status == e_MainStatus.MAIN_STATUS_OPEN ? "/res/win_openarea_1.png" : "/res/win_openarea_0.png"));
+			ClosedAreaBtn.Image = new Bitmap(Application.StartupPath + (status == e_MainStatus.MAIN_STATUS_CLOSE ? "/res/win_closedarea_1.png" : "/res/win_closedarea_0.png"));
+			DataBoxBtn.Image = new Bitmap(Application.StartupPath + (status == e_MainStatus.MAIN_STATUS_DATABOX ? "/res/win_dwinabox_1.png" : "/res/win_dwinabox_0.png"));
+			FavoriteBtn.Image = new Bitmap(Application.StartupPath + (status == e_MainStatus.MAIN_STATUS_FAV ? "/res/win_favorite_1.png" : "/res/win_favorite_0.png"));
+		}
+
+		/// <summary>
+		/// Makes status the list's area as OpenAreaBtn_Click does, up to the list's reload, which
+		/// the caller does; false, with the same messages, when the area stays as it was.
+		/// </summary>
+		private bool ChangeArea(e_MainStatus status, int guidePage)
+		{
+			if (status != e_MainStatus.MAIN_STATUS_DATABOX && !NetworkInterface.GetIsNetworkAvailable())
+			{
+				MessageBox.Show(_NetworkErrorMessage, "更新操作について");
+			}
+			if(m_DataList == null){
+				MessageBox.Show("ネットワークの接続を確認して再起動してください");
+				return false;
+			}
+			if(Module1.m_MainStatus == status){
+				return false;
+			}
+			if(m_DataList.FirstUpdateBgw.IsBusy || m_DataList.MultiUpdateBgw.IsBusy){
+				m_DataList.FirstUpdateBgw.CancelAsync();
+				m_DataList.MultiUpdateBgw.CancelAsync();
+				MessageBox.Show("ダウンロード処理中です。", "一覧更新処理について", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				SetAreaImages(Module1.m_MainStatus);
+				return false;
+			}
+			SetAreaImages(status);
+			UpdateToolStripBtn.Visible = status != e_MainStatus.MAIN_STATUS_DATABOX;
+			HideDeleteMenuBar();
+			Module1.m_MainStatus = status;
+			m_MenuBar.SetBar(status);
+			SearchTextBox.Text = "";
+			m_DataList._searchWord = "";
+			GuideForm.CurrentGuideNumber = guidePage;
+			GuideForm.PageMode = guidePage;
+			return true;
+		}
+
+		private void ClosedAreaBtn_Click(object sender, EventArgs e)
+		{
+			if(ChangeArea(e_MainStatus.MAIN_STATUS_CLOSE, 2)){
+				LoadClosedArea(EditRegistry.ReadKey("Software\\zenlerix\\", "accesscode"));
+			}
+		}
+
+		/// <summary>
+		/// Loads the closed area of code, or of the built-in code when code is not in the list; the
+		/// labels and the registry follow.
+		/// </summary>
+		private void LoadClosedArea(string code)
+		{
+			if(code == null || m_CodeListForm.GetFolderName(code) == ""){
+				m_CodeListForm.GetFolderName("XTCRNEHFIN");
+			}
+			EditRegistry.WriteKey("Software\\zenlerix\\","accesscode", m_CodeListForm.dTargetCodeStr);
+			m_DataList._accessCodeStr = m_CodeListForm.dTargetCodeStr;
+			m_DataList.InitLoadList(e_MainStatus.MAIN_STATUS_CLOSE);
+			m_MenuBar.ClosedAreaLabel.Text = m_CodeListForm.dTargetNameStr;
+			HeaderLabel.Text = "クローズドエリア - " + m_CodeListForm.dTargetNameStr;
+			SetListActive();
+		}
+
+		/// <summary>アクセスコード削除</summary>
+		private void MenuItem_LogDelete_Click(object sender, EventArgs e)
+		{
+			using(AccessCodeDeleteForm deleteForm = new AccessCodeDeleteForm(m_CodeListForm)){
+				deleteForm._offsetPos = new Point(PointToScreen(new Point(0,0)).X
+				                                  , PointToScreen(new Point(0,0)).Y + UpperToolStrip.Size.Height);
+				deleteForm.ShowDialog();
+				if(!string.IsNullOrEmpty(deleteForm.m_InitAccessCode)){
+					LoadClosedArea(deleteForm.m_InitAccessCode);
+				}else{
+					m_MenuBar.ShowAccessCodeDropDownMenu();
+				}
+			}
+		}
+
+		private void DataBoxBtn_Click(object sender, EventArgs e)
+		{
+			throw new NotImplementedException("part E");
+		}
+
+		private void FavoriteBtn_Click(object sender, EventArgs e)
+		{
+			throw new NotImplementedException("part E");
+		}
+
+		private void UserExitBtn_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		/// <summary>Searches the current area for the search box's word.</summary>
+		private void SarchWord()
+		{
+			SarchData(SearchTextBox.Text);
+		}
+
+		/// <summary>Reloads the current area with word ("" for all), as a refresh does.</summary>
+		private void SarchData(string word)
+		{
+			if(m_DataList == null){
+				MessageBox.Show("ネットワークの接続を確認して再起動してください");
+				return;
+			}
+			m_DataList._searchWord = word;
+			UpdateList();
+		}
+
 		/*****************************************/
 		/**** Shownイベント               ********/
 		/*****************************************/
@@ -659,10 +813,10 @@ namespace MyelvoTor
 				if (!m_DataList.FirstUpdateBgw.IsBusy && 
 				    !m_DataList.MultiUpdateBgw.IsBusy)
 				{
-					OpenAreaBtn.Image =	new Bitmap(Application.StartupPath + @"\res\win_openarea_1.png");						
-					ClosedAreaBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_closedarea_0.png");
-					DataBoxBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_dwinabox_0.png");
-					FavoriteBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_favorite_0.png");
+					OpenAreaBtn.Image =	new Bitmap(Application.StartupPath + @"/res/win_openarea_1.png");						
+					ClosedAreaBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_closedarea_0.png");
+					DataBoxBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_dwinabox_0.png");
+					FavoriteBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_favorite_0.png");
 					UpdateToolStripBtn.Visible = true;
 					// Delete mode is left before the status changes, so the edit bar does not stay
 					// open over the new area.
@@ -701,7 +855,7 @@ namespace MyelvoTor
 
 					// Restores the idle image that MouseDown replaced, because this button's
 					// MouseUp does not reset it.
-					OpenAreaBtn.Image =	new Bitmap(Application.StartupPath + @"\res\win_openarea_0.png");						
+					OpenAreaBtn.Image =	new Bitmap(Application.StartupPath + @"/res/win_openarea_0.png");						
 				}					
 			}
 		}
@@ -1398,7 +1552,7 @@ namespace MyelvoTor
 			// greyed out until the text box gets focus again.
 			SarchData("");
 			SearchCancelBtn.Enabled = false;
-			Bitmap image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_2.png");
+			Bitmap image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_2.png");
 			SearchCancelBtn.Image = image;
 			
 			m_DataList.Focus();
@@ -1408,7 +1562,7 @@ namespace MyelvoTor
 		private void SearchTextBox_Enter(object sender,EventArgs e)
 		{
 			SearchCancelBtn.Enabled = true;
-			Bitmap image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_0.png");
+			Bitmap image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_0.png");
 			SearchCancelBtn.Image = image;
 		}
 		
@@ -1427,12 +1581,12 @@ namespace MyelvoTor
 			
 			if(Btn == SearchBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_search_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_search_1.png");
 				SearchBtn.Image = image;
 			}
 			else if(Btn == SearchCancelBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_1.png");
 				SearchCancelBtn.Image = image;
 			}
 		}
@@ -1448,13 +1602,13 @@ namespace MyelvoTor
 			
 			if(Btn == SearchBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_search_0.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_search_0.png");
 				SearchBtn.Image = image;
 			}
 							
 			else if(Btn == SearchCancelBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_0.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_0.png");
 				SearchCancelBtn.Image = image;
 			}
 		}
@@ -1466,12 +1620,12 @@ namespace MyelvoTor
 
 			if(Btn == WinMinBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_windowminimum_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_windowminimum_1.png");
 				WinMinBtn.Image = image;
 			}
 			else if(Btn == UserExitBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_windowclose_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_windowclose_1.png");
 				UserExitBtn.Image = image;
 			}
 		}
@@ -1482,12 +1636,12 @@ namespace MyelvoTor
 
 			if(Btn == WinMinBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_windowminimum_0.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_windowminimum_0.png");
 				WinMinBtn.Image = image;
 			}
 			else if(Btn == UserExitBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_windowclose_0.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_windowclose_0.png");
 				UserExitBtn.Image = image;
 			}
 		}
@@ -1503,27 +1657,27 @@ namespace MyelvoTor
 
 			if(Btn == OpenAreaBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_openarea_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_openarea_1.png");
 				OpenAreaBtn.Image = image;
 			}
 			else if(Btn == ClosedAreaBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_closedarea_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_closedarea_1.png");
 				ClosedAreaBtn.Image = image;
 			}					
 			else if(Btn == DataBoxBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_dwinabox_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_dwinabox_1.png");
 				DataBoxBtn.Image = image;
 			}					
 			else if(Btn == FavoriteBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_favorite_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_favorite_1.png");
 				FavoriteBtn.Image = image;
 			}					
 			else if(Btn == UpdateToolStripBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_reload_1.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_reload_1.png");
 				UpdateToolStripBtn.Image = image;
 			}
 
@@ -1542,7 +1696,7 @@ namespace MyelvoTor
 			// pressed image as the selected-state marker.
 			if(Btn == UpdateToolStripBtn)
 			{
-				image = new Bitmap(Application.StartupPath + @"\res\win_reload_0.png");
+				image = new Bitmap(Application.StartupPath + @"/res/win_reload_0.png");
 				UpdateToolStripBtn.Image = image;
 			}
 
@@ -1551,35 +1705,35 @@ namespace MyelvoTor
 		private void GuideStripBtn_MouseDown(object sender, MouseEventArgs e)
 		{
 			Bitmap			image;
-			image = new Bitmap(Application.StartupPath + @"\res\win_guide_1.png");
+			image = new Bitmap(Application.StartupPath + @"/res/win_guide_1.png");
 			GuideStripBtn.Image = image;
 		}
 
 		private void GuideStripBtn_MouseUp(object sender, MouseEventArgs e)
 		{
 			Bitmap			image;
-			image = new Bitmap(Application.StartupPath + @"\res\win_guide_0.png");
+			image = new Bitmap(Application.StartupPath + @"/res/win_guide_0.png");
 			GuideStripBtn.Image = image;
 		}
 
 		private void SearchBtn_MouseHover(object sender, EventArgs e)
 		{
-			SearchBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_search_4.png");
+			SearchBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_search_4.png");
 		}
 		private void SearchBtn_MouseLeave(object sender, EventArgs e)
 		{
-			SearchBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_search_0.png");
+			SearchBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_search_0.png");
 		}
 		private void SearchCancelBtn_MouseHover(object sender, EventArgs e)
 		{
 			if(SearchCancelBtn.Enabled){
-				SearchCancelBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_4.png");
+				SearchCancelBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_4.png");
 			}
 		}
 		private void SearchCancelBtn_MouseLeave(object sender, EventArgs e)
 		{
 			if(SearchCancelBtn.Enabled){
-				SearchCancelBtn.Image = new Bitmap(Application.StartupPath + @"\res\win_search_cancel_0.png");
+				SearchCancelBtn.Image = new Bitmap(Application.StartupPath + @"/res/win_search_cancel_0.png");
 			}
 		}
 		/// <summary>

@@ -422,8 +422,8 @@ namespace MyelvoTor
         {
             // Paths are relative to the program folder. The Bitmap constructor throws if a file is
             // missing, and then the control cannot be constructed.
-            this.SortNewImg = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_new_0.png");
-            this.SortFavImg = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_popular_0.png");
+            this.SortNewImg = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_new_0.png");
+            this.SortFavImg = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_popular_0.png");
         }
 
 
@@ -442,13 +442,13 @@ namespace MyelvoTor
         /// </summary>
         private void AccessDropDownBtn_MouseDown(object sender, MouseEventArgs e)
         {
-            Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_code_1.png");
+            Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_code_1.png");
             this.AccessDropDownBtn.Image = img;
         }
 
         private void AccessDropDownBtn_MouseUp(object sender, MouseEventArgs e)
         {
-            Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_code_0.png");
+            Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_code_0.png");
             this.AccessDropDownBtn.Image = img;
         }
 
@@ -461,12 +461,12 @@ namespace MyelvoTor
             ToolStripButton btn = (ToolStripButton)sender;
             if (btn == this.DbDeleteBtn)
             {
-                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_delete_1.png");
+                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_delete_1.png");
                 this.DbDeleteBtn.Image = img;
             }
             else if (btn == this.FavDeleteBtn)
             {
-                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_delete_1.png");
+                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_delete_1.png");
                 this.FavDeleteBtn.Image = img;
             }
         }
@@ -479,12 +479,12 @@ namespace MyelvoTor
             ToolStripButton btn = (ToolStripButton)sender;
             if (btn == this.DbDeleteBtn)
             {
-                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_delete_0.png");
+                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_delete_0.png");
                 this.DbDeleteBtn.Image = img;
             }
             else if (btn == this.FavDeleteBtn)
             {
-                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\res\\win_delete_0.png");
+                Bitmap img = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_delete_0.png");
                 this.FavDeleteBtn.Image = img;
             }
         }
@@ -498,12 +498,12 @@ namespace MyelvoTor
             bool IsChecked = true;
             if (this.MenuItem_New.Checked == IsChecked)
             {
-                Bitmap img = new Bitmap(Application.StartupPath + "\\res\\win_new_1.png");
+                Bitmap img = new Bitmap(Application.StartupPath + "/res/win_new_1.png");
                 this.SortDropDownBtn.Image = img;
             }
             else if (this.MenuItem_Fav.Checked == IsChecked)
             {
-                Bitmap img = new Bitmap(Application.StartupPath + "\\res\\win_popular_1.png");
+                Bitmap img = new Bitmap(Application.StartupPath + "/res/win_popular_1.png");
                 this.SortDropDownBtn.Image = img;
             }
         }
@@ -517,12 +517,12 @@ namespace MyelvoTor
             bool IsChecked = true;
             if (this.MenuItem_New.Checked == IsChecked)
             {
-                Bitmap img = new Bitmap(Application.StartupPath + "\\res\\win_new_0.png");
+                Bitmap img = new Bitmap(Application.StartupPath + "/res/win_new_0.png");
                 this.SortDropDownBtn.Image = img;
             }
             else if (this.MenuItem_Fav.Checked == IsChecked)
             {
-                Bitmap img = new Bitmap(Application.StartupPath + "\\res\\win_popular_0.png");
+                Bitmap img = new Bitmap(Application.StartupPath + "/res/win_popular_0.png");
                 this.SortDropDownBtn.Image = img;
             }
         }

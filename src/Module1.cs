@@ -9,6 +9,59 @@ using System.Windows.Forms;
 
 internal partial class Module1
 {
+    /// <summary>true when the program was started with a placeviewer:// link.</summary>
+    internal static bool m_Argments;
+
+    /// <summary>The list's area (also read as vk).</summary>
+    internal static e_MainStatus m_MainStatus;
+
+    internal static e_MainStatus vk
+    {
+        get { return m_MainStatus; }
+        set { m_MainStatus = value; }
+    }
+
+    /// <summary>The viewer's 3D state (also read as Current3DStatus).</summary>
+    internal static e_3DStatus vj;
+
+    internal static e_3DStatus Current3DStatus
+    {
+        get { return vj; }
+        set { vj = value; }
+    }
+
+    /// <summary>The open model's sharing state, from its free_flag.</summary>
+    internal static e_FavStatus vi;
+
+    /// <summary>2 or 3 refuses the viewer's wall menu.</summary>
+    internal static int vn;
+
+    /// <summary>
+    /// The program's data folder, holding the access-code file and the Data BOX: ELVOTOR in the
+    /// common documents, or in the user's application data where there are none (Mono).
+    /// </summary>
+    internal static string DataFolder
+    {
+        get
+        {
+            string documents = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+            if (documents == "")
+            {
+                documents = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            }
+            return documents + "\\ELVOTOR\\";
+        }
+    }
+
+    [STAThread]
+    internal static void Main(string[] args)
+    {
+        m_Argments = args.Length > 0;
+        Directory.CreateDirectory(DataFolder);
+        Application.EnableVisualStyles();
+        Application.Run(new MainForm());
+    }
+
     internal static void UpdateAccessCodeList(string accessCode)
     {
         // An empty code is ignored and the list file is left untouched.
@@ -168,6 +221,11 @@ internal partial class Module1
         string str2 = " ";
         string str = "\n";
         return str + post.comment + str + url + str + str2 + "(" + post.user + str2 + post.dataName + "へのコメント " + post.updateTime + ")\n";
+    }
+
+    internal static string urlCommentAll(PostData post, string url, string memo)
+    {
+        throw new NotImplementedException("part F");
     }
 
     internal static string CreateServiceDescription(bool isFacebook)

@@ -10,6 +10,8 @@ namespace MyelvoTor
 {
     public partial class My2dDrawerView : UserControl
     {
+        public void SetupCameraIcon() { throw new NotImplementedException("part C"); }
+        private void ResizeCameraIcon() { throw new NotImplementedException("part C"); }
         private bool isMouseDown;
         private bool isMouseUp;
         private double _scale;

@@ -11,6 +11,16 @@ namespace MyelvoTor {
     //3D空間の表示用コントロール
     public partial class My3dModelView : UserControl
     {
+        private void SetupView() { throw new NotImplementedException("part C"); }
+        private unsafe void SetDCPixelFormat(HDC__* hdc) { throw new NotImplementedException("part C"); }
+        public System.Collections.ArrayList GetCameraList() { throw new NotImplementedException("part C"); }
+        private void My3dModelView_MouseDoubleClick(object sender, MouseEventArgs e) { throw new NotImplementedException("part C"); }
+        public Dictionary<string, CommentInfoCrl> CreateCommentntInfoList() { throw new NotImplementedException("part D"); }
+        public void SetupCommentScreen() { throw new NotImplementedException("part D"); }
+        public bool CreateCommentDetailViewForm(int markerId) { throw new NotImplementedException("part D"); }
+        public bool CreateCommentDetailViewForm(string commentId) { throw new NotImplementedException("part D"); }
+        public void ChangeCommentView(CommentInfoCrl crl, bool a, bool b) { throw new NotImplementedException("part D"); }
+        private void InsertNewCommentForm_FormClosing(object sender, FormClosingEventArgs e) { throw new NotImplementedException("part D"); }
         public My3dModelView(string folderPath, bool enableComment) : base()
         {
             m_isDown = false;

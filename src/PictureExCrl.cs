@@ -500,6 +500,14 @@ namespace MyelvoTor {
 		// ------------------------------------------------------------------
 		#region ----
 
+		/// <summary>Shows the thumbnail file at path.</summary>
+		public void SetThumbnail( string path )
+		{
+			using( FileStream fs = File.OpenRead( path ) ){
+				Thumbnail.Image = new Bitmap( Image.FromStream( fs ) );
+			}
+		}
+
 		public void CommentIconVisible()
 		{
 			commentIcon.Visible = true;

@@ -22,11 +22,11 @@ namespace MyelvoTor
             for (int j = 0; j < data.Count; j++)
             {
                 //現地C交差点
-                postText = postText + Module1.urlComment(data[j], url);
+                postText = postText + Module1.CreatePostText(data[j], url);
 
                 //段差０(地上)・東31°北35°
                 postText = postText + "\n";
-                postText = postText + Module1.arrString(accessCode, fileId, data[j]);
+                postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data[j]);
 
                 if (j + 1 < data.Count)
                 {
@@ -53,11 +53,11 @@ namespace MyelvoTor
             for (int j = 0; j < data.Count; j++)
             {
                 //現地C交差点
-                postText = postText + Module1.urlComment(data[j], url);
+                postText = postText + Module1.CreatePostText(data[j], url);
 
                 //段差０(地上)・東31°北35°
                 postText = postText + "\n";
-                postText = postText + Module1.arrString(accessCode, fileId, data[j]);
+                postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data[j]);
 
                 if (j + 1 < data.Count)
                 {
@@ -82,7 +82,7 @@ namespace MyelvoTor
             //段差０(地上)・東31°北35°
             postText = postText + Module1.urlCommentAll(data, url, memo);
             postText = postText + "\n";
-            postText = postText + Module1.arrString(accessCode, fileId, data);
+            postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data);
 
             string fixedSentence = "※「3Dプレイス」は建築3Dデータをスマホ／タブレットで表示するサービスです。";
             fixedSentence += "\n\n#valrenia #マイホームデザイナー #3Dプレイス\n";
@@ -99,7 +99,7 @@ namespace MyelvoTor
             //段差０(地上)・東31°北35°
             postText = postText + Module1.urlCommentAll(data, url, memo);
             postText = postText + "\n";
-            postText = postText + Module1.arrString(accessCode, fileId, data);
+            postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data);
 
             string fixedSentence = "※「3Dプレイス」は建築3Dデータをスマホ／タブレットで表示するサービスです。";
             return postText + fixedSentence;

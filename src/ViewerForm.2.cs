@@ -11,6 +11,14 @@ namespace MyelvoTor
 
     public partial class ViewerForm : System.Windows.Forms.Form
     {
+        public ViewerForm(PictureExCrl crl, int index) { throw new NotImplementedException("part C"); }
+        private void releaseAll() { throw new NotImplementedException("part C"); }
+        private void ViewerForm_Load(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
+        private void ViewerForm_Shown(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
+        private void UserExitBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
+        private void SaveFav_ToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part E"); }
+        private void FbToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
+        private void MailToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
         //ここからDL
 
 
@@ -714,7 +722,7 @@ namespace MyelvoTor
                 // new strip width.
                 ArrangeItemPos(false);
                 Bitmap MaxBMP;
-                MaxBMP = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowmax_0.png");
+                MaxBMP = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowmax_0.png");
                 WinMaxBtn.BackgroundImage = MaxBMP;
             }
             else
@@ -722,7 +730,7 @@ namespace MyelvoTor
                 WindowState = FormWindowState.Maximized;
                 ArrangeItemPos(true);
                 Bitmap NormalBMP;
-                NormalBMP = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windownormal_0.png");
+                NormalBMP = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windownormal_0.png");
                 WinMaxBtn.BackgroundImage = NormalBMP;
             }
 
@@ -1474,26 +1482,26 @@ namespace MyelvoTor
             m_MenuBtn_Click = true;
             if (!ViewModeDDBtn.Pressed)
             {
-                Bitmap ModeOffbmp = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
+                Bitmap ModeOffbmp = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
                 ViewModeDDBtn.Image = ModeOffbmp;
             }
             else
             {
-                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_1.png");
-                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_0.png");
-                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
-                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
-                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_1.png");
+                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_0.png");
+                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
+                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
+                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
             }
         }
         private void CameraListDDBtn_Click(object sender, EventArgs e)
         {
             m_MenuBtn_Click = true;
-            ViewModeDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
-            CameraListDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_1.png");
-            WallSettingDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
-            CommentDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
-            OperationDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+            ViewModeDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
+            CameraListDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_1.png");
+            WallSettingDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
+            CommentDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
+            OperationDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
         }
         private void WallSettingDDBtn_Click(object sender, EventArgs e)
         {
@@ -1504,16 +1512,16 @@ namespace MyelvoTor
                 m_MenuBtn_Click = true;
                 if (!WallSettingDDBtn.Pressed)
                 {
-                    Bitmap WallbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
+                    Bitmap WallbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
                     WallSettingDDBtn.Image = WallbmpOff;
                 }
                 else
                 {
-                    ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
-                    CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_0.png");
-                    WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_1.png");
-                    CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
-                    OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+                    ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
+                    CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_0.png");
+                    WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_1.png");
+                    CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
+                    OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
                 }
             }
             else
@@ -1522,7 +1530,7 @@ namespace MyelvoTor
                 "壁表示選択について",
                 System.Windows.Forms.MessageBoxButtons.OK
                 );
-                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
+                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
             }
         }
         private void CommentDDBtn_Click(object sender, EventArgs e)
@@ -1530,16 +1538,16 @@ namespace MyelvoTor
             m_MenuBtn_Click = true;
             if (!CommentDDBtn.Pressed)
             {
-                Bitmap CommbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
+                Bitmap CommbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
                 CommentDDBtn.Image = CommbmpOff;
             }
             else
             {
-                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
-                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_0.png");
-                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
-                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_comment_1.png");
-                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
+                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_0.png");
+                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
+                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_comment_1.png");
+                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
             }
         }
         private void OperationDDBtn_Click(object sender, EventArgs e)
@@ -1547,16 +1555,16 @@ namespace MyelvoTor
             m_MenuBtn_Click = true;
             if (!OperationDDBtn.Pressed)
             {
-                Bitmap OpbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+                Bitmap OpbmpOff = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
                 OperationDDBtn.Image = OpbmpOff;
             }
             else
             {
-                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
-                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_0.png");
-                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
-                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
-                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_regist_1.png");
+                ViewModeDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
+                CameraListDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_0.png");
+                WallSettingDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
+                CommentDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
+                OperationDDBtn.Image = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_regist_1.png");
             }
         }
         #endregion
@@ -1591,12 +1599,12 @@ namespace MyelvoTor
                 m_CameraListForm = null;
                 ResetBottunImage();
             }
-            Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_guide_1.png");
+            Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_guide_1.png");
             GuideStripBtn.Image = bmpOn;
         }
         private void GuideStripBtn_MouseUp(object sender, MouseEventArgs e)
         {
-            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_guide_0.png");
+            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_guide_0.png");
             GuideStripBtn.Image = bmpOff;
         }
         /// <summary>
@@ -1605,7 +1613,7 @@ namespace MyelvoTor
         public void ResetBottunImage()
         {
             //カメラリストボタン上げる
-            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_0.png");
+            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_0.png");
             CameraListDDBtn.Image = bmpOff;
         }
         #endregion
@@ -1614,12 +1622,12 @@ namespace MyelvoTor
         #region Win716:update 20117705 お気に入りに戻るアイコン下部対応
         private void BackDropDownBtn_MouseDown(object sender, MouseEventArgs e)
         {
-            Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_backlist_1.png");
+            Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_backlist_1.png");
             BackDropDownBtn.Image = bmpOn;
         }
         private void BackDropDownBtn_MouseUp(object sender, MouseEventArgs e)
         {
-            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_backlist_0.png");
+            Bitmap bmpOff = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_backlist_0.png");
             BackDropDownBtn.Image = bmpOff;
         }
         #endregion
@@ -1633,24 +1641,24 @@ namespace MyelvoTor
             Button wT = (Button)sender;
             if (wT == WinMinBtn)
             {
-                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowminimum_1.png");
+                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowminimum_1.png");
                 WinMinBtn.Image = bmpOn;
             }
             else if (wT == UserExitBtn)
             {
-                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowclose_1.png");
+                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowclose_1.png");
                 UserExitBtn.Image = bmpOn;
             }
             else if (wT == WinMaxBtn)
             {
                 if (WindowState == FormWindowState.Maximized)
                 {
-                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windownormal_1.png");
+                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windownormal_1.png");
                     WinMaxBtn.Image = bmpOn;
                 }
                 else if (WindowState == FormWindowState.Normal)
                 {
-                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowmax_1.png");
+                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowmax_1.png");
                     WinMaxBtn.Image = bmpOn;
                 }
             }
@@ -1660,24 +1668,24 @@ namespace MyelvoTor
             Button wT = (Button)sender;
             if (wT == WinMinBtn)
             {
-                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowminimum_0.png");
+                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowminimum_0.png");
                 WinMinBtn.Image = bmpOn;
             }
             else if (wT == UserExitBtn)
             {
-                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowclose_0.png");
+                Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowclose_0.png");
                 UserExitBtn.Image = bmpOn;
             }
             else if (wT == WinMaxBtn)
             {
                 if (WindowState == FormWindowState.Maximized)
                 {
-                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windownormal_0.png");
+                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windownormal_0.png");
                     WinMaxBtn.Image = bmpOn;
                 }
                 else if (WindowState == FormWindowState.Normal)
                 {
-                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"\res\win_windowmax_0.png");
+                    Bitmap bmpOn = new Bitmap(global::System.Windows.Forms.Application.StartupPath + @"/res/win_windowmax_0.png");
                     WinMaxBtn.Image = bmpOn;
                 }
             }
@@ -1710,27 +1718,27 @@ namespace MyelvoTor
             // "_0".
             if (wT == ViewModeDDBtn)
             {
-                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_1.png");
+                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_1.png");
                 ViewModeDDBtn.Image = bmpOn;
             }
             else if (wT == CameraListDDBtn)
             {
-                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_roomlist_1.png");
+                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_1.png");
                 CameraListDDBtn.Image = bmpOn;
             }
             else if (wT == WallSettingDDBtn)
             {
-                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_wall_1.png");
+                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_wall_1.png");
                 WallSettingDDBtn.Image = bmpOn;
             }
             else if (wT == CommentDDBtn)
             {
-                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_comment_1.png");
+                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_comment_1.png");
                 CommentDDBtn.Image = bmpOn;
             }
             else if (wT == OperationDDBtn)
             {
-                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_regist_1.png");
+                Bitmap bmpOn = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_regist_1.png");
                 OperationDDBtn.Image = bmpOn;
             }
         }
@@ -1772,22 +1780,22 @@ namespace MyelvoTor
         /// </summary>
         private void ViewModeDDBtn_DropDownClosed(object sender, EventArgs e)
         {
-            Bitmap OffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_3d2d_0.png");
+            Bitmap OffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
             ViewModeDDBtn.Image = OffBMP;
         }
         private void WallSettingDDBtn_DropDownClosed(object sender, EventArgs e)
         {
-            Bitmap wallOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_wall_0.png");
+            Bitmap wallOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");
             WallSettingDDBtn.Image = wallOffBMP;
         }
         private void CommentDDBtn_DropDownClosed(object sender, EventArgs e)
         {
-            Bitmap commOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_comment_0.png");
+            Bitmap commOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_comment_0.png");
             CommentDDBtn.Image = commOffBMP;
         }
         private void OperationDDBtn_DropDownClosed(object sender, EventArgs e)
         {
-            Bitmap registOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"\res\win_regist_0.png");
+            Bitmap registOffBMP = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_regist_0.png");
             OperationDDBtn.Image = registOffBMP;
         }
         #endregion

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MyelvoTor;
+
+namespace MyelvoTor.Tests
+{
+	/// <summary>
+	/// Runs test bodies on one UI thread, against the stub server started here, and reaches the
+	/// program's private members the way its own event wiring does.
+	/// </summary>
+	public static class Host
+	{
+		public const int Port = 18181;
+		private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+		private static readonly Lazy<StubServer.Server> Server = new Lazy<StubServer.Server>(() =>
+			new StubServer.Server(Port, Path.Combine(Path.GetTempPath(), "stubserver-tests-" + Guid.NewGuid().ToString("N"))));
+
+		static Host()
+		{
+			// The program loads its art beside the running .exe, which here is the test host.
+			foreach (string folder in new[] { "res", "ResourceData" })
+			{
+				foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder), "*", SearchOption.AllDirectories))
+				{
+					string target = Application.StartupPath + file.Substring(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/').Length);
+					Directory.CreateDirectory(Path.GetDirectoryName(target));
+					File.Copy(file, target, true);
+				}
+			}
+			Thread ui = new Thread(() => { foreach (Action a in Queue.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+		}
+
+		public static StubServer.Server StubServer => Server.Value;
+
+		/// <summary>Runs body on the UI thread with the stub server up, and rethrows what it throws.</summary>
+		public static void Run(Action body)
+		{
+			MyelvoTor.Properties.Settings.Default.ServerUrl = "http://127.0.0.1:" + Port + "/";
+			_ = Server.Value;
+			Exception error = null;
+			using (ManualResetEventSlim done = new ManualResetEventSlim())
+			{
+				Queue.Add(() =>
+				{
+					try { body(); }
+					catch (Exception ex) { error = ex; }
+					finally
+					{
+						foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+						done.Set();
+					}
+				});
+				done.Wait();
+			}
+			if (error != null) throw new Exception(error.Message, error);
+		}
+
+		/// <summary>Pumps messages until the condition holds; fails after timeout.</summary>
+		public static void WaitFor(Func<bool> condition, int timeoutMs = 15000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+			while (!condition())
+			{
+				if (DateTime.Now > end) throw new TimeoutException("condition not reached");
+				Application.DoEvents();
+				Thread.Sleep(15);
+			}
+		}
+
+		/// <summary>Pumps messages for a while.</summary>
+		public static void Pump(int ms)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(ms);
+			while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+		}
+
+		/// <summary>
+		/// Calls handler once with the first shown form that matches, while the program waits in
+		/// its modal loop; returns what to call at the end to stop watching.
+		/// </summary>
+		public static List<Form> OnDialog(Func<Form, bool> match, Action<Form> handler)
+		{
+			List<Form> seen = new List<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f) && match(f));
+				if (form == null) return;
+				seen.Add(form);
+				timer.Stop();
+				handler(form);
+			};
+			timer.Start();
+			return seen;
+		}
+
+		/// <summary>Closes the next message box and gives back its text.</summary>
+		public static Func<string> OnMessageBox()
+		{
+			string text = null;
+			OnDialog(f => f.GetType().Name == "MessageBoxForm", f =>
+			{
+				text = string.Join("\n", AllControls(f).Select(c => c.Text).Where(t => t != "").Prepend(f.Text));
+				text += "\n" + (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+				f.Close();
+			});
+			return () => text;
+		}
+
+		public static IEnumerable<Control> AllControls(Control parent) =>
+			parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+
+		public static T Get<T>(object target, string name) =>
+			(T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+
+		public static object Call(object target, string name, params object[] args) =>
+			target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+
+		/// <summary>The main window as the program starts it, shown with the guide turned off and its list loaded.</summary>
+		public static MainForm ShowMainForm(bool guide = false)
+		{
+			Directory.CreateDirectory(Module1.DataFolder);
+			File.Delete(Module1.DataFolder + "codelist.txt");
+			EditRegistry.WriteKey("Software\\zenlerix\\", "showguide", guide ? "false" : "true");
+			EditRegistry.WriteKey("Software\\zenlerix\\", "accesscode", "XTCRNEHFIN");
+			MainForm form = new MainForm();
+			form.Show();
+			WaitFor(() => Items(form).Count > 0 && !form.m_DataList.FirstUpdateBgw.IsBusy);
+			return form;
+		}
+
+		/// <summary>The list's items, in their order on screen.</summary>
+		public static List<PictureExCrl> Items(MainForm form) =>
+			form.m_DataList.Controls.OfType<PictureExCrl>().OrderBy(c => c.Top).ThenBy(c => c.Left).ToList();
+
+		public static List<string> Ids(MainForm form) => Items(form).Select(c => c.dIdStr).ToList();
+	}
+}
