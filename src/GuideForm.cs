@@ -144,6 +144,8 @@ namespace MyelvoTor {
             this.pictureBox.Location = new System.Drawing.Point(1, 1);
             this.pictureBox.Margin = new System.Windows.Forms.Padding(0);
             this.pictureBox.Name = "pictureBox";
+            // Loads each page at once: Mono refuses a new ImageLocation while the last one is still loading.
+            this.pictureBox.WaitOnLoad = true;
             this.pictureBox.Size = new System.Drawing.Size(800, 600);
             this.pictureBox.TabIndex = 5;
             this.pictureBox.TabStop = false;

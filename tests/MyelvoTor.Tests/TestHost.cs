@@ -40,6 +40,9 @@ namespace MyelvoTor.Tests
 
 		public static StubServer.Server StubServer => Server.Value;
 
+		/// <summary>What a dialog handler threw; the dialog was then hidden.</summary>
+		private static Exception DialogError;
+
 		/// <summary>Runs body on the UI thread with the stub server up, and rethrows what it throws.</summary>
 		public static void Run(Action body)
 		{
@@ -50,10 +53,32 @@ namespace MyelvoTor.Tests
 			{
 				Queue.Add(() =>
 				{
-					try { body(); }
+					// A window that stays up for 10 s with nobody to answer it is closed, and the test fails.
+					Dictionary<Form, DateTime> shown = new Dictionary<Form, DateTime>();
+					System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 1000 };
+					guard.Tick += (s, e) =>
+					{
+						foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+						{
+							if (!shown.ContainsKey(f)) shown[f] = DateTime.Now;
+							else if (DateTime.Now - shown[f] > TimeSpan.FromSeconds(10))
+							{
+								DialogError = DialogError ?? new Exception("unanswered window: " + f.Text + " " + string.Join(" ", AllControls(f).Select(c => c.Text)));
+								f.Hide();
+							}
+						}
+					};
+					guard.Start();
+					try
+					{
+						DialogError = null;
+						body();
+						if (DialogError != null) throw DialogError;
+					}
 					catch (Exception ex) { error = ex; }
 					finally
 					{
+						guard.Dispose();
 						foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
 						done.Set();
 					}
@@ -96,7 +121,19 @@ namespace MyelvoTor.Tests
 				if (form == null) return;
 				seen.Add(form);
 				timer.Stop();
-				handler(form);
+				try { handler(form); }
+				catch (Exception ex) { DialogError = ex; form.Hide(); }
+				System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 5000 };
+				watch.Tick += (s2, e2) =>
+				{
+					watch.Dispose();
+					if (!form.IsDisposed && form.Visible)
+					{
+						DialogError = DialogError ?? new Exception("dialog left open: " + form.GetType().Name);
+						form.Hide();
+					}
+				};
+				watch.Start();
 			};
 			timer.Start();
 			return seen;
