@@ -10,7 +10,6 @@ using MyelvoTor;
 
 partial class CAttachedInfo : System.IDisposable
 {
-        private bool GetTmpFileInfo(string id) { throw new NotImplementedException("part C"); }
     private string _id;
     private string _memo;
     private string _referenceUrlStr;
@@ -24,6 +23,16 @@ partial class CAttachedInfo : System.IDisposable
     private ExInfomationCrl m_ExInfomation;
 
     public Form _parent;
+
+    /// <summary>Reads the model's attached documents (name and url each) into _docList; true when there are any.</summary>
+    private bool GetTmpFileInfo(string id)
+    {
+        using (Downloader downloader = new Downloader(e_ScriptType.UPLOAD_DOC))
+        {
+            downloader.ReadList(this._docList, "id=" + Uri.EscapeDataString(id));
+        }
+        return this._docList.Count > 0;
+    }
 
     public string GetMemo()
     {

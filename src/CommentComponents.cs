@@ -13,7 +13,6 @@ namespace MyelvoTor
     #region CommentComponents
     public partial class CommentComponents : UserControl
     {
-        private void PictureBox_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
         public Label EditorName;
         public TextBox CommentTextBox;
         public Button DoEditBtn;
@@ -400,6 +399,14 @@ namespace MyelvoTor
             tableLayoutPanel1.ResumeLayout(false);
             tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);
+        }
+
+        /// <summary>Opens the photo (its url is the Tag) in a window of its own.</summary>
+        private void PictureBox_Click(object sender, EventArgs e)
+        {
+            Form photo = new Form { Text = this.EditorName.Text, Size = new Size(640, 480), StartPosition = FormStartPosition.CenterParent };
+            photo.Controls.Add(new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, ImageLocation = (string)((PictureBox)sender).Tag });
+            photo.Show(this.FindForm());
         }
 
         public void EnableEditButton(bool isEnabled)

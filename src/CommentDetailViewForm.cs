@@ -11,11 +11,6 @@ namespace MyelvoTor
 {
     public partial class CommentDetailViewForm : Form
     {
-        private void DoEditTopBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
-        private void DoEditChildBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
-        private void MoreReadBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part D"); }
-        private bool IsMyOpenId(string openId) { throw new NotImplementedException("part D"); }
-        public void EnableEditButtons(bool enable) { throw new NotImplementedException("part D"); }
         private TableLayoutPanel tableLayoutPanel2;
         private PictureBox CommentIcon;
         private Label CustomWindowTitle;
@@ -797,6 +792,98 @@ namespace MyelvoTor
             this.Close();
         }
         
+        /// <summary>Opens the comment with all its replies, each with its edit and delete buttons.</summary>
+        private void MoreReadBtn_Click(object sender, EventArgs e)
+        {
+            this._status = e_CommentListStatus.DETAIL;
+            this.ListPanel.Controls.Clear();
+            int pos_y = this._margin;
+            this.AddCommonComponents(pos_y, this.m_TopComment, true);
+            pos_y = this.m_TopComment.Size.Height + this._margin + pos_y;
+            foreach (CommentComponents reply in this.m_CommentList.Values)
+            {
+                if (!reply.m_IsParent)
+                {
+                    this.AddCommonComponents(pos_y, reply, true);
+                    pos_y = reply.Size.Height + this._margin + pos_y;
+                }
+            }
+            this.NewCountStr.Visible = false;
+            this.EnableEditButtons(true);
+            this.MoreReadBtn.Image = new Bitmap(Application.StartupPath + "/res/win_comment_open_2.png");
+            this.MoreReadBtn.Enabled = false;
+            GuideForm.CurrentGuideNumber = 11;
+            GuideForm.PageMode = 11;
+            this.Resize();
+        }
+
+        /// <summary>Shows or hides the edit and delete buttons of every comment shown.</summary>
+        public void EnableEditButtons(bool enable)
+        {
+            foreach (CommentComponents comment in this.m_CommentList.Values)
+            {
+                comment.EnableEditButton(enable);
+            }
+        }
+
+        /// <summary>true for a comment this installation posted.</summary>
+        private bool IsMyOpenId(string openId)
+        {
+            return openId == Module1.MyOpenId;
+        }
+
+        private void DoEditTopBtn_Click(object sender, EventArgs e)
+        {
+            EditComment(this.m_TopComment);
+        }
+
+        private void DoEditChildBtn_Click(object sender, EventArgs e)
+        {
+            CommentComponents reply;
+            if (this.m_CommentList.TryGetValue((string)((Button)sender).Tag, out reply))
+            {
+                EditComment(reply);
+            }
+        }
+
+        /// <summary>
+        /// One's own comment is edited in EditCommentForm and sent; the list is then read again
+        /// (UpdateCheck). Another's is refused with the form's message.
+        /// </summary>
+        private void EditComment(CommentComponents target)
+        {
+            if (!NetworkInterface.GetIsNetworkAvailable())
+            {
+                this.ShowNetworkErrorMessage();
+                return;
+            }
+            if (!this.IsMyOpenId(target.m_OpenIdStr))
+            {
+                this.ShowEditCommentErrorMessage();
+                return;
+            }
+            using (EditCommentForm editForm = new EditCommentForm("コメント編集", target.m_MyIdStr, true))
+            {
+                editForm.m_TitleStr = this.m_ParentCrl._titleName;
+                editForm.m_EditorName = target.EditorName.Text;
+                editForm.m_Comment = target.CommentTextBox.Text;
+                editForm.ShowDialog(this);
+                if (!editForm.m_PushPost || CommentValidator.Validate(editForm.m_Comment))
+                {
+                    return;
+                }
+                var fields = new System.Collections.Specialized.NameValueCollection();
+                fields.Add("mode", "edit");
+                fields.Add("comment_id", target.m_MyIdStr);
+                fields.Add("name", editForm.m_EditorName);
+                fields.Add("comment", editForm.m_Comment);
+                if (new Downloader(e_ScriptType.UPLOAD_COMMENT).PostComment(fields) != null)
+                {
+                    this.UpdateCheck.Checked = true;
+                }
+            }
+        }
+
         private void Resize()
         {
             if (this._status == e_CommentListStatus.SIMPLE)

@@ -17,7 +17,6 @@ namespace MyelvoTor
 	/// </summary>
 	public partial class Downloader : Form
 	{
-        public bool DeleteComment(string id) { throw new NotImplementedException("part D"); }
         public bool GetFavoriteList(ArrayList list, string word) { throw new NotImplementedException("part E"); }
 		// ---------------------------------------------------------------------------
 		#region $B%a%s%P$NDj5A(B
@@ -39,7 +38,7 @@ namespace MyelvoTor
 		// The child elements that each reply layout's readers use, by its entry tag.
 		private static readonly string[] EntryKeys = { "id", "name", "nick", "url", "referenceURL", "thumb", "date", "comment",
 			"size", "comment_flag", "access_code", "free_flag", "madori" };
-		private static readonly string[] CommentKeys = { "id", "parent_id", "open_id", "title", "name", "comment", "date",
+		private static readonly string[] CommentKeys = { "id", "parent_id", "open_id", "title", "name", "text", "date",
 			"viewpos", "photo", "read" };
 		private static readonly string[] DocumentKeys = { "name", "url" };
 		private static readonly string[] ResponseKeys = { "id", "result" };
@@ -335,6 +334,15 @@ namespace MyelvoTor
 			return ReadFeeds( list, 0, ref time, ref count, ref ave );
 		}
 
+		/// <summary>Adds the entries of this script's reply to the query to list; false when the server cannot be read.</summary>
+		public bool ReadList( ArrayList list, string query )
+		{
+			XmlDocument doc = Request( query );
+			if( doc == null ){ return false; }
+			ReadEntries( doc, list );
+			return true;
+		}
+
 		/// <summary>Reads page (0 is the first) of the list that the last GetFirstFeedsList read.</summary>
 		public bool GetNextFeedsList( ArrayList list, int page, string time )
 		{
@@ -376,6 +384,32 @@ namespace MyelvoTor
 					if( m_loadElementKeys.Contains( node.Name ) ){ row[node.Name] = node.InnerText; }
 				}
 				list.Add( row );
+			}
+		}
+
+		/// <summary>Deletes the comment (and its replies) on the server; false when refused or unreachable.</summary>
+		public bool DeleteComment( string id )
+		{
+			System.Collections.Specialized.NameValueCollection fields = new System.Collections.Specialized.NameValueCollection();
+			fields.Add( "mode", "delete" );
+			fields.Add( "comment_id", id );
+			return PostComment( fields ) != null;
+		}
+
+		/// <summary>POSTs the fields to this script; the id in its reply, or null when it is refused or cannot be sent.</summary>
+		public string PostComment( System.Collections.Specialized.NameValueCollection fields )
+		{
+			try {
+				using( WebClient wc = new WebClient() ){
+					wc.Proxy = null;
+					XmlDocument doc = new XmlDocument();
+					doc.LoadXml( System.Text.Encoding.UTF8.GetString( wc.UploadValues( Properties.Settings.Default.ServerUrl + m_csUrl, fields ) ) );
+					return doc.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok" ? doc.SelectSingleNode( "//" + m_entryKey + "/id" ).InnerText : null;
+				}
+			}
+			catch( Exception ex ){
+				Debug.Print( "PostComment :" + ex.Message );
+				return null;
 			}
 		}
 

@@ -89,6 +89,8 @@ this.FileListView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.
 // 
 this.IconImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("IconImageList.ImageStream")));
 this.IconImageList.TransparentColor = System.Drawing.Color.Transparent;
+// The icons' art is missing and an image list cannot be held in a .resx built here: blank placeholders stand in.
+this.IconImageList.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
 this.IconImageList.Images.SetKeyName(0, "txt.png");
 this.IconImageList.Images.SetKeyName(1, "doc.png");
 this.IconImageList.Images.SetKeyName(2, "pdf.png");

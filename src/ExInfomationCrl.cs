@@ -13,8 +13,6 @@ namespace MyelvoTor
 {
     public partial class ExInfomationCrl : System.Windows.Forms.Form
     {
-        private void TmpFileLoaderDoWork() { throw new NotImplementedException("part C"); }
-        private void _downloadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e) { throw new NotImplementedException("part C"); }
         public ExInfomationCrl(bool havTmpfile)
         {
             InitializeComponent();
@@ -167,6 +165,42 @@ namespace MyelvoTor
         {
             TmpFileLoaderDoWork();
         }
+        /// <summary>
+        /// Lists each document of _fileList by its name, with its icon and its url as the Tag
+        /// ("fail" when the url is not an absolute http address).
+        /// </summary>
+        private void TmpFileLoaderDoWork()
+        {
+            foreach (System.Collections.Generic.Dictionary<string, string> doc in _fileList)
+            {
+                string name, url;
+                doc.TryGetValue("name", out name);
+                doc.TryGetValue("url", out url);
+                Uri uri;
+                ListViewItem item = new ListViewItem(name ?? "", GetTmpFileIcon(name ?? ""));
+                item.Tag = Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Scheme.StartsWith("http") ? url : "fail";
+                this.Invoke((MethodInvoker)delegate { AddFileListItem(item); });
+            }
+        }
+
+        /// <summary>Opens the downloaded document, whose path is the user token.</summary>
+        private void _downloadCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            if (e.Error != null || e.Cancelled)
+            {
+                Debug.Print("DownloadFileAsync :" + e.Error);
+                return;
+            }
+            try
+            {
+                System.Diagnostics.Process.Start((string)e.UserState);
+            }
+            catch (Exception ex)
+            {
+                Debug.Print("Open :" + ex.Message);
+            }
+        }
+
         private void TmpFileLoader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             FileListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);

@@ -53,6 +53,21 @@ internal partial class Module1
         }
     }
 
+    /// <summary>The id this installation posts its comments under, made on first use.</summary>
+    internal static string MyOpenId
+    {
+        get
+        {
+            string id = EditRegistry.ReadKey("Software\\zenlerix\\", "open_id");
+            if (id == null)
+            {
+                id = Guid.NewGuid().ToString("N");
+                EditRegistry.WriteKey("Software\\zenlerix\\", "open_id", id);
+            }
+            return id;
+        }
+    }
+
     [STAThread]
     internal static void Main(string[] args)
     {

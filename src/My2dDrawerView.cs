@@ -10,8 +10,6 @@ namespace MyelvoTor
 {
     public partial class My2dDrawerView : UserControl
     {
-        public void SetupCameraIcon() { throw new NotImplementedException("part C"); }
-        private void ResizeCameraIcon() { throw new NotImplementedException("part C"); }
         private bool isMouseDown;
         private bool isMouseUp;
         private double _scale;
@@ -341,6 +339,41 @@ namespace MyelvoTor
                 );
             }
             PnFloor.Location = new Point(pictureCrl.Location.X, pictureCrl.Location.Y);
+        }
+
+        /// <summary>
+        /// One viewpoint icon on the plan for each camera of the model, its Tag the camera's view
+        /// number (1 and up); the shown floor's are visible.
+        /// </summary>
+        public void SetupCameraIcon()
+        {
+            CameraIconClear();
+            Image icon;
+            using (FileStream fs = File.OpenRead(Path.Combine(Application.StartupPath, ViewPointFileName)))
+            {
+                icon = new Bitmap(Image.FromStream(fs));
+            }
+            for (int view = 1; view < (int)Module1.GetViewCount(); view++)
+            {
+                PictureBox picker = new PictureBox { Image = icon, Size = new Size(24, 24), SizeMode = PictureBoxSizeMode.Zoom, Tag = view, Cursor = Cursors.Hand, BackColor = Color.Transparent };
+                pictureCrl.Controls.Add(picker);
+                _pickers.Add(view.ToString(), picker);
+                _pickerFloorInfo.Add(view, Module1.GetViewFloor(view));
+            }
+            ResizeCameraIcon();
+            int floor = RbUnder.Checked ? 0 : RbFirst.Checked ? 1 : RbSecond.Checked ? 2 : RbThird.Checked ? 3 : 4;
+            SetCameraVisibility(floor);
+        }
+
+        /// <summary>Puts each viewpoint icon, centred, on its camera's place on the plan as now sized.</summary>
+        private void ResizeCameraIcon()
+        {
+            foreach (var picker in _pickers)
+            {
+                float x, y;
+                Module1.GetViewPlanPos(int.Parse(picker.Key), out x, out y);
+                picker.Value.Location = new Point((int)(x * pictureCrl.Width) - picker.Value.Width / 2, (int)(y * pictureCrl.Height) - picker.Value.Height / 2);
+            }
         }
 
         public void AdjustPickerLocation()

@@ -11,16 +11,6 @@ namespace MyelvoTor {
     //3D空間の表示用コントロール
     public partial class My3dModelView : UserControl
     {
-        private void SetupView() { throw new NotImplementedException("part C"); }
-        private unsafe void SetDCPixelFormat(HDC__* hdc) { throw new NotImplementedException("part C"); }
-        public System.Collections.ArrayList GetCameraList() { throw new NotImplementedException("part C"); }
-        private void My3dModelView_MouseDoubleClick(object sender, MouseEventArgs e) { throw new NotImplementedException("part C"); }
-        public Dictionary<string, CommentInfoCrl> CreateCommentntInfoList() { throw new NotImplementedException("part D"); }
-        public void SetupCommentScreen() { throw new NotImplementedException("part D"); }
-        public bool CreateCommentDetailViewForm(int markerId) { throw new NotImplementedException("part D"); }
-        public bool CreateCommentDetailViewForm(string commentId) { throw new NotImplementedException("part D"); }
-        public void ChangeCommentView(CommentInfoCrl crl, bool a, bool b) { throw new NotImplementedException("part D"); }
-        private void InsertNewCommentForm_FormClosing(object sender, FormClosingEventArgs e) { throw new NotImplementedException("part D"); }
         public My3dModelView(string folderPath, bool enableComment) : base()
         {
             m_isDown = false;
@@ -153,6 +143,42 @@ namespace MyelvoTor {
             m_GLRC = retGLRC;
             Module1.wglMakeCurrent(m_hDC, retGLRC);
             Module1.glClearColor(1f, 0f, 0f, 1f);
+        }
+
+        /// <summary>Makes the GL context and loads the model of the data folder into the renderer.</summary>
+        private void SetupView()
+        {
+            InitGL();
+            Module1.LoadScene(_dataFolderPath);
+            ReSize();
+            UpdateControlPadPos();
+            m_Init = false;
+        }
+
+        private unsafe void SetDCPixelFormat(HDC__* hdc)
+        {
+            Module1.SetPixelFormat(hdc, Module1.ChoosePixelFormat(hdc));
+        }
+
+        /// <summary>The model's camera names: index i is view i + 1 (see ChangeCamera).</summary>
+        public ArrayList GetCameraList()
+        {
+            var list = new ArrayList();
+            for (int view = 1; view < (int)Module1.GetViewCount(); view++)
+            {
+                list.Add(Module1.GetViewName(view));
+            }
+            return list;
+        }
+
+        /// <summary>A right double-click registers a new comment at that point (the 2D view points here).</summary>
+        private void My3dModelView_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right && this.m_CommentIdManager != null)
+            {
+                CreateInsertNewCommentForm(e.X, e.Y);
+                m_InsertNewCommentForm.Show(this);
+            }
         }
 
         private void ReSize()
@@ -968,6 +994,151 @@ namespace MyelvoTor {
         public CommentListForm m_ComenntListForm;
 
         public CommentDetailViewForm m_CommentDetailForm;
+
+        /// <summary>The open model's comments from the server, keyed by comment id.</summary>
+        public Dictionary<string, CommentInfoCrl> CreateCommentntInfoList()
+        {
+            var list = new Dictionary<string, CommentInfoCrl>();
+            var rows = new ArrayList();
+            using (var downloader = new Downloader(e_ScriptType.GET_LIST_COMMENT))
+            {
+                downloader.ReadList(rows, "id=" + Uri.EscapeDataString(_dataIdStr ?? ""));
+            }
+            foreach (Dictionary<string, string> row in rows)
+            {
+                var crl = new CommentInfoCrl(row);
+                list[crl._myId] = crl;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Joins the comment rows' clicks to this view and puts a marker for each comment (not the
+        /// replies) at the point its viewpoint names; m_CommentIdManager maps marker to comment.
+        /// </summary>
+        public void SetupCommentScreen()
+        {
+            m_CommentIdManager.Clear();
+            foreach (var crl in m_CommentInfoList.Values)
+            {
+                crl.Click += CommentInfoCrl_Click;
+                crl.DoubleClick += CommentInfoCrl_DoubleClick;
+                foreach (Control child in crl.Controls[0].Controls)
+                {
+                    if (child is PictureBox) { child.Click += ThumbnailPic_Click; child.DoubleClick += ThumbnailPic_DoubleClick; }
+                    if (child is TextBox) { child.Click += TextBox_Click; child.DoubleClick += TextBox_DoubleClick; }
+                    if (child is Label) { child.Click += Label_Click; child.DoubleClick += Label_DoubleClick; }
+                }
+                crl.Controls[0].Click += TableLayoutPanel_Click;
+                crl.Controls[0].DoubleClick += TableLayoutPanel_DoubleClick;
+                if (crl._parentId == "")
+                {
+                    int marker = m_CommentIdManager.Count;
+                    m_CommentIdManager.Add(marker, crl._myId);
+                    float[] point = ViewPoint(crl._viewPosStr);
+                    Module1.AddCommentMarker(marker, point.Length > 0 ? (int)point[0] : 0, point.Length > 1 ? (int)point[1] : 0);
+                }
+            }
+        }
+
+        /// <summary>The values of a viewpoint "3DA..A.." ('M' for the minus sign, 'B' for the decimal point).</summary>
+        private static float[] ViewPoint(string viewPos)
+        {
+            string[] parts = (viewPos ?? "").Split('A');
+            var values = new List<float>();
+            for (int i = 1; i < parts.Length && parts[0] == "3D"; i++)
+            {
+                values.Add(float.Parse(parts[i].Replace('M', '-').Replace('B', '.'), System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return values.ToArray();
+        }
+
+        /// <summary>Opens the comment of a marker; false when the marker names none.</summary>
+        public bool CreateCommentDetailViewForm(int markerId)
+        {
+            string commentId;
+            return m_CommentIdManager != null && m_CommentIdManager.TryGetValue(markerId, out commentId) && CreateCommentDetailViewForm(commentId);
+        }
+
+        /// <summary>Makes the detail window of a comment with its replies; false when the model has no such comment.</summary>
+        public bool CreateCommentDetailViewForm(string commentId)
+        {
+            CommentInfoCrl top;
+            if (m_CommentInfoList == null || commentId == null || !m_CommentInfoList.TryGetValue(commentId, out top))
+            {
+                return false;
+            }
+            var replies = new ArrayList();
+            foreach (var crl in m_CommentInfoList.Values)
+            {
+                if (crl._parentId == commentId)
+                {
+                    replies.Add(crl);
+                }
+            }
+            m_CommentDetailForm = new CommentDetailViewForm(top, replies);
+            m_CommentDetailForm.Set3DView(this);
+            m_CommentDetailForm.TargetInfo = _targetInfo;
+            foreach (var marker in m_CommentIdManager)
+            {
+                if (marker.Value == commentId)
+                {
+                    m_ViewID = marker.Key;
+                }
+            }
+            m_CommentDetailForm.m_ViewID = m_ViewID;
+            m_CommentDetailForm.FormClosing += CommentDetailViewForm_FormClosing;
+            m_CommentDetailForm.UpdateCheck.CheckedChanged += UpdateCheck_CheckedChanged;
+            Module1.SelectComment(m_ViewID);
+            return true;
+        }
+
+        /// <summary>Shows the comment's marker, selected or not, with the other markers shown or hidden.</summary>
+        public void ChangeCommentView(CommentInfoCrl crl, bool showOthers, bool select)
+        {
+            ChangeCommentVisibility(true);
+            foreach (var marker in m_CommentIdManager)
+            {
+                if (marker.Value == crl._myId || marker.Value == crl._parentId)
+                {
+                    Module1.SelectComment(select ? marker.Key : -1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A sent new comment is uploaded with the picked point as its viewpoint, then the comment
+        /// list and markers are made anew.
+        /// </summary>
+        private void InsertNewCommentForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            var form = (InsertNewCommentForm)sender;
+            if (!form.m_IsSendPressed)
+            {
+                return;
+            }
+            var fields = new System.Collections.Specialized.NameValueCollection();
+            fields.Add("mode", "add");
+            fields.Add("id", _dataIdStr);
+            fields.Add("parent_id", "");
+            fields.Add("open_id", Module1.MyOpenId);
+            fields.Add("title", form.m_TitleStr);
+            fields.Add("name", form.m_EditorNameStr);
+            fields.Add("comment", form.m_CommentStr);
+            fields.Add("viewpos", "3DA" + form.m_PickPos.X + "A" + form.m_PickPos.Y);
+            EditRegistry.WriteKey("Software\\zenlerix", "editor_name", form.m_EditorNameStr);
+            using (var downloader = new Downloader(e_ScriptType.UPLOAD_COMMENT))
+            {
+                if (downloader.PostComment(fields) == null)
+                {
+                    ShowNetworkErrorMessage();
+                    return;
+                }
+            }
+            m_CommentInfoList = CreateCommentntInfoList();
+            SetupCommentScreen();
+            Draw();
+        }
 
         //コメントリストの更新
         private bool UpdateDetailViewForm()

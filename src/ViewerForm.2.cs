@@ -11,11 +11,6 @@ namespace MyelvoTor
 
     public partial class ViewerForm : System.Windows.Forms.Form
     {
-        public ViewerForm(PictureExCrl crl, int index) { throw new NotImplementedException("part C"); }
-        private void releaseAll() { throw new NotImplementedException("part C"); }
-        private void ViewerForm_Load(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
-        private void ViewerForm_Shown(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
-        private void UserExitBtn_Click(object sender, EventArgs e) { throw new NotImplementedException("part C"); }
         private void SaveFav_ToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part E"); }
         private void FbToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
         private void MailToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
@@ -137,6 +132,117 @@ namespace MyelvoTor
         /// Reflects only the most recent download's completion event.
         /// </summary>
         public bool Cancelled { get { return _cancelled; } } //DL
+
+        /// <summary>
+        /// Opens the model of crl: a Data BOX model from its folder, any other downloaded, with the
+        /// progress window, and unzipped into a temporary folder. When the download is cancelled or
+        /// fails, Cancelled is true and the form is not to be shown.
+        /// </summary>
+        public ViewerForm(PictureExCrl crl, int index)
+        {
+            InitializeComponent();
+            _targetInfo = crl;
+            m_ModelInfoText = crl.dTitleName;
+            _tmpFolderPath = System.IO.Path.GetTempPath() + "ELVOTOR\\Viewer\\";
+            if (crl.dIsLocalData)
+            {
+                _unzipPath = crl.dLocalFolderPath;
+            }
+            else
+            {
+                _unzipPath = _tmpFolderPath + crl.dIdStr + "\\";
+                string zipPath = _tmpFolderPath + crl.dIdStr + ".zip";
+                System.IO.Directory.CreateDirectory(_tmpFolderPath);
+                if (System.IO.Directory.Exists(_unzipPath))
+                {
+                    Downloader.DeleteDirectory(_unzipPath);
+                }
+                m_FormProgress = new FormProgress();
+                m_FormProgress.Show();
+                m_FormProgress.EnableCancelButton(true);
+                webClient_ = m_FormProgress.WebClient;
+                _asyncDownload(new Uri(crl.d3DDownloadURL), zipPath);
+                while (!_evWait.WaitOne(20))
+                {
+                    m_FormProgress.SetProgressValue(_downloadPercentage);
+                    Application.DoEvents();
+                }
+                m_FormProgress.Close();
+                m_FormProgress.Dispose();
+                m_FormProgress = null;
+                if (_cancelled || _exDown != null)
+                {
+                    Debug.Print("Download :" + _exDown);
+                    _cancelled = true;
+                    return;
+                }
+                System.IO.Compression.ZipFile.ExtractToDirectory(zipPath, _unzipPath);
+                System.IO.File.Delete(zipPath);
+            }
+
+            m_3dView = new My3dModelView(_unzipPath, !IsDataBox());
+            m_3dView.Dock = DockStyle.Fill;
+            m_3dView.Tag = this;
+            m_3dView.TargetInfo = crl;
+            m_3dView._dataIdStr = crl.dIdStr;
+            ViewLayoutPanel.Controls.Add(m_3dView, 0, 0);
+            if (crl.dHavMadori)
+            {
+                m_2dView = new My2dDrawerView(_unzipPath);
+                m_2dView.Dock = DockStyle.Fill;
+                ViewLayoutPanel.Controls.Add(m_2dView, 1, 0);
+            }
+            m_AttachBar = new CAttachedInfo(this, crl.dIdStr, crl.dComment, crl.dReferenceUrl);
+
+            WinMaxButtonPosition = WinMaxBtn.Location;
+            WinMinButtonPosition = WinMinBtn.Location;
+            UserExitButtonPosition = UserExitBtn.Location;
+            HeaderLabelPosition = HeaderLabel.Location;
+            ModelInfoTextPosition = ModelInfoText.Location;
+            WinMaxButtonSize = WinMaxBtn.Size;
+            WinMinButtonSize = WinMinBtn.Size;
+            UserExitButtonSize = UserExitBtn.Size;
+            HeaderLabelSize = HeaderLabel.Size;
+            ModelInfoTextSize = ModelInfoText.Size;
+            initialized = true;
+        }
+
+        /// <summary>Disposes what the viewer made and removes the model's temporary folder.</summary>
+        private void releaseAll()
+        {
+            CloseForms();
+            m_CommentListForm?.Dispose();
+            m_AttachBar?.Dispose();
+            m_2dView?.Dispose();
+            m_3dView?.Dispose();
+            m_FormProgress?.Dispose();
+            if (_targetInfo != null && !_targetInfo.dIsLocalData && _unzipPath != null && System.IO.Directory.Exists(_unzipPath))
+            {
+                Downloader.DeleteDirectory(_unzipPath);
+            }
+        }
+
+        /// <summary>The viewer starts in 3D only.</summary>
+        private void ViewerForm_Load(object sender, EventArgs e)
+        {
+            ReplaceLowerBarItem();
+            GuideForm.CurrentGuideNumber = 6;
+            GuideForm.PageMode = 6;
+            Change3DViewMode();
+        }
+
+        private void ViewerForm_Shown(object sender, EventArgs e)
+        {
+            m_AttachBar.Resize();
+            m_3dView.Focus();
+        }
+
+        /// <summary>Ends the program: the list that opened the viewer exits on _exitFlag.</summary>
+        private void UserExitBtn_Click(object sender, EventArgs e)
+        {
+            _exitFlag = true;
+            Close();
+        }
 
         void _asyncDownload(Uri uri, string saveAs) //DL
         {
@@ -1497,6 +1603,7 @@ namespace MyelvoTor
         private void CameraListDDBtn_Click(object sender, EventArgs e)
         {
             m_MenuBtn_Click = true;
+            CameraDDBtn_Click(sender, null);
             ViewModeDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_3d2d_0.png");
             CameraListDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_roomlist_1.png");
             WallSettingDDBtn.Image = new Bitmap(System.Windows.Forms.Application.StartupPath + @"/res/win_wall_0.png");

@@ -334,6 +334,11 @@ namespace MyelvoTor
             this.WallSettingDDBtn.Name = "WallSettingDDBtn";
             this.WallSettingDDBtn.ShowDropDownArrow = false;
             this.WallSettingDDBtn.Size = new global::System.Drawing.Size(150, 40);
+            this.WallSettingDDBtn.DropDownItems.AddRange(new global::System.Windows.Forms.ToolStripItem[] {
+            this.壁表示選択ToolStripMenuItem,
+            this.ShowAllWallTSMenuItem,
+            this.HideOutsideWallTSMenuItem,
+            this.HideAllWallTSMenuItem});
             this.WallSettingDDBtn.DropDownClosed += new System.EventHandler(this.WallSettingDDBtn_DropDownClosed);
             this.WallSettingDDBtn.Click += new System.EventHandler(this.WallSettingDDBtn_Click);
             this.WallSettingDDBtn.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ViewModeDDBtn_MouseDown);

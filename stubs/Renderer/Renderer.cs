@@ -72,6 +72,20 @@ internal partial class Module1
 		return true;
 	}
 
+	internal static unsafe int ChoosePixelFormat(HDC__* dc) => 1;
+	internal static unsafe int SetPixelFormat(HDC__* dc, int format) => 1;
+
+	/// <summary>The name of view (1 and up: the camera on line view of cameras.txt).</summary>
+	internal static string GetViewName(int view) => RendererState.Cameras[view - 1].Name;
+	internal static int GetViewFloor(int view) => RendererState.Cameras[view - 1].Floor;
+
+	/// <summary>The camera's place on its floor's plan, from 0 to 1 across and down.</summary>
+	internal static void GetViewPlanPos(int view, out float x, out float y)
+	{
+		x = RendererState.Cameras[view - 1].X;
+		y = RendererState.Cameras[view - 1].Y;
+	}
+
 	internal static void SetViewSize(int width, int height) { RendererState.Width = width; RendererState.Height = height; }
 	internal static void SetDrawMode(int mode) { RendererState.DrawMode = mode; }
 	internal static void ClearScene() { RendererState.Cameras.Clear(); RendererState.Markers.Clear(); }

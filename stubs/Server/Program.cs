@@ -33,6 +33,12 @@ namespace StubServer
 			_scripts = new Dictionary<string, Func<NameValueCollection, string, string>> {
 				{ "getlist.pl", (q, b) => List(q, b, m => (string)m.Attribute("area") == null) },
 				{ "getlist3dpl.pl", GetList3D },
+				{ "getcomment.pl", GetComments },
+				{ "upcomment.pl", UpComment },
+				{ "upcommentphoto.pl", (q, b) => null },
+				{ "updocument.pl", (q, b) => Feed(new XElement("heder"), _catalog.Elements("document").Where(d => (string)d.Attribute("model") == q["id"])
+					.Select(d => new XElement("documents", new XElement("name", (string)d.Attribute("name")),
+						new XElement("url", b + "documents/" + q["id"] + "/" + Uri.EscapeDataString((string)d.Attribute("name")))))) },
 			};
 			_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			_listener.Start();
@@ -70,7 +76,7 @@ namespace StubServer
 			HttpListenerResponse response = context.Response;
 			try
 			{
-				string path = context.Request.Url.AbsolutePath.TrimStart('/');
+				string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/');
 				string baseUrl = "http://" + context.Request.Url.Authority + "/";
 				byte[] body;
 				if (path.StartsWith("cgi-bin/") && _scripts.TryGetValue(path.Substring(8), out var script))
@@ -112,9 +118,13 @@ namespace StubServer
 			return fields;
 		}
 
-		/// <summary>thumbs/ID.png, models/ID.zip (the model's folder zipped), or a file under the data folder.</summary>
+		/// <summary>thumbs/ID.png, models/ID.zip (the model's folder zipped), documents/ID/NAME, or a file under the data folder.</summary>
 		private byte[] File(string path)
 		{
+			if (path.StartsWith("documents/") && System.IO.File.Exists(Path.Combine(_home, path)))
+			{
+				return System.IO.File.ReadAllBytes(Path.Combine(_home, path));
+			}
 			string name = Path.GetFileNameWithoutExtension(path);
 			if (path.StartsWith("thumbs/") && Model(name) != null)
 			{
@@ -139,6 +149,65 @@ namespace StubServer
 			string local = Path.GetFullPath(Path.Combine(DataFolder, path));
 			return local.StartsWith(Path.GetFullPath(DataFolder)) && System.IO.File.Exists(local) ? System.IO.File.ReadAllBytes(local) : null;
 		}
+
+		private string CommentFile => Path.Combine(DataFolder, "comments.xml");
+
+		/// <summary>The posted comments, first seeded from the catalogue's.</summary>
+		private XElement Comments()
+		{
+			if (!System.IO.File.Exists(CommentFile))
+			{
+				new XElement("comments", _catalog.Elements("comment").Select(c => new XElement("comment", c.Attributes(), new XAttribute("read", "0")))).Save(CommentFile);
+			}
+			return XElement.Load(CommentFile);
+		}
+
+		/// <summary>The model's comments; a new comment's read flag is 1 the first time it is read.</summary>
+		private string GetComments(NameValueCollection q, string baseUrl)
+		{
+			XElement store = Comments();
+			var comments = store.Elements("comment").Where(c => (string)c.Attribute("model") == q["id"]).ToList();
+			string feed = Feed(new XElement("heder", new XElement("count", comments.Count)), comments.Select(c => new XElement("comment",
+				new[] { "id", "parent_id", "open_id", "title", "name", "text", "date", "viewpos", "photo", "read" }
+					.Select(k => new XElement(k, (string)c.Attribute(k == "text" ? "comment" : k) ?? "")))));
+			comments.ForEach(c => c.SetAttributeValue("read", "0"));
+			store.Save(CommentFile);
+			return feed;
+		}
+
+		/// <summary>mode=add (a comment or, with parent_id, a reply), edit or delete (with its replies).</summary>
+		private string UpComment(NameValueCollection q, string baseUrl)
+		{
+			XElement store = Comments();
+			XElement target = store.Elements("comment").FirstOrDefault(c => (string)c.Attribute("id") == q["comment_id"]);
+			string id = q["comment_id"];
+			switch (q["mode"])
+			{
+				case "add":
+					id = (store.Elements("comment").Select(c => (int)c.Attribute("id")).DefaultIfEmpty(0).Max() + 1).ToString();
+					store.Add(new XElement("comment", new XAttribute("model", q["id"] ?? ""), new XAttribute("id", id),
+						new[] { "parent_id", "open_id", "title", "name", "comment", "viewpos" }.Select(k => new XAttribute(k, q[k] ?? "")),
+						new XAttribute("date", DateTime.Now.ToString("yyyy/MM/dd HH:mm")), new XAttribute("photo", ""), new XAttribute("read", "1")));
+					break;
+				case "edit":
+					if (target == null) return Response("", "ng");
+					target.SetAttributeValue("comment", q["comment"]);
+					target.SetAttributeValue("name", q["name"]);
+					break;
+				case "delete":
+					if (target == null) return Response("", "ng");
+					store.Elements("comment").Where(c => (string)c.Attribute("parent_id") == id).Remove();
+					target.Remove();
+					break;
+				default:
+					return Response("", "ng");
+			}
+			store.Save(CommentFile);
+			return Response(id, "ok");
+		}
+
+		private static string Response(string id, string result) =>
+			Feed(new XElement("heder"), new XElement("respons", new XElement("id", id), new XElement("result", result)));
 
 		private XElement Model(string id) => _catalog.Elements("model").FirstOrDefault(m => (string)m.Attribute("id") == id);
 

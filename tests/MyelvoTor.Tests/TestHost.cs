@@ -23,6 +23,8 @@ namespace MyelvoTor.Tests
 
 		static Host()
 		{
+			System.Diagnostics.Debug.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/trace.log") );
+			System.Diagnostics.Debug.AutoFlush = true;
 			// The program loads its art beside the running .exe, which here is the test host.
 			foreach (string folder in new[] { "res", "ResourceData" })
 			{
@@ -33,7 +35,9 @@ namespace MyelvoTor.Tests
 					File.Copy(file, target, true);
 				}
 			}
-			Thread ui = new Thread(() => { foreach (Action a in Queue.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+			Thread ui = new Thread(() => {
+				// What the program's event handlers throw fails the test (Mono would end the program).
+				Application.ThreadException += (s, e) => DialogError = DialogError ?? e.Exception; foreach (Action a in Queue.GetConsumingEnumerable()) a(); }) { IsBackground = true };
 			ui.SetApartmentState(ApartmentState.STA);
 			ui.Start();
 		}
@@ -73,7 +77,7 @@ namespace MyelvoTor.Tests
 					{
 						DialogError = null;
 						body();
-						if (DialogError != null) throw DialogError;
+						if (DialogError != null) throw new Exception("from a window: " + DialogError.Message, DialogError);
 					}
 					catch (Exception ex) { error = ex; }
 					finally
