@@ -165,8 +165,11 @@ namespace MyelvoTor
         {
             TmpFileLoaderDoWork();
         }
+        /// <summary>The rows TmpFileLoaderDoWork makes, added to the list when the loader completes.</summary>
+        private System.Collections.Generic.List<ListViewItem> _fileItems = new System.Collections.Generic.List<ListViewItem>();
+
         /// <summary>
-        /// Lists each document of _fileList by its name, with its icon and its url as the Tag
+        /// Makes a row for each document of _fileList: its name, its icon and its url as the Tag
         /// ("fail" when the url is not an absolute http address).
         /// </summary>
         private void TmpFileLoaderDoWork()
@@ -179,7 +182,7 @@ namespace MyelvoTor
                 Uri uri;
                 ListViewItem item = new ListViewItem(name ?? "", GetTmpFileIcon(name ?? ""));
                 item.Tag = Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Scheme.StartsWith("http") ? url : "fail";
-                this.Invoke((MethodInvoker)delegate { AddFileListItem(item); });
+                _fileItems.Add(item);
             }
         }
 
@@ -203,6 +206,7 @@ namespace MyelvoTor
 
         private void TmpFileLoader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            _fileItems.ForEach(AddFileListItem);
             FileListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
         }
         /// <summary>

@@ -79,7 +79,7 @@ namespace MyelvoTor.Tests
 						body();
 						if (DialogError != null) throw new Exception("from a window: " + DialogError.Message, DialogError);
 					}
-					catch (Exception ex) { error = ex; }
+					catch (Exception ex) { error = DialogError != null && !ex.Message.StartsWith("from a window") ? new Exception("from a window: " + DialogError.Message, DialogError) : ex; }
 					finally
 					{
 						guard.Dispose();

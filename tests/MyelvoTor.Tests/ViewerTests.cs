@@ -43,5 +43,117 @@ namespace MyelvoTor.Tests
 				Assert.False(Directory.Exists(unzipped));
 			});
 		}
+
+		[Fact]
+		public void ViewModesSwitchAndThePlanNeedsAModelWithOne()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				OpenViewer(form, "1001", v =>
+				{
+					Get<ToolStripMenuItem>(v, "BothView_ToolStripMenuItem").PerformClick();
+					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_2D, v.CurrentMode);
+					Get<ToolStripMenuItem>(v, "TwoDView_ToolStripMenuItem").PerformClick();
+					Assert.Equal(e_ViewModeStatus.VIEWMODE_2D, v.CurrentMode);
+					Assert.Equal(3, Get<My2dDrawerView>(v, "m_2dView")._pickers.Count);
+					Get<ToolStripMenuItem>(v, "ThreeDView_ToolStripMenuItem").PerformClick();
+					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_ONLY, v.CurrentMode);
+				});
+				WaitFor(() => form.Visible && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				OpenViewer(form, "1002", v =>
+				{
+					Func<string> message = OnMessageBox();
+					Get<ToolStripMenuItem>(v, "BothView_ToolStripMenuItem").PerformClick();
+					Assert.Contains("間取情報がない", message());
+					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_ONLY, v.CurrentMode);
+				});
+			});
+		}
+
+		[Fact]
+		public void TheRoomListListsTheCamerasAndSelectsOne()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				OpenViewer(form, "1001", v =>
+				{
+					Get<ToolStripDropDownButton>(v, "CameraListDDBtn").PerformClick();
+					CameraListForm list = Get<CameraListForm>(v, "m_CameraListForm");
+					CheckBox[] rooms = Host.AllControls(list).OfType<CheckBox>().ToArray();
+					Assert.Equal(new[] { "リビング", "ダイニング", "寝室" }, rooms.Select(c => c.Text));
+					rooms[1].Checked = true;
+					list.CameraList_Checked(rooms[1], EventArgs.Empty);
+					Assert.Equal(2, Module1.RendererState.View);
+				});
+			});
+		}
+
+		[Fact]
+		public void WallMenuAndPadPositionReachTheRenderer()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				OpenViewer(form, "1001", v =>
+				{
+					ToolStripDropDownButton walls = Get<ToolStripDropDownButton>(v, "WallSettingDDBtn");
+					Assert.Equal(4, walls.DropDownItems.Count);
+					Get<ToolStripMenuItem>(v, "HideAllWallTSMenuItem").PerformClick();
+					Assert.Equal((int)e_ShowWallState.WALLVIEW_ALLHIDE, Module1.RendererState.WallState);
+
+					OnDialog(f => f.Text == "アプリについて", f =>
+					{
+						Host.AllControls(f).OfType<ComboBox>().Single().SelectedIndex = (int)e_ControlPadPos.LeftUp;
+						Host.AllControls(f).OfType<Button>().Single().PerformClick();
+					});
+					Get<ToolStripMenuItem>(v, "AppInfo_ToolStripMenuItem").PerformClick();
+					Assert.Equal(74, Module1.RendererState.PadX);
+				});
+			});
+		}
+
+		[Fact]
+		public void TheMemoAndAttachmentsShowAndAnAttachmentDownloads()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				string saved = Path.Combine(Path.GetTempPath(), "仕様書.txt");
+				File.Delete(saved);
+				OpenViewer(form, "1001", v =>
+				{
+					CAttachedInfo attach = Get<CAttachedInfo>(v, "m_AttachBar");
+					ExInfomationCrl info = Get<ExInfomationCrl>(attach, "m_ExInfomation");
+					Assert.Contains("南向きの二階建て", info.TmpTextBox.Text);
+					Call(attach, "CenterTabPanel_Click", null, EventArgs.Empty);
+					WaitFor(() => info.Visible);
+					ListView files = Get<ListView>(info, "FileListView");
+					WaitFor(() => files.Items.Count == 2);
+					Assert.Equal(new[] { "仕様書.txt", "見積書.pdf" }, files.Items.Cast<ListViewItem>().Select(i => i.Text));
+					files.Items[0].Selected = true;
+					Assert.Equal(1, files.SelectedItems.Count);
+					Call(info, "FileListView_MouseClick", files, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+					WaitFor(() => File.Exists(saved) && new FileInfo(saved).Length > 0);
+				});
+				Assert.Contains("延床面積", File.ReadAllText(saved));
+			});
+		}
+
+		[Fact]
+		public void ExitInTheViewerEndsTheProgram()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				// The viewer as the list makes it; the list then ends the program on its _exitFlag.
+				ViewerForm viewer = new ViewerForm(Items(form).Single(c => c.dIdStr == "1002"), 0);
+				OnDialog(f => f == viewer, f => Get<Button>(f, "UserExitBtn").PerformClick());
+				viewer.ShowDialog(form);
+				Assert.True(viewer._exitFlag);
+				Assert.False(viewer.Visible);
+			});
+		}
 	}
 }
