@@ -17,7 +17,6 @@ namespace MyelvoTor
 	/// </summary>
 	public partial class Downloader : Form
 	{
-        public bool GetFavoriteList(ArrayList list, string word) { throw new NotImplementedException("part E"); }
 		// ---------------------------------------------------------------------------
 		#region $B%a%s%P$NDj5A(B
 
@@ -385,6 +384,23 @@ namespace MyelvoTor
 				}
 				list.Add( row );
 			}
+		}
+
+		/// <summary>This installation's favourites that hold the search word.</summary>
+		public bool GetFavoriteList( ArrayList list, string word )
+		{
+			return ReadList( list, "open_id=" + Uri.EscapeDataString( Module1.MyOpenId ) + "&word=" + Uri.EscapeDataString( word ?? "" ) );
+		}
+
+		/// <summary>mode "add" or "delete" puts the model in this installation's favourites or takes it out; true when the server did.</summary>
+		public static bool SetFavorite( string mode, string id )
+		{
+			ArrayList reply = new ArrayList();
+			using( Downloader downloader = new Downloader( e_ScriptType.SET_FAV ) ){
+				downloader.ReadList( reply, "mode=" + mode + "&id=" + Uri.EscapeDataString( id ) + "&open_id=" + Uri.EscapeDataString( Module1.MyOpenId ) );
+			}
+			string result = null;
+			return reply.Count > 0 && ((Dictionary<string, string>)reply[0]).TryGetValue( "result", out result ) && result == "ok";
 		}
 
 		/// <summary>Deletes the comment (and its replies) on the server; false when refused or unreachable.</summary>

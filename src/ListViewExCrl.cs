@@ -16,9 +16,6 @@ namespace MyelvoTor
 {
     public partial class ListViewExCrl : UserControl
     {
-        public bool CopyDataToDataBox() { throw new NotImplementedException("part E"); }
-        public int DeleteLocalListItems(e_MainStatus status) { throw new NotImplementedException("part E"); }
-        public void SetCommentIcon(e_MainStatus status) { throw new NotImplementedException("part E"); }
         //! 内部使用.margin間隔
         private int _margin;
         //! 内部使用.列数(MaxColumnWidth)で余る
@@ -132,6 +129,117 @@ namespace MyelvoTor
             // The last page index; page 0 is the one read here.
             this._pageLimit = this._downloader.dLoadLimit > 0 ? (this._allCount - 1) / this._downloader.dLoadLimit : 0;
             AddListItems(list, this.FirstUpdateBgw);
+            if (status == e_MainStatus.eLocalMode)
+            {
+                // Data BOX models open from their folders, and OutputLocalSearch searches them.
+                this.m_LocalList.Clear();
+                foreach (PictureExCrl crl in this.m_TmpList.Values)
+                {
+                    crl.dLocalFolderPath = DataBoxFolder + crl.dIdStr + "\\";
+                    this.m_LocalList.Add(crl.dIdStr, crl);
+                }
+            }
+        }
+
+        private static string DataBoxFolder => Module1.DataFolder + "DataBox\\";
+
+        /// <summary>
+        /// Keeps the model open in the viewer in the Data BOX: its unzipped folder and thumbnail,
+        /// and its entry in the Data BOX list (the file _targetXmlPath names there).
+        /// </summary>
+        public bool CopyDataToDataBox()
+        {
+            string folder = DataBoxFolder + this.m_SelectedCrl.dIdStr + "\\";
+            string listPath = Module1.DataFolder + "databox.xml";
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(this._targetUnzipPath))
+            {
+                File.Copy(file, folder + Path.GetFileName(file), true);
+            }
+            string thumb = this._downloader.dFolderPath + "Thumb\\" + this.m_SelectedCrl.dThumbnailName;
+            if (File.Exists(thumb))
+            {
+                File.Copy(thumb, folder + this.m_SelectedCrl.dThumbnailName, true);
+            }
+            var dom = new XmlDocument();
+            if (File.Exists(listPath))
+            {
+                dom.Load(listPath);
+            }
+            else
+            {
+                dom.AppendChild(dom.CreateXmlDeclaration("1.0", "UTF-8", "yes"));
+                dom.AppendChild(dom.CreateElement("feed"));
+            }
+            foreach (XmlNode old in dom.SelectNodes("/feed/entry[id='" + this.m_SelectedCrl.dIdStr.Replace("'", "") + "']"))
+            {
+                old.ParentNode.RemoveChild(old);
+            }
+            this.m_SelectedCrl.WriteInnerText(dom, dom.DocumentElement);
+            // The kept entry's thumbnail is the copy in its folder.
+            dom.DocumentElement.LastChild["thumb"].InnerText = new Uri(Path.GetFullPath(folder + this.m_SelectedCrl.dThumbnailName)).AbsoluteUri;
+            dom.Save(listPath);
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes the checked items: Data BOX models with their folders, or favourites on the
+        /// server; the list is then loaded again. 0 when done, 1 when nothing is checked.
+        /// </summary>
+        public int DeleteLocalListItems(e_MainStatus status)
+        {
+            var chosen = new List<PictureExCrl>();
+            foreach (PictureExCrl crl in this.m_TmpList.Values)
+            {
+                if (crl.SelectCheckBox.Checked)
+                {
+                    chosen.Add(crl);
+                }
+            }
+            if (chosen.Count == 0)
+            {
+                return 1;
+            }
+            foreach (PictureExCrl crl in chosen)
+            {
+                if (status == e_MainStatus.eLocalMode)
+                {
+                    if (Directory.Exists(crl.dLocalFolderPath))
+                    {
+                        Downloader.DeleteDirectory(crl.dLocalFolderPath);
+                    }
+                    this.m_LocalList.Remove(crl.dIdStr);
+                }
+                else
+                {
+                    Downloader.SetFavorite("delete", crl.dIdStr);
+                }
+            }
+            if (status == e_MainStatus.eLocalMode)
+            {
+                this._targetXmlPath = Module1.DataFolder + "databox.xml";
+                OutputLocalSearch("", this._targetXmlPath);
+            }
+            InitLoadList(status);
+            return 0;
+        }
+
+        /// <summary>Shows each item's comment icon (comment_flag 1) and, for unread comments (2), the unread icon too.</summary>
+        public void SetCommentIcon(e_MainStatus status)
+        {
+            foreach (PictureExCrl crl in this.m_TmpList.Values)
+            {
+                crl.CommentIconInvisible();
+                crl.UnreadIconInvisible();
+                if (crl.dCommentFlag == "1" || crl.dCommentFlag == "2")
+                {
+                    crl.CommentIconVisible();
+                }
+                if (crl.dCommentFlag == "2")
+                {
+                    crl.UnreadIconVisible();
+                }
+            }
         }
 
         /// <summary>

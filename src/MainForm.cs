@@ -724,12 +724,21 @@ namespace MyelvoTor
 
 		private void DataBoxBtn_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("part E");
+			if(ChangeArea(e_MainStatus.MAIN_STATUS_DATABOX, 4)){
+				m_DataList._targetXmlPath = Module1.DataFolder + "databox.xml";
+				m_DataList.InitLoadList(e_MainStatus.MAIN_STATUS_DATABOX);
+				SetListActive();
+			}
 		}
 
 		private void FavoriteBtn_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("part E");
+			if(ChangeArea(e_MainStatus.MAIN_STATUS_FAV, 5)){
+				m_DataList._isScrollLoad = false;
+				m_DataList.InitLoadList(e_MainStatus.MAIN_STATUS_FAV);
+				m_DataList.SetCommentIcon(e_MainStatus.MAIN_STATUS_FAV);
+				SetListActive();
+			}
 		}
 
 		private void UserExitBtn_Click(object sender, EventArgs e)
@@ -751,6 +760,15 @@ namespace MyelvoTor
 				return;
 			}
 			m_DataList._searchWord = word;
+			if(Module1.m_MainStatus == e_MainStatus.MAIN_STATUS_DATABOX){
+				// The Data BOX is searched in its own list, written out to a file of the matches.
+				m_DataList._targetXmlPath = Module1.DataFolder + "databox.xml";
+				m_DataList.InitLoadList(e_MainStatus.MAIN_STATUS_DATABOX);
+				m_DataList._targetXmlPath = Module1.DataFolder + "databox_search.xml";
+				m_DataList.OutputLocalSearch(word, m_DataList._targetXmlPath);
+				m_DataList.InitLoadList(e_MainStatus.MAIN_STATUS_DATABOX);
+				return;
+			}
 			UpdateList();
 		}
 

@@ -11,7 +11,6 @@ namespace MyelvoTor
 
     public partial class ViewerForm : System.Windows.Forms.Form
     {
-        private void SaveFav_ToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part E"); }
         private void FbToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
         private void MailToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
         //ここからDL
@@ -235,6 +234,23 @@ namespace MyelvoTor
         {
             m_AttachBar.Resize();
             m_3dView.Focus();
+        }
+
+        /// <summary>Adds the open model to this installation's favourites (not from the Data BOX).</summary>
+        private void SaveFav_ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (CheckDataBoxRegister())
+            {
+                return;
+            }
+            if (Downloader.SetFavorite("add", _targetInfo.dIdStr))
+            {
+                MessageBox.Show("お気に入りへの登録が完了しました。", "お気に入りへ登録する", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            else
+            {
+                MessageBox.Show(_PostErrorMessage, "お気に入りへ登録する", MessageBoxButtons.OK);
+            }
         }
 
         /// <summary>Ends the program: the list that opened the viewer exits on _exitFlag.</summary>

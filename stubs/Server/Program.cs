@@ -34,6 +34,8 @@ namespace StubServer
 				{ "getlist.pl", (q, b) => List(q, b, m => (string)m.Attribute("area") == null) },
 				{ "getlist3dpl.pl", GetList3D },
 				{ "getcomment.pl", GetComments },
+				{ "getfavorite3dpl.pl", GetFavorites },
+				{ "setfavorite.pl", SetFavorite },
 				{ "upcomment.pl", UpComment },
 				{ "upcommentphoto.pl", (q, b) => null },
 				{ "updocument.pl", (q, b) => Feed(new XElement("heder"), _catalog.Elements("document").Where(d => (string)d.Attribute("model") == q["id"])
@@ -148,6 +150,44 @@ namespace StubServer
 			}
 			string local = Path.GetFullPath(Path.Combine(DataFolder, path));
 			return local.StartsWith(Path.GetFullPath(DataFolder)) && System.IO.File.Exists(local) ? System.IO.File.ReadAllBytes(local) : null;
+		}
+
+		private string FavoriteFile => Path.Combine(DataFolder, "favorites.xml");
+
+		private XElement Favorites() => System.IO.File.Exists(FavoriteFile) ? XElement.Load(FavoriteFile) : new XElement("favorites");
+
+		/// <summary>The open_id's favourite models that hold the word, with comment_flag 1 (comments) or 2 (unread ones).</summary>
+		private string GetFavorites(NameValueCollection q, string baseUrl)
+		{
+			string word = q["word"] ?? "";
+			XElement comments = Comments();
+			var models = Favorites().Elements("favorite").Where(f => (string)f.Attribute("open_id") == q["open_id"])
+				.Select(f => Model((string)f.Attribute("id"))).Where(m => m != null)
+				.Where(m => ((string)m.Attribute("name")).Contains(word) || ((string)m.Attribute("nick")).Contains(word)).ToList();
+			return Feed(new XElement("heder", new XElement("count", models.Count)), models.Select(m =>
+			{
+				XElement entry = Entry("favorite", m, baseUrl);
+				var own = comments.Elements("comment").Where(c => (string)c.Attribute("model") == (string)m.Attribute("id")).ToList();
+				entry.Element("comment_flag").Value = own.Any(c => (string)c.Attribute("read") == "1") ? "2" : own.Any() ? "1" : "0";
+				return entry;
+			}));
+		}
+
+		/// <summary>mode=add or delete of model id in the open_id's favourites.</summary>
+		private string SetFavorite(NameValueCollection q, string baseUrl)
+		{
+			XElement store = Favorites();
+			store.Elements("favorite").Where(f => (string)f.Attribute("open_id") == q["open_id"] && (string)f.Attribute("id") == q["id"]).Remove();
+			if (q["mode"] == "add" && Model(q["id"]) != null)
+			{
+				store.Add(new XElement("favorite", new XAttribute("open_id", q["open_id"] ?? ""), new XAttribute("id", q["id"])));
+			}
+			else if (q["mode"] != "delete")
+			{
+				return Feed(new XElement("msg", new XElement("result", "ng")));
+			}
+			store.Save(FavoriteFile);
+			return Feed(new XElement("msg", new XElement("id", q["id"]), new XElement("result", "ok")));
 		}
 
 		private string CommentFile => Path.Combine(DataFolder, "comments.xml");

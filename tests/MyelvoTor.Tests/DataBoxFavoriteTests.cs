@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static MyelvoTor.Tests.Host;
+
+namespace MyelvoTor.Tests
+{
+	/// <summary>The Data BOX and the favourites (part E).</summary>
+	public class DataBoxFavoriteTests
+	{
+		private static void SaveFromViewer(MainForm form, string id, string menuItem, string done)
+		{
+			ViewerTests.OpenViewer(form, id, v =>
+			{
+				Func<string> message = OnMessageBox();
+				Get<ToolStripMenuItem>(v, menuItem).PerformClick();
+				Assert.Contains(done, message());
+			});
+			WaitFor(() => form.Visible && !form.m_DataList.FirstUpdateBgw.IsBusy);
+		}
+
+		private static void DeleteWithTheBar(MainForm form, string button, string id)
+		{
+			((ToolStripButton)typeof(MenuBarCrl).GetField(button).GetValue(Get<MenuBarCrl>(form, "m_MenuBar"))).PerformClick();
+			Assert.True(Get<Button>(form, "ItemDeleteBtn").Visible);
+			Items(form).Single(c => c.dIdStr == id).SelectCheckBox.Checked = true;
+			Get<Button>(form, "ItemDeleteBtn").PerformClick();
+			WaitFor(() => !Ids(form).Contains(id) && !form.m_DataList.FirstUpdateBgw.IsBusy);
+		}
+
+		[Fact]
+		public void ASavedModelIsInTheDataBoxOpensOfflineIsFoundAndIsDeleted()
+		{
+			Run(() =>
+			{
+				if (Directory.Exists(Module1.DataFolder + "DataBox")) Directory.Delete(Module1.DataFolder + "DataBox", true);
+				File.Delete(Module1.DataFolder + "databox.xml");
+				MainForm form = ShowMainForm();
+				SaveFromViewer(form, "1003", "SaveDataBox_ToolStripMenuItem", "データBOXへの保存が完了しました");
+				SaveFromViewer(form, "1004", "SaveDataBox_ToolStripMenuItem", "データBOXへの保存が完了しました");
+
+				Get<ToolStripButton>(form, "DataBoxBtn").PerformClick();
+				WaitFor(() => Ids(form).OrderBy(i => i).SequenceEqual(new[] { "1003", "1004" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				Assert.False(Get<ToolStripButton>(form, "UpdateToolStripBtn").Visible);
+
+				Get<TextBox>(form, "SearchTextBox").Text = "三階";
+				Call(form, "SearchBtn_Click", form, EventArgs.Empty);
+				WaitFor(() => Ids(form).SequenceEqual(new[] { "1003" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
+
+				MyelvoTor.Properties.Settings.Default.ServerUrl = "http://127.0.0.1:1/";
+				ViewerTests.OpenViewer(form, "1003", v =>
+				{
+					Assert.True(File.Exists(v.dUnzipPath + "cameras.txt"));
+					Assert.Equal(4, (int)Module1.GetViewCount());
+				});
+				WaitFor(() => form.Visible);
+				Assert.True(Directory.Exists(Module1.DataFolder + "DataBox/1003"));
+
+				Call(form, "SearchCancelBtn_Click", form, EventArgs.Empty);
+				WaitFor(() => Items(form).Count == 2 && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				DeleteWithTheBar(form, "DbDeleteBtn", "1003");
+				Assert.Equal(new[] { "1004" }, Ids(form));
+				Assert.False(Directory.Exists(Module1.DataFolder + "DataBox/1003"));
+				Assert.DoesNotContain("<id>1003</id>", File.ReadAllText(Module1.DataFolder + "databox.xml"));
+			});
+		}
+
+		[Fact]
+		public void AFavouriteIsListedWithItsCommentIconAndIsDeleted()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				SaveFromViewer(form, "1002", "SaveFav_ToolStripMenuItem", "お気に入りへの登録が完了しました");
+				SaveFromViewer(form, "1001", "SaveFav_ToolStripMenuItem", "お気に入りへの登録が完了しました");
+
+				Get<ToolStripButton>(form, "FavoriteBtn").PerformClick();
+				WaitFor(() => Ids(form).Contains("1001") && Ids(form).Contains("1002") && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				Assert.True(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1001"), "commentIcon").Visible);
+				Assert.False(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1002"), "commentIcon").Visible);
+
+				DeleteWithTheBar(form, "FavDeleteBtn", "1002");
+				Assert.Contains("1001", Ids(form));
+			});
+		}
+	}
+}
