@@ -14,7 +14,6 @@ using FacebookUtil;
 
 namespace MyelvoTor{
 	public partial class FacebookForm : System.Windows.Forms.Form{
-        private void FacebookForm_Load(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
 		
 		#region Designer Fields
 		
@@ -373,6 +372,12 @@ namespace MyelvoTor{
 
 		}
 		#endregion
+		/// <summary>The first entry, the user's own wall, is chosen to begin with.</summary>
+		void FacebookForm_Load(object sender, System.EventArgs e)
+		{
+			this.GroupCmbBox.SelectedIndex = 0;
+		}
+
 		void CancelBtn_Click(object sender, System.EventArgs e)
 		{
 			if ( _fbUtil != null) _fbUtil.logout();

@@ -238,9 +238,10 @@ internal partial class Module1
         return str + post.comment + str + url + str + str2 + "(" + post.user + str2 + post.dataName + "へのコメント " + post.updateTime + ")\n";
     }
 
+    /// <summary>The text that posts a whole model: its memo, then the post text as CreatePostText makes it.</summary>
     internal static string urlCommentAll(PostData post, string url, string memo)
     {
-        throw new NotImplementedException("part F");
+        return memo + CreatePostText(post, url);
     }
 
     internal static string CreateServiceDescription(bool isFacebook)

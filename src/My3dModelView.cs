@@ -995,7 +995,7 @@ namespace MyelvoTor {
 
         public CommentDetailViewForm m_CommentDetailForm;
 
-        /// <summary>The open model's comments from the server, keyed by comment id.</summary>
+        /// <summary>The open model's comments from the server, keyed by comment id, their rows' clicks joined to this view.</summary>
         public Dictionary<string, CommentInfoCrl> CreateCommentntInfoList()
         {
             var list = new Dictionary<string, CommentInfoCrl>();
@@ -1007,20 +1007,6 @@ namespace MyelvoTor {
             foreach (Dictionary<string, string> row in rows)
             {
                 var crl = new CommentInfoCrl(row);
-                list[crl._myId] = crl;
-            }
-            return list;
-        }
-
-        /// <summary>
-        /// Joins the comment rows' clicks to this view and puts a marker for each comment (not the
-        /// replies) at the point its viewpoint names; m_CommentIdManager maps marker to comment.
-        /// </summary>
-        public void SetupCommentScreen()
-        {
-            m_CommentIdManager.Clear();
-            foreach (var crl in m_CommentInfoList.Values)
-            {
                 crl.Click += CommentInfoCrl_Click;
                 crl.DoubleClick += CommentInfoCrl_DoubleClick;
                 foreach (Control child in crl.Controls[0].Controls)
@@ -1031,6 +1017,20 @@ namespace MyelvoTor {
                 }
                 crl.Controls[0].Click += TableLayoutPanel_Click;
                 crl.Controls[0].DoubleClick += TableLayoutPanel_DoubleClick;
+                list[crl._myId] = crl;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Puts a marker for each comment (not the replies) at the point its viewpoint names;
+        /// m_CommentIdManager maps marker to comment.
+        /// </summary>
+        public void SetupCommentScreen()
+        {
+            m_CommentIdManager.Clear();
+            foreach (var crl in m_CommentInfoList.Values)
+            {
                 if (crl._parentId == "")
                 {
                     int marker = m_CommentIdManager.Count;

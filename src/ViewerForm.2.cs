@@ -11,8 +11,6 @@ namespace MyelvoTor
 
     public partial class ViewerForm : System.Windows.Forms.Form
     {
-        private void FbToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
-        private void MailToolStripMenuItem_Click(object sender, EventArgs e) { throw new NotImplementedException("part F"); }
         //ここからDL
 
 
@@ -251,6 +249,50 @@ namespace MyelvoTor
             {
                 MessageBox.Show(_PostErrorMessage, "お気に入りへ登録する", MessageBoxButtons.OK);
             }
+        }
+
+        /// <summary>Posts the model, with the captured 3D view, to Facebook.</summary>
+        private void FbToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (CheckDataBoxRegister())
+            {
+                return;
+            }
+            using (FacebookForm form = new FacebookForm(this, CaptureView()))
+            {
+                form.SetTargetInfo(_targetInfo);
+                form.SetCommentText(PostTextGenerator.CreateTextWithFacebook(_targetInfo.dAccessCode, _targetInfo.dIdStr, GetModelPostData(), _targetInfo.dReferenceUrl, m_AttachBar.GetMemo()));
+                form.ShowDialog(this);
+            }
+        }
+
+        /// <summary>Mails the model, with the captured 3D view.</summary>
+        private void MailToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (CheckDataBoxRegister())
+            {
+                return;
+            }
+            using (MailForm form = new MailForm(this, CaptureView()))
+            {
+                form.SetTargetInfo(_targetInfo);
+                form.SetMailText(PostTextGenerator.CreateTextWithMail(_targetInfo.dAccessCode, _targetInfo.dIdStr, GetModelPostData(), _targetInfo.dReferenceUrl, m_AttachBar.GetMemo()));
+                form.ShowDialog(this);
+            }
+        }
+
+        /// <summary>GetPostData for the model itself (no comment id).</summary>
+        private PostData GetModelPostData()
+        {
+            PostData data = GetPostData();
+            data.dataName = _targetInfo.dTitleName;
+            data.commentId = string.Empty;
+            return data;
+        }
+
+        private Bitmap CaptureView()
+        {
+            return m_3dView.CaptureBufferAsBitmapRGBA(0, 0, m_3dView.Size.Width, m_3dView.Size.Height, true);
         }
 
         /// <summary>Ends the program: the list that opened the viewer exits on _exitFlag.</summary>

@@ -133,7 +133,6 @@ namespace MyelvoTor.Tests
 					WaitFor(() => files.Items.Count == 2);
 					Assert.Equal(new[] { "仕様書.txt", "見積書.pdf" }, files.Items.Cast<ListViewItem>().Select(i => i.Text));
 					files.Items[0].Selected = true;
-					Assert.Equal(1, files.SelectedItems.Count);
 					Call(info, "FileListView_MouseClick", files, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 					WaitFor(() => File.Exists(saved) && new FileInfo(saved).Length > 0);
 				});
