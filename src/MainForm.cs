@@ -803,6 +803,22 @@ namespace MyelvoTor
 				// Set after the modal guide closes, and also when the guide is skipped, so any
 				// later guide is shown as opened from inside the app.
 				GuideForm.ActivatedApp = true;
+			}else{ // 起動アプリの場合: リンクのエリアを開き、モデルを表示する
+				if(m_DataList == null){
+					return;
+				}
+				while(m_DataList.FirstUpdateBgw.IsBusy || m_DataList.MultiUpdateBgw.IsBusy){
+					Application.DoEvents();
+				}
+				if(Module1.m_LinkAccessCode != "" && m_CodeListForm.AddCodeList(Module1.m_LinkAccessCode)){
+					m_CodeListForm.SaveCodeData();
+					if(ChangeArea(e_MainStatus.MAIN_STATUS_CLOSE, 2)){
+						LoadClosedArea(Module1.m_LinkAccessCode);
+					}
+				}
+				m_FormProgress = new FormProgress();
+				m_FormProgress.Show(this);
+				Show3DModel(Module1.m_LinkAccessCode, Module1.m_LinkFileId, Module1.m_LinkCommentId);
 			}
 		}
 

@@ -68,10 +68,33 @@ internal partial class Module1
         }
     }
 
+    /// <summary>The start link's access code ("" for the open area), file id and comment id.</summary>
+    internal static string m_LinkAccessCode = "", m_LinkFileId = "", m_LinkCommentId = "";
+
+    /// <summary>
+    /// Keeps a placeviewer://[CODE/]path?fileID=..&amp;commentID=.. link (URL-encoded or not), as
+    /// CreateViewerUrlScheme makes it; false for anything else.
+    /// </summary>
+    internal static bool ReadLink(string link)
+    {
+        string url = HttpUtility.UrlDecode(link);
+        int scheme = url.IndexOf("://");
+        int path = url.IndexOf("path?");
+        if (scheme < 0 || path < scheme)
+        {
+            return false;
+        }
+        m_LinkAccessCode = url.Substring(scheme + 3, path - scheme - 3).TrimEnd('/');
+        var query = HttpUtility.ParseQueryString(url.Substring(path + 5));
+        m_LinkFileId = query["fileID"] ?? "";
+        m_LinkCommentId = query["commentID"] ?? "";
+        return true;
+    }
+
     [STAThread]
     internal static void Main(string[] args)
     {
-        m_Argments = args.Length > 0;
+        m_Argments = args.Length > 0 && ReadLink(args[0]);
         Directory.CreateDirectory(DataFolder);
         Application.EnableVisualStyles();
         Application.Run(new MainForm());

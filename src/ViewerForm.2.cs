@@ -232,6 +232,10 @@ namespace MyelvoTor
         {
             m_AttachBar.Resize();
             m_3dView.Focus();
+            if (_isUrlScheme && Module1.m_LinkCommentId != "")
+            {
+                CreateCommentDetailForm(Module1.m_LinkCommentId);
+            }
         }
 
         /// <summary>Adds the open model to this installation's favourites (not from the Data BOX).</summary>
@@ -388,7 +392,7 @@ namespace MyelvoTor
         bool _isUrlScheme = false;
 
         /// <summary>
-        /// Stores the flag only. Nothing in this form reads it back.
+        /// Set for a viewer opened from the start link: once shown, it opens the link's comment.
         /// </summary>
         public void SetUrlSchemeFlag(bool isUrlScheme)
         {
