@@ -429,6 +429,24 @@ namespace MyelvoTor
 			}
 		}
 
+		/// <summary>POSTs the photo file of the comment to this script; false when it is refused or cannot be sent.</summary>
+		public bool UploadPhoto( string commentId, string path )
+		{
+			try {
+				using( WebClient wc = new WebClient() ){
+					wc.Proxy = null;
+					XmlDocument doc = new XmlDocument();
+					doc.LoadXml( System.Text.Encoding.UTF8.GetString( wc.UploadData( Properties.Settings.Default.ServerUrl + m_csUrl
+						+ "?comment_id=" + Uri.EscapeDataString( commentId ), File.ReadAllBytes( path ) ) ) );
+					return doc.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok";
+				}
+			}
+			catch( Exception ex ){
+				Debug.Print( "UploadPhoto :" + ex.Message );
+				return false;
+			}
+		}
+
 		/// <summary>GETs this script with the query from the server of the settings; null when it fails.</summary>
 		private XmlDocument Request( string query )
 		{

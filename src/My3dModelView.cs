@@ -1107,8 +1107,8 @@ namespace MyelvoTor {
         }
 
         /// <summary>
-        /// A sent new comment is uploaded with the picked point as its viewpoint, then the comment
-        /// list and markers are made anew.
+        /// A sent new comment is uploaded with the picked point as its viewpoint, and its photos
+        /// with it; then the comment list and markers are made anew.
         /// </summary>
         private void InsertNewCommentForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1127,13 +1127,15 @@ namespace MyelvoTor {
             fields.Add("comment", form.m_CommentStr);
             fields.Add("viewpos", "3DA" + form.m_PickPos.X + "A" + form.m_PickPos.Y);
             EditRegistry.WriteKey("Software\\zenlerix", "editor_name", form.m_EditorNameStr);
-            using (var downloader = new Downloader(e_ScriptType.UPLOAD_COMMENT))
+            string commentId = new Downloader(e_ScriptType.UPLOAD_COMMENT).PostComment(fields);
+            if (commentId == null)
             {
-                if (downloader.PostComment(fields) == null)
-                {
-                    ShowNetworkErrorMessage();
-                    return;
-                }
+                ShowNetworkErrorMessage();
+                return;
+            }
+            foreach (string photo in form.m_TmpFileList)
+            {
+                new Downloader(e_ScriptType.UPLOAD_PHOTO).UploadPhoto(commentId, photo);
             }
             m_CommentInfoList = CreateCommentntInfoList();
             SetupCommentScreen();

@@ -37,7 +37,7 @@ namespace StubServer
 				{ "getfavorite3dpl.pl", GetFavorites },
 				{ "setfavorite.pl", SetFavorite },
 				{ "upcomment.pl", UpComment },
-				{ "upcommentphoto.pl", (q, b) => null },
+				{ "upcommentphoto.pl", UpPhoto },
 				{ "updocument.pl", (q, b) => Feed(new XElement("heder"), _catalog.Elements("document").Where(d => (string)d.Attribute("model") == q["id"])
 					.Select(d => new XElement("documents", new XElement("name", (string)d.Attribute("name")),
 						new XElement("url", b + "documents/" + q["id"] + "/" + Uri.EscapeDataString((string)d.Attribute("name")))))) },
@@ -115,6 +115,14 @@ namespace StubServer
 				using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
 				{
 					fields.Add(System.Web.HttpUtility.ParseQueryString(reader.ReadToEnd()));
+				}
+			}
+			else if (request.HttpMethod == "POST")
+			{
+				using (MemoryStream body = new MemoryStream())
+				{
+					request.InputStream.CopyTo(body);
+					fields["body"] = Convert.ToBase64String(body.ToArray());
 				}
 			}
 			return fields;
@@ -244,6 +252,21 @@ namespace StubServer
 			}
 			store.Save(CommentFile);
 			return Response(id, "ok");
+		}
+
+		/// <summary>The POSTed photo of comment_id, kept under photos/ and added to the comment's photos.</summary>
+		private string UpPhoto(NameValueCollection q, string baseUrl)
+		{
+			XElement store = Comments();
+			XElement target = store.Elements("comment").FirstOrDefault(c => (string)c.Attribute("id") == q["comment_id"]);
+			if (target == null || q["body"] == null) return Response("", "ng");
+			Directory.CreateDirectory(Path.Combine(DataFolder, "photos"));
+			string name = "photos/" + q["comment_id"] + "_" + Guid.NewGuid().ToString("N") + ".png";
+			System.IO.File.WriteAllBytes(Path.Combine(DataFolder, name), Convert.FromBase64String(q["body"]));
+			string photos = (string)target.Attribute("photo");
+			target.SetAttributeValue("photo", (photos == "" ? "" : photos + ",") + baseUrl + name);
+			store.Save(CommentFile);
+			return Response(q["comment_id"], "ok");
 		}
 
 		private static string Response(string id, string result) =>

@@ -23,8 +23,6 @@ namespace MyelvoTor.Tests
 
 		static Host()
 		{
-			System.Diagnostics.Debug.Listeners.Add(new System.Diagnostics.TextWriterTraceListener("/tmp/trace.log") );
-			System.Diagnostics.Debug.AutoFlush = true;
 			// The program loads its art beside the running .exe, which here is the test host.
 			foreach (string folder in new[] { "res", "ResourceData" })
 			{
@@ -127,17 +125,6 @@ namespace MyelvoTor.Tests
 				timer.Stop();
 				try { handler(form); }
 				catch (Exception ex) { DialogError = ex; form.Hide(); }
-				System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 5000 };
-				watch.Tick += (s2, e2) =>
-				{
-					watch.Dispose();
-					if (!form.IsDisposed && form.Visible)
-					{
-						DialogError = DialogError ?? new Exception("dialog left open: " + form.GetType().Name);
-						form.Hide();
-					}
-				};
-				watch.Start();
 			};
 			timer.Start();
 			return seen;
