@@ -41,5 +41,85 @@ namespace MyelvoTor.Tests
 				});
 			});
 		}
+
+		/// <summary>The viewer of the model as the list makes it, shown beside the list.</summary>
+		private static My3dModelView ShowViewer(MainForm form, string id)
+		{
+			ViewerForm viewer = new ViewerForm(Items(form).Single(c => c.dIdStr == id), 0);
+			viewer.Show(form);
+			WaitFor(() => viewer.Visible);
+			return Get<My3dModelView>(viewer, "m_3dView");
+		}
+
+		/// <summary>A right double-click in the 3D view, and the new-comment form filled in and sent.</summary>
+		private static void PostNewComment(My3dModelView view, string comment, string photo)
+		{
+			Call(view, "My3dModelView_MouseDoubleClick", view, new MouseEventArgs(MouseButtons.Right, 2, 300, 200, 0));
+			InsertNewCommentForm f = Application.OpenForms.OfType<InsertNewCommentForm>().Single(x => x.Visible);
+			Get<TextBox>(f, "TitleTextBox").Text = "新しいコメント";
+			Get<TextBox>(f, "EditorNameTextBox").Text = "テスト";
+			Get<TextBox>(f, "CommentTextBox").Text = comment;
+			if (photo != null) f.m_TmpFileList.Add(photo);
+			Get<Button>(f, "PostCommentBtn").PerformClick();
+			if (f.Visible) Get<Button>(f, "CancelBtn").PerformClick();
+		}
+
+		[Fact]
+		public void ANewCommentWithAPhotoIsPostedAndListedAndAForbiddenCharacterIsRefused()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				string photo = Path.Combine(Path.GetTempPath(), "photo-" + Guid.NewGuid().ToString("N") + ".png");
+				using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
+				My3dModelView view = ShowViewer(form, "1002");
+				Func<string> refused = OnMessageBox();
+				PostNewComment(view, "a<b", null);
+				Assert.Contains("は入力することができません", refused());
+				Assert.Empty(view.m_CommentInfoList);
+
+				PostNewComment(view, "玄関が広い", photo);
+				CommentInfoCrl posted = view.m_CommentInfoList.Values.Single();
+				Assert.Equal("玄関が広い", posted._comment);
+				Assert.Equal(Module1.MyOpenId, posted._openId);
+				Assert.Single(posted._filePath);
+				Assert.Equal(new[] { 300, 200 }, Module1.RendererState.Markers.Values.Single());
+			});
+		}
+
+		[Fact]
+		public void OnesOwnCommentIsEditedAndDeletedAndAnothersIsNot()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				My3dModelView view = ShowViewer(form, "1003");
+				PostNewComment(view, "最初の文", null);
+				string id = view.m_CommentInfoList.Keys.Single();
+				Assert.True(view.CreateCommentDetailViewForm(id));
+				CommentDetailViewForm detail = view.m_CommentDetailForm;
+				detail.Show(view);
+				detail.ShowDetailMode();
+				OnDialog(f => f is EditCommentForm, f =>
+				{
+					Get<TextBox>(f, "CommentTextBox").Text = "直した文";
+					Get<Button>(f, "PostCommentBtn").PerformClick();
+				});
+				detail.m_TopComment.DoEditBtn.PerformClick();
+				WaitFor(() => view.m_CommentInfoList.Values.Single()._comment == "直した文");
+				detail.m_TopComment.DoDeleteBtn.PerformClick();
+				Assert.Empty(view.m_CommentInfoList);
+				Assert.Empty(Module1.RendererState.Markers);
+
+				view = ShowViewer(form, "1001");
+				Assert.True(view.CreateCommentDetailViewForm("1"));
+				view.m_CommentDetailForm.Show(view);
+				view.m_CommentDetailForm.ShowDetailMode();
+				Func<string> message = OnMessageBox();
+				view.m_CommentDetailForm.m_TopComment.DoDeleteBtn.PerformClick();
+				Assert.Contains("コメント登録者のみ", message());
+				Assert.Equal(2, view.m_CommentInfoList.Count);
+			});
+		}
 	}
 }

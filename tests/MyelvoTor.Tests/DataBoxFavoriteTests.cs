@@ -73,15 +73,15 @@ namespace MyelvoTor.Tests
 			Run(() =>
 			{
 				MainForm form = ShowMainForm();
-				SaveFromViewer(form, "1002", "SaveFav_ToolStripMenuItem", "お気に入りへの登録が完了しました");
+				SaveFromViewer(form, "1004", "SaveFav_ToolStripMenuItem", "お気に入りへの登録が完了しました");
 				SaveFromViewer(form, "1001", "SaveFav_ToolStripMenuItem", "お気に入りへの登録が完了しました");
 
 				Get<ToolStripButton>(form, "FavoriteBtn").PerformClick();
-				WaitFor(() => Ids(form).Contains("1001") && Ids(form).Contains("1002") && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				WaitFor(() => Ids(form).Contains("1001") && Ids(form).Contains("1004") && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				Assert.True(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1001"), "commentIcon").Visible);
-				Assert.False(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1002"), "commentIcon").Visible);
+				Assert.False(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1004"), "commentIcon").Visible);
 
-				DeleteWithTheBar(form, "FavDeleteBtn", "1002");
+				DeleteWithTheBar(form, "FavDeleteBtn", "1004");
 				Assert.Contains("1001", Ids(form));
 			});
 		}
