@@ -154,5 +154,31 @@ namespace MyelvoTor.Tests
 				Assert.False(viewer.Visible);
 			});
 		}
+
+		[Fact]
+		public void SaveScreenWritesAnImageFile()
+		{
+			Run(() =>
+			{
+				MainForm form = ShowMainForm();
+				string path = Path.Combine(Path.GetTempPath(), "screen-" + Guid.NewGuid().ToString("N") + ".png");
+				Func<string> message = null;
+				ViewerTests.OpenViewer(form, "1002", v =>
+				{
+					OnDialog(f => f.GetType().Name == "DialogForm", f =>
+					{
+						message = OnMessageBox();
+						object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+						// Mono's file dialog: its name box and its Save button's handler.
+						var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+						((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+						typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					});
+					Get<ToolStripMenuItem>(v, "SaveScreenToolStripMenuItem").PerformClick();
+				});
+				Assert.True(File.Exists(path));
+				Assert.Contains("保存しました", message());
+			});
+		}
 	}
 }
