@@ -415,52 +415,37 @@ namespace MyelvoTor
 		/// <summary>POSTs the fields to this script; the id in its reply, or null when it is refused or cannot be sent.</summary>
 		public string PostComment( System.Collections.Specialized.NameValueCollection fields )
 		{
-			try {
-				using( WebClient wc = new WebClient() ){
-					wc.Proxy = null;
-					XmlDocument doc = new XmlDocument();
-					doc.LoadXml( System.Text.Encoding.UTF8.GetString( wc.UploadValues( Properties.Settings.Default.ServerUrl + m_csUrl, fields ) ) );
-					return doc.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok" ? doc.SelectSingleNode( "//" + m_entryKey + "/id" ).InnerText : null;
-				}
-			}
-			catch( Exception ex ){
-				Debug.Print( "PostComment :" + ex.Message );
-				return null;
-			}
+			XmlDocument doc = Send( wc => wc.UploadValues( Properties.Settings.Default.ServerUrl + m_csUrl, fields ) );
+			return doc?.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok" ? doc.SelectSingleNode( "//" + m_entryKey + "/id" ).InnerText : null;
 		}
 
 		/// <summary>POSTs the photo file of the comment to this script; false when it is refused or cannot be sent.</summary>
 		public bool UploadPhoto( string commentId, string path )
 		{
-			try {
-				using( WebClient wc = new WebClient() ){
-					wc.Proxy = null;
-					XmlDocument doc = new XmlDocument();
-					doc.LoadXml( System.Text.Encoding.UTF8.GetString( wc.UploadData( Properties.Settings.Default.ServerUrl + m_csUrl
-						+ "?comment_id=" + Uri.EscapeDataString( commentId ), File.ReadAllBytes( path ) ) ) );
-					return doc.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok";
-				}
-			}
-			catch( Exception ex ){
-				Debug.Print( "UploadPhoto :" + ex.Message );
-				return false;
-			}
+			XmlDocument doc = Send( wc => wc.UploadData( Properties.Settings.Default.ServerUrl + m_csUrl
+				+ "?comment_id=" + Uri.EscapeDataString( commentId ), File.ReadAllBytes( path ) ) );
+			return doc?.SelectSingleNode( "//" + m_entryKey + "/result" )?.InnerText == "ok";
 		}
 
 		/// <summary>GETs this script with the query from the server of the settings; null when it fails.</summary>
 		private XmlDocument Request( string query )
 		{
+			return Send( wc => wc.DownloadData( Properties.Settings.Default.ServerUrl + m_csUrl + "?" + query ) );
+		}
+
+		/// <summary>The reply (UTF-8 XML) to what call sends with a direct WebClient; null when it fails.</summary>
+		private static XmlDocument Send( Func<WebClient, byte[]> call )
+		{
 			try {
 				using( WebClient wc = new WebClient() ){
 					wc.Proxy = null;
-					wc.Encoding = System.Text.Encoding.UTF8;
 					XmlDocument doc = new XmlDocument();
-					doc.LoadXml( wc.DownloadString( Properties.Settings.Default.ServerUrl + m_csUrl + "?" + query ) );
+					doc.LoadXml( System.Text.Encoding.UTF8.GetString( call( wc ) ) );
 					return doc;
 				}
 			}
 			catch( Exception ex ){
-				Debug.Print( "Request :" + ex.Message );
+				Debug.Print( "Send :" + ex.Message );
 				return null;
 			}
 		}
