@@ -43,7 +43,7 @@ namespace MyelvoTor.Tests
 		}
 
 		/// <summary>The viewer of the model as the list makes it, shown beside the list.</summary>
-		private static My3dModelView ShowViewer(MainForm form, string id)
+		internal static My3dModelView ShowViewer(MainForm form, string id)
 		{
 			ViewerForm viewer = new ViewerForm(Items(form).Single(c => c.dIdStr == id), 0);
 			viewer.Show(form);

@@ -162,20 +162,18 @@ namespace MyelvoTor.Tests
 			{
 				MainForm form = ShowMainForm();
 				string path = Path.Combine(Path.GetTempPath(), "screen-" + Guid.NewGuid().ToString("N") + ".png");
+				ViewerForm viewer = (ViewerForm)CommentTests.ShowViewer(form, "1002").Tag;
 				Func<string> message = null;
-				ViewerTests.OpenViewer(form, "1002", v =>
+				OnDialog(f => f.GetType().Name == "DialogForm", f =>
 				{
-					OnDialog(f => f.GetType().Name == "DialogForm", f =>
-					{
-						message = OnMessageBox();
-						object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
-						// Mono's file dialog: its name box and its Save button's handler.
-						var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-						((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
-						typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
-					});
-					Get<ToolStripMenuItem>(v, "SaveScreenToolStripMenuItem").PerformClick();
+					message = OnMessageBox();
+					// Mono's file dialog: its name box and its Save button's handler.
+					object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+					var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+					typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
 				});
+				Get<ToolStripMenuItem>(viewer, "SaveScreenToolStripMenuItem").PerformClick();
 				Assert.True(File.Exists(path));
 				Assert.Contains("保存しました", message());
 			});
