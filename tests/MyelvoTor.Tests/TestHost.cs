@@ -42,6 +42,9 @@ namespace MyelvoTor.Tests
 
 		public static StubServer.Server StubServer => Server.Value;
 
+		/// <summary>Counts the test bodies run, so that a watch for a window ends with its test.</summary>
+		private static int RunNumber;
+
 		/// <summary>What a dialog handler threw; the dialog was then hidden.</summary>
 		private static Exception DialogError;
 
@@ -74,6 +77,7 @@ namespace MyelvoTor.Tests
 					try
 					{
 						DialogError = null;
+						RunNumber++;
 						body();
 						if (DialogError != null) throw new Exception("from a window: " + DialogError.Message, DialogError);
 					}
@@ -111,23 +115,29 @@ namespace MyelvoTor.Tests
 
 		/// <summary>
 		/// Calls handler once with the first shown form that matches, while the program waits in
-		/// its modal loop; returns what to call at the end to stop watching.
+		/// its modal loop.
 		/// </summary>
-		public static List<Form> OnDialog(Func<Form, bool> match, Action<Form> handler)
+		public static void OnDialog(Func<Form, bool> match, Action<Form> handler)
 		{
-			List<Form> seen = new List<Form>();
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
+			// Watched from another thread and answered through the window's own message queue, so
+			// the answer comes whichever message loop (a timer's, a modal window's) is running.
+			int run = RunNumber;
+			new Thread(() =>
 			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f) && match(f));
-				if (form == null) return;
-				seen.Add(form);
-				timer.Stop();
-				try { handler(form); }
-				catch (Exception ex) { DialogError = ex; form.Hide(); }
-			};
-			timer.Start();
-			return seen;
+				for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end && run == RunNumber; Thread.Sleep(50))
+				{
+					Form form;
+					try { form = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.IsHandleCreated && f.Visible && match(f)); }
+					catch (Exception) { continue; }
+					if (form == null) continue;
+					form.BeginInvoke((MethodInvoker)delegate
+					{
+						try { handler(form); }
+						catch (Exception ex) { DialogError = ex; form.Hide(); }
+					});
+					return;
+				}
+			}) { IsBackground = true }.Start();
 		}
 
 		/// <summary>Closes the next message box and gives back its text.</summary>
