@@ -777,6 +777,7 @@ namespace MyelvoTor
 		/*****************************************/
 		private void MainForm_Shown(object sender, EventArgs e)
 		{
+			Shown -= MainForm_Shown; // Shown is for the first showing only (Mono raises it on every one)
 			if(m_DataList != null){
 				m_DataList.Focus();
 				ActiveControl = m_DataList;

@@ -20,6 +20,53 @@ namespace MyelvoTor.Tests
 			Assert.False(Module1.ReadLink("http://example/other"));
 		}
 
+		/// <summary>Starts the main window with link, as Main does, and runs inViewer in the viewer it opens.</summary>
+		private static MainForm StartWith(string link, Action<ViewerForm> inViewer)
+		{
+			try
+			{
+				Module1.m_Argments = Module1.ReadLink(link);
+				bool opened = false;
+				OnDialog(f => f is ViewerForm, f =>
+				{
+					opened = true;
+					WaitFor(() => f.Visible);
+					inViewer((ViewerForm)f);
+					Get<ToolStripButton>(f, "BackDropDownBtn").PerformClick();
+				});
+				MainForm form = ShowMainForm();
+				Assert.True(opened);
+				return form;
+			}
+			finally
+			{
+				Module1.m_Argments = false;
+			}
+		}
+
+		[Fact]
+		public void AnOpenAreaLinkOpensItsModelOnItsComment()
+		{
+			Run(() => StartWith("placeviewer://path?fileID=1001&commentID=1", v =>
+			{
+				CommentDetailViewForm detail = Get<My3dModelView>(v, "m_3dView").m_CommentDetailForm;
+				WaitFor(() => detail != null && detail.Visible);
+				Assert.Equal("1", detail.m_ParentCrl._myId);
+			}));
+		}
+
+		[Fact]
+		public void ALinkWithAnAccessCodeOpensTheModelInThatClosedArea()
+		{
+			Run(() =>
+			{
+				MainForm form = StartWith(System.Web.HttpUtility.UrlEncode("placeviewer://MODELHOUSE/path?fileID=3001&commentID="),
+					v => Assert.Equal("3001", Get<My3dModelView>(v, "m_3dView")._dataIdStr));
+				Assert.Equal(e_MainStatus.MAIN_STATUS_CLOSE, Module1.m_MainStatus);
+				Assert.Contains("MODELHOUSE", File.ReadAllText(Module1.DataFolder + "codelist.txt"));
+			});
+		}
+
 		[Fact]
 		public void ALinkToAModelTheServerDoesNotHaveEndsInNotFound()
 		{
