@@ -26,16 +26,9 @@ namespace MyelvoTor.Tests
 			try
 			{
 				Module1.m_Argments = Module1.ReadLink(link);
-				bool opened = false;
-				OnDialog(f => f is ViewerForm, f =>
-				{
-					opened = true;
-					WaitFor(() => f.Visible);
-					inViewer((ViewerForm)f);
-					Get<ToolStripButton>(f, "BackDropDownBtn").PerformClick();
-				});
+				Func<bool> opened = ViewerTests.OnViewer(inViewer);
 				MainForm form = ShowMainForm();
-				Assert.True(opened);
+				Assert.True(opened());
 				return form;
 			}
 			finally

@@ -10,8 +10,8 @@ namespace MyelvoTor.Tests
 	/// <summary>The viewer (part C).</summary>
 	public class ViewerTests
 	{
-		/// <summary>Clicks the model's thumbnail in the open-area list and runs inViewer in the viewer it opens.</summary>
-		internal static void OpenViewer(MainForm form, string id, Action<ViewerForm> inViewer)
+		/// <summary>Runs inViewer in the next viewer shown and then goes back; gives whether one was shown.</summary>
+		internal static Func<bool> OnViewer(Action<ViewerForm> inViewer)
 		{
 			bool opened = false;
 			OnDialog(f => f is ViewerForm, f =>
@@ -21,8 +21,15 @@ namespace MyelvoTor.Tests
 				inViewer((ViewerForm)f);
 				if (f.Visible) Get<ToolStripButton>(f, "BackDropDownBtn").PerformClick();
 			});
+			return () => opened;
+		}
+
+		/// <summary>Clicks the model's thumbnail in the open-area list and runs inViewer in the viewer it opens.</summary>
+		internal static void OpenViewer(MainForm form, string id, Action<ViewerForm> inViewer)
+		{
+			Func<bool> opened = OnViewer(inViewer);
 			Items(form).Single(c => c.dIdStr == id).SelectCheckBox.Checked = true;
-			Assert.True(opened);
+			Assert.True(opened());
 		}
 
 		[Fact]
@@ -168,8 +175,8 @@ namespace MyelvoTor.Tests
 				{
 					message = OnMessageBox();
 					// Mono's file dialog: its name box and its Save button's handler.
-					object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
 					var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+					object dialog = f.GetType().GetField("owner", flags).GetValue(f);
 					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
 					typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
 				});
