@@ -521,16 +521,16 @@ namespace MyelvoTor
             }
             if (Visible)
             {
-                Hide();
+                Close();
             }
         }
 
         private void PopBackBtn_Click(object sender, EventArgs e)
         {
-            // The form is hidden, not closed, so the caller reads m_Back_end and can show it again
-            // with its list intact.
+            // The dialog is closed, which does not dispose a modal form, so the caller reads
+            // m_Back_end and can show it again with its list intact.
             m_Back_end = true;
-            this.Hide();
+            this.Close();
         }
 
 

@@ -136,9 +136,9 @@ public class CodeRegistForm : System.Windows.Forms.Form
 	            // The file is saved right away so a newly added code is kept even if the list form
 	            // is never disposed.
 	            _codeListForm.SaveCodeData();
-	            // Hidden rather than closed; the caller checks m_OK_end to learn whether a code
-	            // was accepted.
-	            Hide();
+	            // Closed, which leaves the form to its caller; it checks m_OK_end to learn whether
+	            // a code was accepted.
+	            Close();
 	        }
         }
 
@@ -147,7 +147,7 @@ public class CodeRegistForm : System.Windows.Forms.Form
         {
 	        // This is reset on cancel because the form may be shown again after an earlier OK.
 	        m_OK_end = false;
-	        this.Hide();
+	        this.Close();
         }
 
         private void CodeRegistForm_Load(object sender, EventArgs e)

@@ -321,9 +321,8 @@ namespace MyelvoTor {
                 }
             }
 
-            // The form is hidden, not closed, so the same instance and its state can be shown
-            // again.
-            this.Hide();
+            // Closed, not hidden: under Mono a modal form that only hides leaves its owner disabled.
+            this.Close();
         }
 
         /// <summary>

@@ -189,7 +189,6 @@ namespace MyelvoTor
                 m_2dView.Dock = DockStyle.Fill;
                 ViewLayoutPanel.Controls.Add(m_2dView, 1, 0);
             }
-            m_AttachBar = new CAttachedInfo(this, crl.dIdStr, crl.dComment, crl.dReferenceUrl);
 
             WinMaxButtonPosition = WinMaxBtn.Location;
             WinMinButtonPosition = WinMinBtn.Location;
@@ -228,14 +227,22 @@ namespace MyelvoTor
             Change3DViewMode();
         }
 
+        /// <summary>
+        /// The attachment bar and a linked comment open once the viewer's message loop runs: Mono
+        /// raises Shown before its modal loop starts, and that loop disables every form made before it.
+        /// </summary>
         private void ViewerForm_Shown(object sender, EventArgs e)
         {
-            m_AttachBar.Resize();
-            m_3dView.Focus();
-            if (_isUrlScheme && Module1.m_LinkCommentId != "")
+            BeginInvoke((MethodInvoker)delegate
             {
-                CreateCommentDetailForm(Module1.m_LinkCommentId);
-            }
+                m_AttachBar = new CAttachedInfo(this, _targetInfo.dIdStr, _targetInfo.dComment, _targetInfo.dReferenceUrl);
+                m_AttachBar.Resize();
+                m_3dView.Focus();
+                if (_isUrlScheme && Module1.m_LinkCommentId != "")
+                {
+                    CreateCommentDetailForm(Module1.m_LinkCommentId);
+                }
+            });
         }
 
         /// <summary>Adds the open model to this installation's favourites (not from the Data BOX).</summary>

@@ -340,6 +340,7 @@ namespace MyelvoTor
             this.HideOutsideWallTSMenuItem,
             this.HideAllWallTSMenuItem});
             this.WallSettingDDBtn.DropDownClosed += new System.EventHandler(this.WallSettingDDBtn_DropDownClosed);
+            this.WallSettingDDBtn.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.WallSettingDDBtn_Opening);
             this.WallSettingDDBtn.Click += new System.EventHandler(this.WallSettingDDBtn_Click);
             this.WallSettingDDBtn.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ViewModeDDBtn_MouseDown);
             this.WallSettingDDBtn.MouseEnter += new System.EventHandler(this.ViewModeDDBtn_MouseEnter);
@@ -377,6 +378,7 @@ namespace MyelvoTor
             this.CommentDDBtn.ShowDropDownArrow = false;
             this.CommentDDBtn.Size = new global::System.Drawing.Size(150, 40);
             this.CommentDDBtn.DropDownClosed += new System.EventHandler(this.CommentDDBtn_DropDownClosed);
+            this.CommentDDBtn.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.CommentDDBtn_Opening);
             this.CommentDDBtn.Click += new System.EventHandler(this.CommentDDBtn_Click);
             this.CommentDDBtn.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ViewModeDDBtn_MouseDown);
             this.CommentDDBtn.MouseEnter += new System.EventHandler(this.ViewModeDDBtn_MouseEnter);
@@ -515,6 +517,7 @@ namespace MyelvoTor
             // 
             // toolStripBar_low06
             // 
+            this.toolStripBar_low06.AutoSize = false;
             this.toolStripBar_low06.DisplayStyle = global::System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripBar_low06.Image = ((global::System.Drawing.Image)(resources.GetObject("toolStripBar_low06.Image")));
             this.toolStripBar_low06.ImageScaling = global::System.Windows.Forms.ToolStripItemImageScaling.None;

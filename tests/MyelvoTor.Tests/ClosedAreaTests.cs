@@ -19,6 +19,19 @@ namespace MyelvoTor.Tests
 				if (f.Visible) Get<Button>(f, "CancelBtn").PerformClick();
 			});
 			Get<MenuBarCrl>(form, "m_MenuBar").MenuItem_InCode.PerformClick();
+			Assert.True(TakesInput(form));
+		}
+
+		/// <summary>Chooses code in the saved-code list, or its 戻る when code is null.</summary>
+		private static void ChooseCode(MainForm form, string code)
+		{
+			OnDialog(f => f is AccessCodeListForm, f =>
+			{
+				if (code == null) Get<Button>(f, "PopBackBtn").PerformClick();
+				else Host.AllControls(f).OfType<RadioButton>().Single(r => r.Text == code).Checked = true;
+			});
+			Get<MenuBarCrl>(form, "m_MenuBar").MenuItem_LogList.PerformClick();
+			Assert.True(TakesInput(form));
 		}
 
 		private static MainForm ShowClosedArea()
@@ -66,15 +79,13 @@ namespace MyelvoTor.Tests
 				MainForm form = ShowClosedArea();
 				EnterCode(form, "MODELHOUSE");
 				WaitFor(() => Ids(form).SequenceEqual(new[] { "3001" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
-				OnDialog(f => f is AccessCodeListForm, f =>
-					Host.AllControls(f).OfType<RadioButton>().Single(r => r.Text == "XTCRNEHFIN").Checked = true);
-				Get<MenuBarCrl>(form, "m_MenuBar").MenuItem_LogList.PerformClick();
+				ChooseCode(form, "XTCRNEHFIN");
 				WaitFor(() => Ids(form).SequenceEqual(new[] { "2002", "2001" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				Assert.Equal("XTCRNEHFIN", EditRegistry.ReadKey("Software\\zenlerix\\", "accesscode"));
 
-				OnDialog(f => f is AccessCodeListForm, f =>
-					Host.AllControls(f).OfType<RadioButton>().Single(r => r.Text == "MODELHOUSE").Checked = true);
-				Get<MenuBarCrl>(form, "m_MenuBar").MenuItem_LogList.PerformClick();
+				ChooseCode(form, null);
+				Assert.Equal("XTCRNEHFIN", EditRegistry.ReadKey("Software\\zenlerix\\", "accesscode"));
+				ChooseCode(form, "MODELHOUSE");
 				WaitFor(() => Ids(form).SequenceEqual(new[] { "3001" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 
 				Get<ToolStripButton>(form, "OpenAreaBtn").PerformClick();

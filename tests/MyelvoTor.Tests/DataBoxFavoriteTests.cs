@@ -54,6 +54,9 @@ namespace MyelvoTor.Tests
 				{
 					Assert.True(File.Exists(v.dUnzipPath + "cameras.txt"));
 					Assert.Equal(4, (int)Module1.GetViewCount());
+					Func<string> refusal = OnMessageBox();
+					Get<ToolStripDropDownButton>(v, "CommentDDBtn").ShowDropDown();
+					Assert.Contains("コメントが登録されていません", refusal());
 				});
 				WaitFor(() => form.Visible);
 				Assert.True(Directory.Exists(Module1.DataFolder + "DataBox/1003"));

@@ -15,9 +15,10 @@ namespace MyelvoTor.Tests
 			Run(() =>
 			{
 				bool guideShown = false;
-				OnDialog(f => f is GuideForm, f => { guideShown = true; f.Hide(); });
+				OnDialog(f => f is GuideForm, f => { guideShown = true; Get<Button>(f, "CloseBtn").PerformClick(); });
 				MainForm form = ShowMainForm(guide: true);
 				WaitFor(() => guideShown);
+				Assert.True(TakesInput(form));
 				form.Close();
 				Assert.Equal("false", EditRegistry.ReadKey("Software\\zenlerix\\", "showguide"));
 			});

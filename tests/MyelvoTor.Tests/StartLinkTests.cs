@@ -45,6 +45,7 @@ namespace MyelvoTor.Tests
 				CommentDetailViewForm detail = Get<My3dModelView>(v, "m_3dView").m_CommentDetailForm;
 				WaitFor(() => detail != null && detail.Visible);
 				Assert.Equal("1", detail.m_ParentCrl._myId);
+				Assert.True(TakesInput(detail));
 			}));
 		}
 

@@ -156,6 +156,10 @@ namespace MyelvoTor.Tests
 		public static IEnumerable<Control> AllControls(Control parent) =>
 			parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
+		/// <summary>Whether the window takes the user's clicks and keys: Mono keeps this apart from Form.Enabled.</summary>
+		public static bool TakesInput(Form form) =>
+			(bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { form.Handle });
+
 		public static T Get<T>(object target, string name) =>
 			(T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
 

@@ -17,7 +17,8 @@ namespace MyelvoTor.Tests
 			OnDialog(f => f is ViewerForm, f =>
 			{
 				opened = true;
-				WaitFor(() => f.Visible);
+				// The viewer is ready once its attachment bar is made, after it is shown.
+				WaitFor(() => f.Visible && Get<CAttachedInfo>(f, "m_AttachBar") != null);
 				inViewer((ViewerForm)f);
 				if (f.Visible) Get<ToolStripButton>(f, "BackDropDownBtn").PerformClick();
 			});
@@ -45,6 +46,9 @@ namespace MyelvoTor.Tests
 					unzipped = v.dUnzipPath;
 					Assert.True(File.Exists(unzipped + "property.txt"));
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_ONLY, v.CurrentMode);
+					// 登録・送信 sits on the lower bar after コメント, inside the bar at the viewer's normal size.
+					ToolStripItem operation = Get<ToolStripDropDownButton>(v, "OperationDDBtn");
+					Assert.InRange(operation.Bounds.Left, Get<ToolStripDropDownButton>(v, "CommentDDBtn").Bounds.Right, operation.Owner.Width - operation.Width);
 				});
 				WaitFor(() => form.Visible);
 				Assert.False(Directory.Exists(unzipped));
@@ -64,6 +68,11 @@ namespace MyelvoTor.Tests
 					Get<ToolStripMenuItem>(v, "TwoDView_ToolStripMenuItem").PerformClick();
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_2D, v.CurrentMode);
 					Assert.Equal(3, Get<My2dDrawerView>(v, "m_2dView")._pickers.Count);
+					Func<string> refusal = OnMessageBox();
+					ToolStripDropDownButton walls = Get<ToolStripDropDownButton>(v, "WallSettingDDBtn");
+					walls.ShowDropDown();
+					Assert.Contains("「3D表示」か「2面図表示」で使用できます", refusal());
+					Assert.False(walls.DropDown.Visible);
 					Get<ToolStripMenuItem>(v, "ThreeDView_ToolStripMenuItem").PerformClick();
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_ONLY, v.CurrentMode);
 				});
@@ -133,6 +142,7 @@ namespace MyelvoTor.Tests
 				{
 					CAttachedInfo attach = Get<CAttachedInfo>(v, "m_AttachBar");
 					ExInfomationCrl info = Get<ExInfomationCrl>(attach, "m_ExInfomation");
+					Assert.True(TakesInput(Get<Form>(attach, "m_ExBarCrl")));
 					Assert.Contains("南向きの二階建て", info.TmpTextBox.Text);
 					Call(attach, "CenterTabPanel_Click", null, EventArgs.Empty);
 					WaitFor(() => info.Visible);
