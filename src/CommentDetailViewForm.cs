@@ -880,6 +880,10 @@ namespace MyelvoTor
                 if (new Downloader(e_ScriptType.UPLOAD_COMMENT).PostComment(fields) != null)
                 {
                     this.UpdateCheck.Checked = true;
+                    if (editForm.IsCheckedPostWithFacebookCheckBox())
+                    {
+                        ((My3dModelView)this.m_3DView).PostCommentToFacebook(target.m_MyIdStr);
+                    }
                 }
             }
         }

@@ -54,42 +54,63 @@ namespace MyelvoTor
 			}
 		}
 
-		/// <summary>The chosen comments' text, with the captured 3D view, goes into the Facebook or mail form.</summary>
+		/// <summary>The chosen comments are sent, and the list closes.</summary>
 		private void SendBtn_Click(object sender, EventArgs e)
 		{
-			List<PostData> data = new List<PostData>();
+			List<CommentInfoCrl> chosen = new List<CommentInfoCrl>();
 			foreach (CommentInfoCrl comment in _listPanel.Controls)
 			{
 				if (comment.m_EnableShowComment)
 				{
-					data.Add(new PostData { dataName = TargetInfo.dTitleName, commentId = comment._myId, title = comment._titleName,
-						user = comment._userName, comment = comment._comment, updateTime = comment._updatetimeStr, parentId = comment._parentId });
+					chosen.Add(comment);
 				}
 			}
-			if (data.Count == 0)
+			if (chosen.Count == 0)
 			{
 				return;
 			}
-			Bitmap view = _3dView.CaptureBufferAsBitmapRGBA(0, 0, _3dView.Size.Width, _3dView.Size.Height, true);
-			if (_place == e_ContributionPlace.FACEBOOK)
+			Send(this, _3dView, TargetInfo, _place, chosen);
+			Close();
+		}
+
+		/// <summary>The comments' text, with the captured 3D view, goes into the Facebook or mail form.</summary>
+		internal static void Send(Form owner, My3dModelView view, PictureExCrl target, e_ContributionPlace place, IEnumerable<CommentInfoCrl> comments)
+		{
+			List<PostData> data = new List<PostData>();
+			foreach (CommentInfoCrl comment in comments)
 			{
-				using (FacebookForm form = new FacebookForm(this, view))
+				data.Add(new PostData { dataName = target.dTitleName, commentId = comment._myId, title = comment._titleName,
+					user = comment._userName, comment = comment._comment, updateTime = comment._updatetimeStr, parentId = comment._parentId });
+			}
+			Bitmap picture = view.CaptureBufferAsBitmapRGBA(0, 0, view.Size.Width, view.Size.Height, true);
+			if (place == e_ContributionPlace.FACEBOOK)
+			{
+				using (FacebookForm form = new FacebookForm(owner, picture))
 				{
-					form.SetTargetInfo(TargetInfo);
-					form.SetCommentText(PostTextGenerator.CreateCommentTextWithFacebook(TargetInfo.dAccessCode, TargetInfo.dIdStr, data, TargetInfo.dReferenceUrl));
-					form.ShowDialog(this);
+					form.SetTargetInfo(target);
+					form.SetCommentText(PostTextGenerator.CreateCommentTextWithFacebook(target.dAccessCode, target.dIdStr, data, target.dReferenceUrl));
+					form.ShowDialog(owner);
 				}
 			}
 			else
 			{
-				using (MailForm form = new MailForm(this, view))
+				using (MailForm form = new MailForm(owner, picture))
 				{
-					form.SetTargetInfo(TargetInfo);
-					form.SetMailText(PostTextGenerator.CreateCommentTextWithMail(TargetInfo.dAccessCode, TargetInfo.dIdStr, data, TargetInfo.dReferenceUrl));
-					form.ShowDialog(this);
+					form.SetTargetInfo(target);
+					form.SetMailText(PostTextGenerator.CreateCommentTextWithMail(target.dAccessCode, target.dIdStr, data, target.dReferenceUrl));
+					form.ShowDialog(owner);
 				}
 			}
-			Close();
+		}
+
+		/// <summary>The rows are the 3D view's own: they leave the list before it is disposed, so the viewer can show them again.</summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				_listPanel.Controls.Clear();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }

@@ -177,7 +177,10 @@ namespace MyelvoTor {
             if (e.Button == MouseButtons.Right && this.m_CommentIdManager != null)
             {
                 CreateInsertNewCommentForm(e.X, e.Y);
-                m_InsertNewCommentForm.Show(this);
+                // Shown modal: under Mono, once a dialog over the modal viewer has closed, a
+                // modeless form loses the keyboard to the viewer.
+                m_InsertNewCommentForm.ShowDialog(this);
+                m_InsertNewCommentForm.Dispose();
             }
         }
 
@@ -557,6 +560,14 @@ namespace MyelvoTor {
             else
             {
                 format = PixelFormat.Format32bppArgb;
+            }
+
+            // The 3D view is hidden, 0 px wide, in the plan-only modes: it is read at the size it
+            // has when shown, the views' whole area.
+            if (width == 0 || height == 0)
+            {
+                width = this.Parent.Width;
+                height = this.Parent.Height;
             }
 
             // The 24bpp Bitmap stores pixels as B,G,R, which matches GL_BGR. Its rows are padded
@@ -1140,6 +1151,20 @@ namespace MyelvoTor {
             m_CommentInfoList = CreateCommentntInfoList();
             SetupCommentScreen();
             Draw();
+            if (form.m_PostWithFbChecked)
+            {
+                PostCommentToFacebook(commentId);
+            }
+        }
+
+        /// <summary>Opens the Facebook form with a stored comment, as the send list does with the chosen ones.</summary>
+        public void PostCommentToFacebook(string commentId)
+        {
+            CommentInfoCrl comment;
+            if (m_CommentInfoList.TryGetValue(commentId, out comment))
+            {
+                CommentListForm.Send((Form)this.Tag, this, _targetInfo, e_ContributionPlace.FACEBOOK, new[] { comment });
+            }
         }
 
         //コメントリストの更新

@@ -51,24 +51,30 @@ namespace MyelvoTor.Tests
 			return Get<My3dModelView>(viewer, "m_3dView");
 		}
 
-		/// <summary>A right double-click in the 3D view, and the new-comment form filled in and sent.</summary>
-		private static void PostNewComment(My3dModelView view, string comment, string photo)
+		/// <summary>A right double-click in the 3D view, and the new-comment form filled in and sent, to Facebook too when fb.</summary>
+		private static void PostNewComment(My3dModelView view, string comment, string photo, bool fb = false)
 		{
+			OnDialog(x => x is InsertNewCommentForm, x =>
+			{
+				InsertNewCommentForm f = (InsertNewCommentForm)x;
+				Get<TextBox>(f, "TitleTextBox").Text = "新しいコメント";
+				Get<TextBox>(f, "EditorNameTextBox").Text = "テスト";
+				Get<TextBox>(f, "CommentTextBox").Text = comment;
+				if (photo != null) f.m_TmpFileList.Add(photo);
+				Get<CheckBox>(f, "PostWithFbCheckBox").Checked = fb;
+				if (fb) SharingTests.SendWhenShown<FacebookForm>();
+				Get<Button>(f, "PostCommentBtn").PerformClick();
+				if (f.Visible) Get<Button>(f, "CancelBtn").PerformClick();
+			});
 			Call(view, "My3dModelView_MouseDoubleClick", view, new MouseEventArgs(MouseButtons.Right, 2, 300, 200, 0));
-			InsertNewCommentForm f = Application.OpenForms.OfType<InsertNewCommentForm>().Single(x => x.Visible);
-			Get<TextBox>(f, "TitleTextBox").Text = "新しいコメント";
-			Get<TextBox>(f, "EditorNameTextBox").Text = "テスト";
-			Get<TextBox>(f, "CommentTextBox").Text = comment;
-			if (photo != null) f.m_TmpFileList.Add(photo);
-			Get<Button>(f, "PostCommentBtn").PerformClick();
-			if (f.Visible) Get<Button>(f, "CancelBtn").PerformClick();
 		}
 
 		[Fact]
-		public void ANewCommentWithAPhotoIsPostedAndListedAndAForbiddenCharacterIsRefused()
+		public void ANewCommentWithAPhotoIsPostedListedAndOnFacebookAndAForbiddenCharacterIsRefused()
 		{
 			Run(() =>
 			{
+				string outbox = SharingTests.NewOutbox();
 				MainForm form = ShowMainForm();
 				string photo = Path.Combine(Path.GetTempPath(), "photo-" + Guid.NewGuid().ToString("N") + ".png");
 				using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
@@ -78,23 +84,26 @@ namespace MyelvoTor.Tests
 				Assert.Contains("は入力することができません", refused());
 				Assert.Empty(view.m_CommentInfoList);
 
-				PostNewComment(view, "玄関が広い", photo);
+				PostNewComment(view, "玄関が広い", photo, fb: true);
 				CommentInfoCrl posted = view.m_CommentInfoList.Values.Single();
 				Assert.Equal("玄関が広い", posted._comment);
 				Assert.Equal(Module1.MyOpenId, posted._openId);
 				Assert.Single(posted._filePath);
 				Assert.Equal(new[] { 300, 200 }, Module1.RendererState.Markers.Values.Single());
+				Assert.Contains("玄関が広い", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
 			});
 		}
 
 		[Fact]
-		public void OnesOwnCommentIsEditedAndDeletedAndAnothersIsNot()
+		public void OnesOwnCommentIsEditedPostedAndDeletedAndAnothersIsNot()
 		{
 			Run(() =>
 			{
+				string outbox = SharingTests.NewOutbox();
 				MainForm form = ShowMainForm();
 				My3dModelView view = ShowViewer(form, "1003");
 				PostNewComment(view, "最初の文", null);
+				Assert.False(Directory.Exists(outbox));
 				string id = view.m_CommentInfoList.Keys.Single();
 				Assert.True(view.CreateCommentDetailViewForm(id));
 				CommentDetailViewForm detail = view.m_CommentDetailForm;
@@ -103,10 +112,14 @@ namespace MyelvoTor.Tests
 				OnDialog(f => f is EditCommentForm, f =>
 				{
 					Get<TextBox>(f, "CommentTextBox").Text = "直した文";
+					Get<CheckBox>(f, "PostWithFbCheckBox").Checked = true;
+					SharingTests.SendWhenShown<FacebookForm>();
 					Get<Button>(f, "PostCommentBtn").PerformClick();
 				});
 				detail.m_TopComment.DoEditBtn.PerformClick();
 				WaitFor(() => view.m_CommentInfoList.Values.Single()._comment == "直した文");
+				WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "facebook_*.txt").Length == 1);
+				Assert.Contains("直した文", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
 				detail.m_TopComment.DoDeleteBtn.PerformClick();
 				Assert.Empty(view.m_CommentInfoList);
 				Assert.Empty(Module1.RendererState.Markers);

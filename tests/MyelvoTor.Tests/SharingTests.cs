@@ -10,14 +10,14 @@ namespace MyelvoTor.Tests
 	/// <summary>Sharing by Facebook and mail (part F), into the stand-ins' outbox.</summary>
 	public class SharingTests
 	{
-		private static string NewOutbox()
+		internal static string NewOutbox()
 		{
 			string outbox = Path.Combine(Path.GetTempPath(), "outbox-" + Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("ELVOTOR_OUTBOX", outbox);
 			return outbox;
 		}
 
-		private static void SendWhenShown<T>() where T : Form =>
+		internal static void SendWhenShown<T>() where T : Form =>
 			OnDialog(f => f is T, f => Get<Button>(f, "SendBtn").PerformClick());
 
 		[Fact]
@@ -60,8 +60,22 @@ namespace MyelvoTor.Tests
 			});
 		}
 
+		/// <summary>Chooses the comment in the send list the menu item opens, and sends it through the form T.</summary>
+		private static void SendComment<T>(ViewerForm v, string menuItem, string id) where T : Form
+		{
+			OnDialog(f => f is CommentListForm, f =>
+			{
+				CommentInfoCrl comment = Host.AllControls(f).OfType<CommentInfoCrl>().Single(c => c._myId == id);
+				Call(comment, "OnClick", EventArgs.Empty);
+				Assert.True(comment.m_EnableShowComment);
+				SendWhenShown<T>();
+				Host.AllControls(f).OfType<Button>().Single(b => b.Text == "送信").PerformClick();
+			});
+			Get<ToolStripMenuItem>(v, menuItem).PerformClick();
+		}
+
 		[Fact]
-		public void SendingChosenCommentsLeavesTheirTexts()
+		public void SendingChosenCommentsLeavesTheirTextsAgainAfterAClickInTheViewAndInThePlan()
 		{
 			Run(() =>
 			{
@@ -69,20 +83,19 @@ namespace MyelvoTor.Tests
 				MainForm form = ShowMainForm();
 				ViewerTests.OpenViewer(form, "1001", v =>
 				{
-					OnDialog(f => f is CommentListForm, f =>
-					{
-						CommentInfoCrl reply = Host.AllControls(f).OfType<CommentInfoCrl>().Single(c => c._myId == "2");
-						Call(reply, "OnClick", EventArgs.Empty);
-						Assert.True(reply.m_EnableShowComment);
-						SendWhenShown<FacebookForm>();
-						Host.AllControls(f).OfType<Button>().Single(b => b.Text == "送信").PerformClick();
-					});
-					Get<ToolStripMenuItem>(v, "SendFbCommentListTSMenuItem").PerformClick();
+					SendComment<FacebookForm>(v, "SendFbCommentListTSMenuItem", "2");
+					// A click in the 3D view closes the list; the next list shows the same rows.
+					My3dModelView view = Get<My3dModelView>(v, "m_3dView");
+					Call(view, "My3dModelView_Click", view, EventArgs.Empty);
+					Get<ToolStripMenuItem>(v, "TwoDView_ToolStripMenuItem").PerformClick();
+					SendComment<MailForm>(v, "SendMailCommentListTSMenuItem", "1");
 				});
 				string text = File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single());
 				Assert.Contains("明るくて良いですね", text);
 				Assert.DoesNotContain("リビングの窓を大きくしました", text);
 				Assert.Contains(System.Web.HttpUtility.UrlEncode("placeviewer://path?fileID=1001&commentID=2"), text);
+				Assert.Contains("リビングの窓を大きくしました", File.ReadAllText(Directory.GetFiles(outbox, "mail_*.txt").Single()));
+				Assert.Single(Directory.GetFiles(outbox, "mail_*.bmp"));
 			});
 		}
 	}
