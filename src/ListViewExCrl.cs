@@ -171,15 +171,23 @@ namespace MyelvoTor
                 dom.AppendChild(dom.CreateXmlDeclaration("1.0", "UTF-8", "yes"));
                 dom.AppendChild(dom.CreateElement("feed"));
             }
-            foreach (XmlNode old in dom.SelectNodes("/feed/entry[id='" + this.m_SelectedCrl.dIdStr.Replace("'", "") + "']"))
+            RemoveEntry(dom, this.m_SelectedCrl.dIdStr);
+            this.m_SelectedCrl.WriteInnerText(dom, dom.DocumentElement);
+            // The kept entry's thumbnail is the copy in its folder, and it keeps its floor plan.
+            XmlNode saved = dom.DocumentElement.LastChild;
+            saved["thumb"].InnerText = new Uri(Path.GetFullPath(folder + this.m_SelectedCrl.dThumbnailName)).AbsoluteUri;
+            saved.AppendChild(dom.CreateElement("madori")).InnerText = this.m_SelectedCrl.dHavMadori ? "1" : "0";
+            dom.Save(listPath);
+            return true;
+        }
+
+        /// <summary>Removes the entry of the model id from a Data BOX list.</summary>
+        private static void RemoveEntry(XmlDocument dom, string id)
+        {
+            foreach (XmlNode old in dom.SelectNodes("/feed/entry[id='" + id.Replace("'", "") + "']"))
             {
                 old.ParentNode.RemoveChild(old);
             }
-            this.m_SelectedCrl.WriteInnerText(dom, dom.DocumentElement);
-            // The kept entry's thumbnail is the copy in its folder.
-            dom.DocumentElement.LastChild["thumb"].InnerText = new Uri(Path.GetFullPath(folder + this.m_SelectedCrl.dThumbnailName)).AbsoluteUri;
-            dom.Save(listPath);
-            return true;
         }
 
         /// <summary>
@@ -217,10 +225,23 @@ namespace MyelvoTor
             }
             if (status == e_MainStatus.eLocalMode)
             {
-                this._targetXmlPath = Module1.DataFolder + "databox.xml";
-                OutputLocalSearch("", this._targetXmlPath);
+                // The entries leave the Data BOX list, and the list shown (a search's matches or all).
+                foreach (string path in new[] { Module1.DataFolder + "databox.xml", this._targetXmlPath })
+                {
+                    var dom = new XmlDocument();
+                    dom.Load(path);
+                    foreach (PictureExCrl crl in chosen)
+                    {
+                        RemoveEntry(dom, crl.dIdStr);
+                    }
+                    dom.Save(path);
+                }
             }
             InitLoadList(status);
+            if (status == e_MainStatus.MAIN_STATUS_FAV)
+            {
+                SetCommentIcon(status);
+            }
             return 0;
         }
 

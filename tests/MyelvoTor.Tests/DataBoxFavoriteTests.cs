@@ -31,7 +31,7 @@ namespace MyelvoTor.Tests
 		}
 
 		[Fact]
-		public void ASavedModelIsInTheDataBoxOpensOfflineIsFoundAndIsDeleted()
+		public void ASavedModelIsInTheDataBoxOpensOfflineWithItsPlanIsFoundAndIsDeletedFromTheSearch()
 		{
 			Run(() =>
 			{
@@ -45,15 +45,13 @@ namespace MyelvoTor.Tests
 				WaitFor(() => Ids(form).OrderBy(i => i).SequenceEqual(new[] { "1003", "1004" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				Assert.False(Get<ToolStripButton>(form, "UpdateToolStripBtn").Visible);
 
-				Get<TextBox>(form, "SearchTextBox").Text = "三階";
-				Call(form, "SearchBtn_Click", form, EventArgs.Empty);
-				WaitFor(() => Ids(form).SequenceEqual(new[] { "1003" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
-
 				MyelvoTor.Properties.Settings.Default.ServerUrl = "http://127.0.0.1:1/";
 				ViewerTests.OpenViewer(form, "1003", v =>
 				{
 					Assert.True(File.Exists(v.dUnzipPath + "cameras.txt"));
 					Assert.Equal(4, (int)Module1.GetViewCount());
+					Get<ToolStripMenuItem>(v, "BothView_ToolStripMenuItem").PerformClick();
+					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_2D, v.CurrentMode);
 					Func<string> refusal = OnMessageBox();
 					Get<ToolStripDropDownButton>(v, "CommentDDBtn").ShowDropDown();
 					Assert.Contains("コメントが登録されていません", refusal());
@@ -61,12 +59,19 @@ namespace MyelvoTor.Tests
 				WaitFor(() => form.Visible);
 				Assert.True(Directory.Exists(Module1.DataFolder + "DataBox/1003"));
 
-				Call(form, "SearchCancelBtn_Click", form, EventArgs.Empty);
-				WaitFor(() => Items(form).Count == 2 && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				// Deleted from the search's matches, it leaves the Data BOX; the other model stays.
+				WaitFor(() => form.Visible && !form.m_DataList.FirstUpdateBgw.IsBusy);
+				Get<TextBox>(form, "SearchTextBox").Text = "三階";
+				Call(form, "SearchBtn_Click", form, EventArgs.Empty);
+				WaitFor(() => Ids(form).SequenceEqual(new[] { "1003" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				DeleteWithTheBar(form, "DbDeleteBtn", "1003");
-				Assert.Equal(new[] { "1004" }, Ids(form));
+				Assert.Empty(Ids(form));
 				Assert.False(Directory.Exists(Module1.DataFolder + "DataBox/1003"));
-				Assert.DoesNotContain("<id>1003</id>", File.ReadAllText(Module1.DataFolder + "databox.xml"));
+				string kept = File.ReadAllText(Module1.DataFolder + "databox.xml");
+				Assert.DoesNotContain("<id>1003</id>", kept);
+				Assert.Contains("<id>1004</id>", kept);
+				Call(form, "SearchCancelBtn_Click", form, EventArgs.Empty);
+				WaitFor(() => Ids(form).SequenceEqual(new[] { "1004" }));
 			});
 		}
 
@@ -85,7 +90,7 @@ namespace MyelvoTor.Tests
 				Assert.False(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1004"), "commentIcon").Visible);
 
 				DeleteWithTheBar(form, "FavDeleteBtn", "1004");
-				Assert.Contains("1001", Ids(form));
+				Assert.True(Get<PictureBox>(Items(form).Single(c => c.dIdStr == "1001"), "commentIcon").Visible);
 			});
 		}
 	}

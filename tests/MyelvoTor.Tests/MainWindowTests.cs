@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -121,6 +122,34 @@ namespace MyelvoTor.Tests
 				Assert.Equal(e_ControlPadPos.Under, form.m_DataList._padPosState);
 				Assert.Equal("4", EditRegistry.ReadKey("Software\\zenlerix", "pad_state"));
 			});
+		}
+
+		[Fact]
+		public void TheProgramListsTheServerThatItsConfigFileNames()
+		{
+			// The built program, with the server's address in MyelvoTor.exe.config changed to the test's stub server.
+			_ = Host.StubServer;
+			string home = Path.Combine(Path.GetTempPath(), "program-" + Guid.NewGuid().ToString("N"));
+			string program = Path.Combine(home, "bin");
+			CopyFolder(AppDomain.CurrentDomain.BaseDirectory, program);
+			string config = Path.Combine(program, "MyelvoTor.exe.config");
+			File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1:18080", "127.0.0.1:" + Port));
+			var start = new System.Diagnostics.ProcessStartInfo("mono", "MyelvoTor.exe") { WorkingDirectory = program, UseShellExecute = false };
+			start.EnvironmentVariables["HOME"] = home;
+			start.EnvironmentVariables["TMPDIR"] = home;
+			using (var started = System.Diagnostics.Process.Start(start))
+			{
+				try
+				{
+					// Its list's thumbnails come from that server.
+					string thumbs = Path.Combine(home, "ELVOTOR", "OpenArea", "Thumb");
+					WaitFor(() => Directory.Exists(thumbs) && Directory.GetFiles(thumbs).Length > 0, 30000);
+				}
+				finally
+				{
+					started.Kill();
+				}
+			}
 		}
 
 		[Fact]

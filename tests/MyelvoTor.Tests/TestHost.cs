@@ -26,12 +26,7 @@ namespace MyelvoTor.Tests
 			// The program loads its art beside the running .exe, which here is the test host.
 			foreach (string folder in new[] { "res", "ResourceData" })
 			{
-				foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder), "*", SearchOption.AllDirectories))
-				{
-					string target = Application.StartupPath + file.Substring(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/').Length);
-					Directory.CreateDirectory(Path.GetDirectoryName(target));
-					File.Copy(file, target, true);
-				}
+				CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder), Path.Combine(Application.StartupPath, folder));
 			}
 			Thread ui = new Thread(() => {
 				// What the program's event handlers throw fails the test (Mono would end the program).
@@ -41,6 +36,17 @@ namespace MyelvoTor.Tests
 		}
 
 		public static StubServer.Server StubServer => Server.Value;
+
+		/// <summary>Copies the files below from to the same places below to.</summary>
+		public static void CopyFolder(string from, string to)
+		{
+			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+			{
+				string target = to + file.Substring(from.TrimEnd('/').Length);
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target, true);
+			}
+		}
 
 		/// <summary>Counts the test bodies run, so that a watch for a window ends with its test.</summary>
 		private static int RunNumber;
