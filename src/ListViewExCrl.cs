@@ -226,7 +226,7 @@ namespace MyelvoTor
             if (status == e_MainStatus.eLocalMode)
             {
                 // The entries leave the Data BOX list, and the list shown (a search's matches or all).
-                foreach (string path in new[] { Module1.DataFolder + "databox.xml", this._targetXmlPath })
+                foreach (string path in new HashSet<string> { Module1.DataFolder + "databox.xml", this._targetXmlPath })
                 {
                     var dom = new XmlDocument();
                     dom.Load(path);

@@ -4,8 +4,8 @@ namespace MyelvoTor.Properties
 {
 	/// <summary>
 	/// The program's settings. ServerUrl is the base address of the 3D-place server that the
-	/// Downloader's cgi-bin scripts are relative to; App.config ships it in MyelvoTor.exe.config, where it
-	/// can be changed.
+	/// Downloader's cgi-bin scripts are relative to; App.config ships it in MyelvoTor.exe.config,
+	/// where it can be changed.
 	/// </summary>
 	internal sealed class Settings : ApplicationSettingsBase
 	{
