@@ -173,10 +173,9 @@ namespace MyelvoTor
             }
             RemoveEntry(dom, this.m_SelectedCrl.dIdStr);
             this.m_SelectedCrl.WriteInnerText(dom, dom.DocumentElement);
-            // The kept entry's thumbnail is the copy in its folder, and it keeps its floor plan.
+            // The kept entry's thumbnail is the copy in its folder.
             XmlNode saved = dom.DocumentElement.LastChild;
             saved["thumb"].InnerText = new Uri(Path.GetFullPath(folder + this.m_SelectedCrl.dThumbnailName)).AbsoluteUri;
-            saved.AppendChild(dom.CreateElement("madori")).InnerText = this.m_SelectedCrl.dHavMadori ? "1" : "0";
             dom.Save(listPath);
             return true;
         }

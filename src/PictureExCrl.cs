@@ -155,8 +155,8 @@ namespace MyelvoTor {
 			XmlElement erefUrl;
 
 			// Writes one "entry" element using the same tag names the constructor reads, so the
-			// output can be fed back in. comment_flag, access_code, free_flag, madori and the
-			// local folder are not written.
+			// output can be fed back in. comment_flag, access_code, free_flag and the local
+			// folder are not written.
 			entry = doc.CreateElement( "entry" );
 			root.AppendChild( entry );
 
@@ -195,6 +195,8 @@ namespace MyelvoTor {
 			esize = doc.CreateElement( "size" );
 			esize.InnerText = _megaSizeStr;
 			entry.AppendChild( esize );
+
+			entry.AppendChild( doc.CreateElement( "madori" ) ).InnerText = _havMadori ? "1" : "0";
 		}
 
 		#endregion

@@ -31,7 +31,7 @@ namespace MyelvoTor.Tests
 		}
 
 		[Fact]
-		public void ASavedModelIsInTheDataBoxOpensOfflineWithItsPlanIsFoundAndIsDeletedFromTheSearch()
+		public void ASavedModelIsInTheDataBoxIsFoundOpensOfflineWithItsPlanAndIsDeletedFromTheSearch()
 		{
 			Run(() =>
 			{
@@ -44,7 +44,11 @@ namespace MyelvoTor.Tests
 				Get<ToolStripButton>(form, "DataBoxBtn").PerformClick();
 				WaitFor(() => Ids(form).OrderBy(i => i).SequenceEqual(new[] { "1003", "1004" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				Assert.False(Get<ToolStripButton>(form, "UpdateToolStripBtn").Visible);
+				Get<TextBox>(form, "SearchTextBox").Text = "三階";
+				Call(form, "SearchBtn_Click", form, EventArgs.Empty);
+				WaitFor(() => Ids(form).SequenceEqual(new[] { "1003" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 
+				// Opened from the search's matches, the model still has its plan.
 				MyelvoTor.Properties.Settings.Default.ServerUrl = "http://127.0.0.1:1/";
 				ViewerTests.OpenViewer(form, "1003", v =>
 				{
@@ -60,9 +64,6 @@ namespace MyelvoTor.Tests
 				Assert.True(Directory.Exists(Module1.DataFolder + "DataBox/1003"));
 
 				// Deleted from the search's matches, it leaves the Data BOX; the other model stays.
-				WaitFor(() => form.Visible && !form.m_DataList.FirstUpdateBgw.IsBusy);
-				Get<TextBox>(form, "SearchTextBox").Text = "三階";
-				Call(form, "SearchBtn_Click", form, EventArgs.Empty);
 				WaitFor(() => Ids(form).SequenceEqual(new[] { "1003" }) && !form.m_DataList.FirstUpdateBgw.IsBusy);
 				DeleteWithTheBar(form, "DbDeleteBtn", "1003");
 				Assert.Empty(Ids(form));
