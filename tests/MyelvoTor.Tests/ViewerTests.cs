@@ -152,6 +152,13 @@ namespace MyelvoTor.Tests
 					files.Items[0].Selected = true;
 					Call(info, "FileListView_MouseClick", files, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 					WaitFor(() => File.Exists(saved) && new FileInfo(saved).Length > 0);
+
+					// The reference link starts the browser, here its stand-in, which leaves the address in the outbox.
+					string outbox = SharingTests.NewOutbox();
+					string browser = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/Browser"));
+					Environment.SetEnvironmentVariable("PATH", browser + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+					Call(info, "richTextBox_LinkClicked", info.richTextBox, new LinkClickedEventArgs(info.richTextBox.Text));
+					WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "browser_*.txt").Any(b => File.ReadAllText(b).Contains("/view/1001")));
 				});
 				Assert.Contains("延床面積", File.ReadAllText(saved));
 			});
