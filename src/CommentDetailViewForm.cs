@@ -704,7 +704,7 @@ namespace MyelvoTor
             this.m_ParentDelete = true;
             this.m_CommentList.Clear();
             Module1.vj = this._PrevMode;
-            this.Close();
+            this.CloseWindow();
             Application.DoEvents();
             this.Cursor = Cursors.Default;
             Application.UseWaitCursor = false;
@@ -789,6 +789,17 @@ namespace MyelvoTor
             Module1.vj = this._PrevMode;
             this.m_3DView = null;
             this.Hide();
+            this.CloseWindow();
+        }
+
+        /// <summary>
+        /// Closes the window. Mono ignores Close() while another, modal, form is the active one, as
+        /// the viewer stays after an earlier dialog over it, so FormClosing is raised here first;
+        /// the 3D view's handler rebuilds its comments and disposes this window.
+        /// </summary>
+        private void CloseWindow()
+        {
+            this.OnFormClosing(new FormClosingEventArgs(CloseReason.UserClosing, false));
             this.Close();
         }
         

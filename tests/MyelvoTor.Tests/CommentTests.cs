@@ -37,7 +37,10 @@ namespace MyelvoTor.Tests
 					Assert.Equal("2", ((CommentInfoCrl)detail.m_ChildCrl.Cast<object>().Single())._myId);
 					Call(detail, "MoreReadBtn_Click", detail, EventArgs.Empty);
 					Assert.Contains("明るくて良いですね", Host.AllControls(detail).OfType<TextBox>().Select(t => t.Text));
-					detail.Close();
+					// The close button shows the comment alone again, then closes the window, after the list's dialog too.
+					Call(detail, "CloseBtn_Click", detail, EventArgs.Empty);
+					Call(detail, "CloseBtn_Click", detail, EventArgs.Empty);
+					Assert.True(detail.IsDisposed);
 				});
 			});
 		}
@@ -101,30 +104,35 @@ namespace MyelvoTor.Tests
 			{
 				string outbox = SharingTests.NewOutbox();
 				MainForm form = ShowMainForm();
-				My3dModelView view = ShowViewer(form, "1003");
-				PostNewComment(view, "最初の文", null);
-				Assert.False(Directory.Exists(outbox));
-				string id = view.m_CommentInfoList.Keys.Single();
-				Assert.True(view.CreateCommentDetailViewForm(id));
-				CommentDetailViewForm detail = view.m_CommentDetailForm;
-				detail.Show(view);
-				detail.ShowDetailMode();
-				OnDialog(f => f is EditCommentForm, f =>
+				// In the viewer as the program shows it, modal, where Mono keeps it the active window after a dialog.
+				ViewerTests.OpenViewer(form, "1003", v =>
 				{
-					Get<TextBox>(f, "CommentTextBox").Text = "直した文";
-					Get<CheckBox>(f, "PostWithFbCheckBox").Checked = true;
-					SharingTests.SendWhenShown<FacebookForm>();
-					Get<Button>(f, "PostCommentBtn").PerformClick();
+					My3dModelView view = Get<My3dModelView>(v, "m_3dView");
+					PostNewComment(view, "最初の文", null);
+					Assert.False(Directory.Exists(outbox));
+					string id = view.m_CommentInfoList.Keys.Single();
+					Assert.True(view.CreateCommentDetailViewForm(id));
+					CommentDetailViewForm detail = view.m_CommentDetailForm;
+					detail.Show(view);
+					detail.ShowDetailMode();
+					OnDialog(f => f is EditCommentForm, f =>
+					{
+						Get<TextBox>(f, "CommentTextBox").Text = "直した文";
+						Get<CheckBox>(f, "PostWithFbCheckBox").Checked = true;
+						SharingTests.SendWhenShown<FacebookForm>();
+						Get<Button>(f, "PostCommentBtn").PerformClick();
+					});
+					detail.m_TopComment.DoEditBtn.PerformClick();
+					WaitFor(() => view.m_CommentInfoList.Values.Single()._comment == "直した文");
+					WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "facebook_*.txt").Length == 1);
+					Assert.Contains("直した文", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
+					detail.m_TopComment.DoDeleteBtn.PerformClick();
+					Assert.True(detail.IsDisposed);
+					Assert.Empty(view.m_CommentInfoList);
+					Assert.Empty(Module1.RendererState.Markers);
 				});
-				detail.m_TopComment.DoEditBtn.PerformClick();
-				WaitFor(() => view.m_CommentInfoList.Values.Single()._comment == "直した文");
-				WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "facebook_*.txt").Length == 1);
-				Assert.Contains("直した文", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
-				detail.m_TopComment.DoDeleteBtn.PerformClick();
-				Assert.Empty(view.m_CommentInfoList);
-				Assert.Empty(Module1.RendererState.Markers);
 
-				view = ShowViewer(form, "1001");
+				My3dModelView view = ShowViewer(form, "1001");
 				Assert.True(view.CreateCommentDetailViewForm("1"));
 				view.m_CommentDetailForm.Show(view);
 				view.m_CommentDetailForm.ShowDetailMode();
