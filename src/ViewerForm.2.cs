@@ -237,6 +237,7 @@ namespace MyelvoTor
             {
                 m_AttachBar = new CAttachedInfo(this, _targetInfo.dIdStr, _targetInfo.dComment, _targetInfo.dReferenceUrl);
                 m_AttachBar.Resize();
+                Activate(); // the bar took activation when shown; the viewer's first click is the user's
                 m_3dView.Focus();
                 if (_isUrlScheme && Module1.m_LinkCommentId != "")
                 {

@@ -43,6 +43,9 @@ namespace MyelvoTor.Tests
 				OpenViewer(form, "1001", v =>
 				{
 					Assert.False(form.Visible);
+					// The viewer, not its attachment bar, is the active window, so it takes the first click.
+					Pump(500);
+					Assert.Same(v, Form.ActiveForm);
 					unzipped = v.dUnzipPath;
 					Assert.True(File.Exists(unzipped + "property.txt"));
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_ONLY, v.CurrentMode);
