@@ -17,12 +17,9 @@ namespace MyelvoTor.Tests
 			return outbox;
 		}
 
-		/// <summary>
-		/// Presses Send in the form T once it is the active window, as it is for a user who clicks
-		/// it (Mono ignores the Close() of a modal form that is not yet active).
-		/// </summary>
+		/// <summary>Presses Send in the form T once it is the active window (its Send ends in Close()).</summary>
 		internal static void SendWhenShown<T>() where T : Form =>
-			OnDialog(f => f is T, f => { WaitFor(() => Form.ActiveForm == f); Get<Button>(f, "SendBtn").PerformClick(); });
+			OnDialog(f => f is T, f => { WaitUntilActive(f); Get<Button>(f, "SendBtn").PerformClick(); });
 
 		[Fact]
 		public void PostingAModelToFacebookLeavesItsTextLinkAndPicture()

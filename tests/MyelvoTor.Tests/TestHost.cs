@@ -146,12 +146,19 @@ namespace MyelvoTor.Tests
 			}) { IsBackground = true }.Start();
 		}
 
+		/// <summary>
+		/// Waits until the modal form is the active window, as it is for a user who clicks it: Mono
+		/// ignores the Close() of a modal form that is not yet active.
+		/// </summary>
+		public static void WaitUntilActive(Form form) => WaitFor(() => Form.ActiveForm == form);
+
 		/// <summary>Closes the next message box and gives back its text.</summary>
 		public static Func<string> OnMessageBox()
 		{
 			string text = null;
 			OnDialog(f => f.GetType().Name == "MessageBoxForm", f =>
 			{
+				WaitUntilActive(f);
 				text = string.Join("\n", AllControls(f).Select(c => c.Text).Where(t => t != "").Prepend(f.Text));
 				text += "\n" + (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
 				f.Close();
