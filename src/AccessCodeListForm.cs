@@ -268,9 +268,10 @@ namespace MyelvoTor
             Dictionary<string, string> addedCodeList = new Dictionary<string, string>();
             // テキストファイル読み込み処理
             int count = 0;
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = File.OpenText(_iniFilePath);
+                sr = File.OpenText(_iniFilePath);
 
                 while (true)
                 {
@@ -284,19 +285,25 @@ namespace MyelvoTor
                     // method returns.
                     count++;
 
-                    // Codes already in the list are skipped; a code repeated in the file is not
-                    // caught here, and its second Add below would throw.
-                    if (_codeList.ContainsKey(line))
+                    // Codes already in the list, or already read from the file, are skipped.
+                    if (_codeList.ContainsKey(line) || addedCodeList.ContainsKey(line))
                     {
                         continue;
                     }
 
                     string tmpFolderName=null;
                     // Codes the server does not confirm are dropped from the list, and
-                    // SaveCodeData then leaves them out of the file.
+                    // SaveCodeData then leaves them out of the file. While the server cannot be
+                    // reached (it does not confirm the built-in code either), the code is kept,
+                    // shown as "- ERROR -" like the built-in one.
                     if(_downloader.GetHeaderList3D(line, ref tmpFolderName) == false)
                     {
-                        continue;
+                        string builtInName = null;
+                        if (_downloader.GetHeaderList3D("XTCRNEHFIN", ref builtInName))
+                        {
+                            continue;
+                        }
+                        tmpFolderName = "- ERROR -";
                     }
 
                     addedCodeList.Add(line, tmpFolderName);
@@ -307,6 +314,10 @@ namespace MyelvoTor
 
             catch (Exception)
             {
+            }
+            finally
+            {
+                sr?.Close();
             }
             
             foreach (string key in addedCodeList.Keys)

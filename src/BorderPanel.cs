@@ -35,10 +35,13 @@ namespace MyelvoTor
 
         protected override void WndProc(ref Message msg)
         {
-            // Drawing here on every message re-stamps the frame after any repaint; it runs before
-            // base handling, so base painting can cover it until the next message.
-            DrawRectangle();
+            // The frame is drawn after base handling of each paint message (WM_PAINT), so base
+            // painting does not cover it.
             base.WndProc(ref msg);
+            if (msg.Msg == 0x000F)
+            {
+                DrawRectangle();
+            }
         }
 
         /// Required method for Designer support - do not modify
@@ -60,6 +63,8 @@ namespace MyelvoTor
             rect.Height = rect.Height - 2;
 
             g.DrawRectangle(p, rect);
+            p.Dispose();
+            g.Dispose();
         }
     }
 

@@ -225,7 +225,7 @@ namespace MyelvoTor
 					checkBox.Tag = counter;
 					checkBox.Size = new System.Drawing.Size(210, 20);
 					checkBox.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-					checkBox.Location = new System.Drawing.Point(Location.X + 5, Location.Y + pos);
+					checkBox.Location = new System.Drawing.Point(5, pos);
 					if (counter == this.CameraIndex)
 					{
 						checkBox.Checked = true;

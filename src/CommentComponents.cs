@@ -441,8 +441,8 @@ namespace MyelvoTor
 
         public void SetSimpleLayout()
         {
-            // Shown even with no images, since the constructor's hide is overridden here.
-            this.HavImg.Visible = true;
+            // Shown only when the comment has images, as the constructor decides.
+            this.HavImg.Visible = HaveIamge();
 
 
             ImageListBox.Size = new Drawing.Size(ImageListBox.Size.Width, 0);

@@ -220,8 +220,7 @@ namespace MyelvoTor
 
 			{
 				string entryKey = m_entryKey;
-				// Returning here leaves the reader and file stream open.
-				if( entryKey == null ){ return false; }
+				if( entryKey == null ){ reader.Close(); fs.Close(); return false; }
 				// Every element named m_entryKey at any depth becomes one row, not just direct
 				// children of the header.
 				IEnumerator ienum = doc.GetElementsByTagName(m_entryKey).GetEnumerator();
@@ -272,10 +271,11 @@ namespace MyelvoTor
 		public bool DownloadFile( string _URL, string _SaveAs )
 		{
 			try {
-				WebClient wc = new WebClient();
-				// WebClient.DownloadFile overwrites _SaveAs if it exists. On failure a partly
-				// written file may remain while false is returned.
-				wc.DownloadFile( _URL, _SaveAs );
+				using( WebClient wc = new WebClient() ){
+					// WebClient.DownloadFile overwrites _SaveAs if it exists. On failure a partly
+					// written file may remain while false is returned.
+					wc.DownloadFile( _URL, _SaveAs );
+				}
 			}
 			catch( System.Exception ex ){
 				Debug.Print("DownloadFile :" + ex.ToString());

@@ -198,23 +198,26 @@ namespace MyelvoTor
                 FileStream fileStream;
 
                 // 取り込んだ画像をPNGに変換して一時ファイルとする
-                FileStream streamForConvert = new FileStream(savePath, FileMode.Open);
+                FileStream streamForConvert = new FileStream(savePath, FileMode.Open, FileAccess.Read);
                 Image imageForConvert = Image.FromStream(streamForConvert);
 
-                // The temp name keeps only the base name, so a.jpg and a.bmp both map to a.png and
-                // the later save overwrites the earlier file.
-                String tmpFileName = Path.GetFileNameWithoutExtension(savePath) + ".png";
+                // A unique part keeps a.jpg and a.bmp, or two a.png of other folders, from
+                // overwriting each other's temp file.
+                String tmpFileName = Path.GetFileNameWithoutExtension(savePath) + "_" + Guid.NewGuid().ToString("N") + ".png";
                 savePath = Path.GetTempPath() + tmpFileName;
 
                 imageForConvert.Save(savePath, ImageFormat.Png); //pngで一時フォルダへ
-                
+                imageForConvert.Dispose();
                 streamForConvert.Close();
 
 
                 // The thumbnail is loaded from the new PNG rather than the source, so it shows
-                // exactly what will be posted.
+                // exactly what will be posted. It is a copy, since an image read from a stream
+                // needs that stream for its whole life.
                 fileStream = new FileStream(savePath, FileMode.Open);
-                Image picBoxImage = Image.FromStream(fileStream);
+                Image streamImage = Image.FromStream(fileStream);
+                Image picBoxImage = new Bitmap(streamImage);
+                streamImage.Dispose();
                 fileStream.Close();
 
 

@@ -70,13 +70,12 @@ namespace MyelvoTor
 		public static void DeleteKey( string subkey, string key )
 		{
 			RegistryKey delKey_CurrentUser = Registry.CurrentUser.OpenSubKey( subkey );
-			// A missing subkey is silently ignored, but DeleteValue throws when the subkey exists
-			// and the named value does not.
+			// A missing subkey or value is silently ignored.
 			if( delKey_CurrentUser != null ){
 				delKey_CurrentUser.Close();
 				delKey_CurrentUser = Registry.CurrentUser.OpenSubKey( subkey, true );
 				Debug.Assert( delKey_CurrentUser != null );
-				delKey_CurrentUser.DeleteValue( key );
+				delKey_CurrentUser.DeleteValue( key, false );
 				delKey_CurrentUser.Close();
 			}
 		}

@@ -129,7 +129,7 @@ namespace MyelvoTor
         {
             _process = new System.Diagnostics.Process();
            
-            System.Diagnostics.Process.Start("IExplore.exe", e.LinkText);
+            System.Diagnostics.Process.Start("IExplore.exe", e.LinkText)?.Dispose();
              
         }
         //************** Tmpfile List control *****

@@ -59,11 +59,12 @@ namespace MyelvoTor{
 			}
 
 			if ( File.Exists(path) ){
-				// The stream is closed right after Image.FromStream, yet the image is kept and
-				// drawn later; ImageLocation is set after the image is assigned.
-				FileStream fs = new FileStream(path,FileMode.Open);
-				this.TumbPicBox.Image = Image.FromStream(fs);
-				fs.Close();
+				// A copy is shown, since an image read from a stream needs that stream for its
+				// whole life; ImageLocation is set after the image is assigned.
+				using( FileStream fs = new FileStream(path,FileMode.Open,FileAccess.Read) )
+				using( Image streamImage = Image.FromStream(fs) ){
+					this.TumbPicBox.Image = new Bitmap(streamImage);
+				}
 				this.TumbPicBox.ImageLocation = path;
 				_PostImagePath = path;
                 
@@ -460,14 +461,16 @@ namespace MyelvoTor{
 		void FacebookForm_Paint(object sender, PaintEventArgs e)
 		{
 			// Draws a one-pixel grey border round the whole form, since it has no window frame.
-			Graphics g = CreateGraphics();
+			Graphics g = e.Graphics;
 			Point[] pts = {
 				new Point(0,0),
 				new Point(this.Width-1, 0),
 				new Point(this.Width-1,this.Height-1),
 				new Point(0,this.Height-1)};
 
-			g.DrawPolygon(new Pen(Color.FromArgb(160, 160, 160), 1), pts);
+			using( Pen pen = new Pen(Color.FromArgb(160, 160, 160), 1) ){
+				g.DrawPolygon(pen, pts);
+			}
 		}
 	}
 }

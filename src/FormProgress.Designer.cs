@@ -42,6 +42,7 @@ namespace MyelvoTor
 				try
 				{
 					Application.UseWaitCursor = false;
+					this.webClient_?.Dispose();
 					System.ComponentModel.IContainer iContainer = this.components;
 					if (iContainer != null)
 					{
@@ -186,6 +187,8 @@ namespace MyelvoTor
 		{
 			this.Title_label.Text = TitleString;
 			this.m_Terminate = false;
+			this.progressBar.Step = Step;
+			this.progressBar.Value = 0;
 		}
 
 		public void StepProgress()
@@ -204,7 +207,7 @@ namespace MyelvoTor
             {
 				this.m_Progress_Value = Value;
             }
-            this.progressBar.PerformStep();
+            this.progressBar.Value = this.m_Progress_Value;
             this.progressBar.Update();
 
 			if (this.m_Progress_Value == 100)
@@ -241,7 +244,7 @@ namespace MyelvoTor
 			{
 				this.m_Progress_Value = sum;
 			}
-			this.progressBar.PerformStep();
+			this.progressBar.Value = this.m_Progress_Value;
 			this.progressBar.Update();
 
 			if (this.m_Progress_Value == 100)

@@ -255,6 +255,7 @@ namespace MyelvoTor {
             this.HideCheckBox.TabIndex = 2;
             this.HideCheckBox.Text = "操作ガイドを表示しない";
             this.HideCheckBox.UseVisualStyleBackColor = true;
+            this.HideCheckBox.CheckedChanged += new System.EventHandler(this.HideCheckBox_CheckedChanged);
             // 
             // GuideForm
             // 
@@ -311,7 +312,8 @@ namespace MyelvoTor {
             _currentGuideNumber = _previousGuideNumber;
 
             // The registry is written only while the checkbox is visible; once it is hidden, by
-            // page change or by ActivatedApp, closing leaves the stored setting as it was.
+            // page change or by ActivatedApp, closing leaves the setting as the checkbox's
+            // CheckedChanged handler last wrote it.
             if (HideCheckBox.Visible == true) {
                 if (this.HideCheckBox.Checked) {
                     EditRegistry.WriteKey("Software\\zenlerix\\", "showguide", "true");

@@ -455,16 +455,22 @@ namespace MyelvoTor
                 }
 
                 // 一時ファイル名を決めます。
-                string fileName = System.IO.Path.GetFileNameWithoutExtension(orgImgFileName) + ".png";
+                // A unique part keeps pictures of the same base name from overwriting each other.
+                string fileName = System.IO.Path.GetFileNameWithoutExtension(orgImgFileName) + "_" + Guid.NewGuid().ToString("N") + ".png";
                 string savePath = System.IO.Path.GetTempPath() + fileName;
 
                 // サムネイルを保存
                 var thumuImg = img.GetThumbnailImage(w, h, null, System.IntPtr.Zero);
                 thumuImg.Save(savePath, System.Drawing.Imaging.ImageFormat.Png);
+                thumuImg.Dispose();
+                img.Dispose();
 
                 // サムネイルを作成
+                // A copy, since an image read from a stream needs that stream for its whole life.
                 System.IO.FileStream fs = new System.IO.FileStream(savePath, System.IO.FileMode.Open);
-                Image image = Image.FromStream(fs);
+                Image streamImage = Image.FromStream(fs);
+                Image image = new Bitmap(streamImage);
+                streamImage.Dispose();
                 fs.Close();
 
                 // Each thumbnail is placed 100 pixels right of the previous one, using the current
@@ -498,6 +504,7 @@ namespace MyelvoTor
                 thumnailPanel.Controls.Add(picbox);
                 m_TmpFileList.Add(savePath);
             }
+            ofd.Dispose();
         }
 
         private bool CheckPostData()

@@ -424,6 +424,8 @@ namespace MyelvoTor
             string ago = null;
             var list = new ArrayList();
             list.Clear();
+            // The previous list's downloader is released before a new one takes its place.
+            (this._downloader as IDisposable)?.Dispose();
 
             switch (status)
             {
@@ -467,9 +469,9 @@ namespace MyelvoTor
                 case e_MainStatus.eOnline_MyRoom:
                     this._downloader = new Downloader(e_ScriptType.GET_FAV);
                     this._downloader.dFolderPath += "Favorite\\";
-                    // The favourite list never sets _allCount, so it keeps its value from the
-                    // previous mode.
+                    // The favourites come in one read, so the count is the number of entries read.
                     this._downloader.GetFavoriteList(list, _searchWord);
+                    this._allCount = list.Count;
                     break;
 
                 default:

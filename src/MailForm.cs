@@ -17,8 +17,8 @@ namespace MyelvoTor
       TumbPicBox.Image = bmp;
 
       // The thumbnail is written to the system temp folder as a file so the mail step can attach
-      // it by path. The name is fixed, so each new form overwrites the last file.
-      String path = System.IO.Path.GetTempPath() + "thumbnail.bmp";
+      // it by path. The name is the form's own, so another form's picture never replaces it.
+      String path = System.IO.Path.GetTempPath() + "thumbnail_" + Guid.NewGuid().ToString( "N" ) + ".bmp";
       _PostImagePath = path;
       bmp.Save( path );
       BringToFront();

@@ -1134,6 +1134,7 @@ namespace MyelvoTor
 						ActiveControl = m_DataList;
 					}
 			}
+			iCodeRegistForm.Dispose();
 		}
 		
 		private void SearchBtn_Click(object sender, EventArgs e)

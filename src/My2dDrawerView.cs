@@ -295,7 +295,7 @@ namespace MyelvoTor
         private Image GetFloorImage(int floor)
         {
             Image pickerImage = null;
-            string Key = GetMadoriInfoKey(floor);
+            string Key = floor.ToString();
             if (_madoriInfo.ContainsKey(Key))
             {
                 pickerImage = _madoriInfo[Key];
@@ -403,14 +403,15 @@ namespace MyelvoTor
 
             // The resize factor is delta * 0.01 + 1. With delta 12 this is 1.12, so a 300-pixel
             // picture becomes 336. A delta of -100 or lower makes the factor zero or negative,
-            // which gives a size of zero or less.
+            // which gives a size of zero or less. The size is rounded up, so zooming out never
+            // reaches 0 px and zooming in always grows the picture again.
             double rate = delta * 0.01 + 1;
-            int w = (int)(
+            int w = (int)Math.Ceiling(
                 pictureCrl.Width * rate
             );
             // The height is taken from the width as well, so after any zoom the picture is square
             // whatever its height was before.
-            int h = (int)(
+            int h = (int)Math.Ceiling(
                  pictureCrl.Width * rate
             );
             
@@ -494,15 +495,16 @@ namespace MyelvoTor
                 string filename = folderPath + "Madori" + "_" + (key) + ".png";
                 if (File.Exists(filename))
                 {
-                    // The stream is closed right after Image.FromStream, while the Image still
-                    // holds it.
-                    FileStream fs = new FileStream(filename, FileMode.Open);
-                    Image im = Image.FromStream(fs);
+                    // A copy is kept, since an image read from a stream needs that stream for its
+                    // whole life; the file is only read.
+                    FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
+                    Image streamImage = Image.FromStream(fs);
+                    Image im = new Bitmap(streamImage);
+                    streamImage.Dispose();
                     fs.Close();
 
                     // The dictionary keys are "0" to "4", matching the TryGetValue calls in the
-                    // floor buttons. GetMadoriInfoKey produces "地下1階" or "n階" instead, so
-                    // GetFloorImage does not find these entries.
+                    // floor buttons and GetFloorImage.
                     _madoriInfo.Add(
                         (floor).ToString(),
                         im

@@ -276,6 +276,7 @@ namespace MyelvoTor {
 
             this.SetupCommentScreen();
             this.m_CommentDetailForm?.Dispose();
+            this.m_CommentDetailForm = null;
 
             Draw();
         }
@@ -525,6 +526,7 @@ namespace MyelvoTor {
         {
             var ss = CaptureBufferAsBitmapRGBA(0, 0, Size.Width, Size.Height, true);
             ss.Save(savePath, ImageFormat.Png);
+            ss.Dispose();
             // Save throws on failure instead of returning. The result is just whether the file
             // exists afterwards.
             return File.Exists(savePath);
@@ -548,6 +550,7 @@ namespace MyelvoTor {
 
         private const uint GL_BACK = 1029;
         private const uint GL_BGR = 32992;
+        private const uint GL_BGRA = 32993;
         private const uint GL_UNSIGNED_BYTE = 5121;
 
         public unsafe Bitmap CaptureBufferAsBitmapRGBA(int x, int y, int width, int height, bool disableAlpha)
@@ -579,7 +582,7 @@ namespace MyelvoTor {
             // rendered into it.
             Module1.glReadBuffer(GL_BACK);
             IntPtr ptr = bdata.Scan0;
-            Module1.glReadPixels(x, y, width, height, GL_BGR, GL_UNSIGNED_BYTE, ptr.ToPointer());
+            Module1.glReadPixels(x, y, width, height, disableAlpha ? GL_BGR : GL_BGRA, GL_UNSIGNED_BYTE, ptr.ToPointer());
             bmp.UnlockBits(bdata);
             //反転
             bmp.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);

@@ -1764,6 +1764,8 @@ namespace MyelvoTor
             RectangleF originalRect = new RectangleF(0, 0, (float)ModelInfoText.Width, (float)ModelInfoText.Height);
             RectangleF layoutRect = originalRect;
             g.DrawString(drawString, fontTitle, Brushes.Black, layoutRect, stringFormat);
+            fontTitle.Dispose();
+            stringFormat.Dispose();
         }
         #region Win716:update 20117705 ガイドボタンアイコン下部対応
         private void GuideStripBtn_MouseDown(object sender, MouseEventArgs e)

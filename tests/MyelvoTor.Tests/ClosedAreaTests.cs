@@ -117,6 +117,24 @@ namespace MyelvoTor.Tests
 		}
 
 		[Fact]
+		public void SavedCodesAreListedOnceAndKeptWhileTheServerCannotBeReached()
+		{
+			Run(() =>
+			{
+				string file = Path.Combine(Path.GetTempPath(), "codes-" + Guid.NewGuid().ToString("N") + ".txt");
+				File.WriteAllLines(file, new[] { "XTCRNEHFIN", "MODELHOUSE", "MODELHOUSE", "SHOWROOM" });
+				new AccessCodeListForm(file).Dispose();
+				Assert.Equal(new[] { "XTCRNEHFIN", "MODELHOUSE", "SHOWROOM" }, File.ReadAllLines(file));
+
+				MyelvoTor.Properties.Settings.Default.ServerUrl = "http://127.0.0.1:1/";
+				AccessCodeListForm away = new AccessCodeListForm(file);
+				Assert.Equal(new[] { "XTCRNEHFIN", "MODELHOUSE", "SHOWROOM" }, away._codeList.Keys);
+				away.Dispose();
+				Assert.Equal(new[] { "XTCRNEHFIN", "MODELHOUSE", "SHOWROOM" }, File.ReadAllLines(file));
+			});
+		}
+
+		[Fact]
 		public void SearchWorksInsideAnArea()
 		{
 			Run(() =>

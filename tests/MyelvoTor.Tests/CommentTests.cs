@@ -33,6 +33,8 @@ namespace MyelvoTor.Tests
 					view.My3dModelView_MouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, 202, 148, 0));
 					CommentDetailViewForm detail = view.m_CommentDetailForm;
 					WaitFor(() => detail.Visible);
+					// A comment with no photo says none is attached.
+					Assert.False(Get<Label>(detail.m_TopComment, "HavImg").Visible);
 					Assert.Equal("1", detail.m_ParentCrl._myId);
 					Assert.Equal("2", ((CommentInfoCrl)detail.m_ChildCrl.Cast<object>().Single())._myId);
 					Call(detail, "MoreReadBtn_Click", detail, EventArgs.Empty);
@@ -41,6 +43,7 @@ namespace MyelvoTor.Tests
 					Call(detail, "CloseBtn_Click", detail, EventArgs.Empty);
 					Call(detail, "CloseBtn_Click", detail, EventArgs.Empty);
 					Assert.True(detail.IsDisposed);
+					view.ShowCommentViewForm();
 				});
 			});
 		}
@@ -54,8 +57,32 @@ namespace MyelvoTor.Tests
 			return Get<My3dModelView>(viewer, "m_3dView");
 		}
 
+		/// <summary>Two photos of one name, in two folders.</summary>
+		private static string[] SameNamedPhotos()
+		{
+			string[] photos = Enumerable.Range(0, 2).Select(d => Path.Combine(Path.GetTempPath(), "photos-" + Guid.NewGuid().ToString("N"), "photo.png")).ToArray();
+			foreach (string photo in photos)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(photo));
+				using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			return photos;
+		}
+
+		/// <summary>Inserts the photos through the form's picture button and file dialog; each keeps a file of its own.</summary>
+		private static void InsertPhotos(Form f, string[] photos)
+		{
+			foreach (string photo in photos)
+			{
+				ChooseFile(photo);
+				Get<Button>(f, "InsertPicBtn").PerformClick();
+			}
+			Assert.Equal(photos.Length, Get<System.Collections.ArrayList>(f, "m_TmpFileList").Cast<string>().Distinct().Count());
+			WaitUntilActive(f);
+		}
+
 		/// <summary>A right double-click in the 3D view, and the new-comment form filled in and sent, to Facebook too when fb.</summary>
-		private static void PostNewComment(My3dModelView view, string comment, string photo, bool fb = false)
+		private static void PostNewComment(My3dModelView view, string comment, string[] photos, bool fb = false)
 		{
 			OnDialog(x => x is InsertNewCommentForm, x =>
 			{
@@ -63,7 +90,7 @@ namespace MyelvoTor.Tests
 				Get<TextBox>(f, "TitleTextBox").Text = "新しいコメント";
 				Get<TextBox>(f, "EditorNameTextBox").Text = "テスト";
 				Get<TextBox>(f, "CommentTextBox").Text = comment;
-				if (photo != null) f.m_TmpFileList.Add(photo);
+				InsertPhotos(f, photos);
 				Get<CheckBox>(f, "PostWithFbCheckBox").Checked = fb;
 				if (fb) SharingTests.SendWhenShown<FacebookForm>();
 				Get<Button>(f, "PostCommentBtn").PerformClick();
@@ -79,19 +106,17 @@ namespace MyelvoTor.Tests
 			{
 				string outbox = SharingTests.NewOutbox();
 				MainForm form = ShowMainForm();
-				string photo = Path.Combine(Path.GetTempPath(), "photo-" + Guid.NewGuid().ToString("N") + ".png");
-				using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
 				My3dModelView view = ShowViewer(form, "1002");
 				Func<string> refused = OnMessageBox();
-				PostNewComment(view, "a<b", null);
+				PostNewComment(view, "a<b", new string[0]);
 				Assert.Contains("は入力することができません", refused());
 				Assert.Empty(view.m_CommentInfoList);
 
-				PostNewComment(view, "玄関が広い", photo, fb: true);
+				PostNewComment(view, "玄関が広い", SameNamedPhotos(), fb: true);
 				CommentInfoCrl posted = view.m_CommentInfoList.Values.Single();
 				Assert.Equal("玄関が広い", posted._comment);
 				Assert.Equal(Module1.MyOpenId, posted._openId);
-				Assert.Single(posted._filePath);
+				Assert.Equal(2, posted._filePath.Count);
 				Assert.Equal(new[] { 300, 200 }, Module1.RendererState.Markers.Values.Single());
 				Assert.Contains("玄関が広い", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
 			});
@@ -108,7 +133,7 @@ namespace MyelvoTor.Tests
 				ViewerTests.OpenViewer(form, "1003", v =>
 				{
 					My3dModelView view = Get<My3dModelView>(v, "m_3dView");
-					PostNewComment(view, "最初の文", null);
+					PostNewComment(view, "最初の文", new string[0]);
 					Assert.False(Directory.Exists(outbox));
 					string id = view.m_CommentInfoList.Keys.Single();
 					Assert.True(view.CreateCommentDetailViewForm(id));

@@ -16,12 +16,19 @@ namespace MyelvoTor.Tests
 			Run(() =>
 			{
 				bool guideShown = false;
-				OnDialog(f => f is GuideForm, f => { guideShown = true; Get<Button>(f, "CloseBtn").PerformClick(); });
+				// Turned off on the first page, then closed on the next, where the box is hidden.
+				OnDialog(f => f is GuideForm, f =>
+				{
+					guideShown = true;
+					Get<CheckBox>(f, "HideCheckBox").Checked = true;
+					Call(f, "nextGuideButton_Click", f, EventArgs.Empty);
+					Get<Button>(f, "CloseBtn").PerformClick();
+				});
 				MainForm form = ShowMainForm(guide: true);
 				WaitFor(() => guideShown);
 				Assert.True(TakesInput(form));
 				form.Close();
-				Assert.Equal("false", EditRegistry.ReadKey("Software\\zenlerix\\", "showguide"));
+				Assert.Equal("true", EditRegistry.ReadKey("Software\\zenlerix\\", "showguide"));
 			});
 		}
 

@@ -58,6 +58,16 @@ namespace MyelvoTor.Tests
 				Assert.Contains(System.Web.HttpUtility.UrlEncode("placeviewer://path?fileID=1002&commentID="), text);
 				Assert.DoesNotContain("#3Dプレイス", text);
 				Assert.Single(Directory.GetFiles(outbox, "mail_*.bmp"));
+
+				// A form keeps its own picture while another form is opened with another.
+				using (System.Drawing.Bitmap first = new System.Drawing.Bitmap(2, 2), second = new System.Drawing.Bitmap(3, 3))
+				{
+					MailForm earlier = new MailForm(form, first);
+					new MailForm(form, second).Dispose();
+					outbox = NewOutbox();
+					Call(earlier, "SendBtn_Click", earlier, EventArgs.Empty);
+					using (System.Drawing.Image sent = System.Drawing.Image.FromFile(Directory.GetFiles(outbox, "mail_*.bmp").Single())) Assert.Equal(2, sent.Width);
+				}
 			});
 		}
 

@@ -166,6 +166,15 @@ namespace MyelvoTor.Tests
 			return () => text;
 		}
 
+		/// <summary>Answers the next file dialog (Mono's) with path: its name box and its Open or Save button.</summary>
+		public static void ChooseFile(string path) => OnDialog(f => f.GetType().Name == "DialogForm", f =>
+		{
+			var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			object dialog = f.GetType().GetField("owner", flags).GetValue(f);
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+			typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+		});
+
 		public static IEnumerable<Control> AllControls(Control parent) =>
 			parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 

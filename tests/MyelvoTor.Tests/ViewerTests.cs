@@ -70,7 +70,14 @@ namespace MyelvoTor.Tests
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_3D_2D, v.CurrentMode);
 					Get<ToolStripMenuItem>(v, "TwoDView_ToolStripMenuItem").PerformClick();
 					Assert.Equal(e_ViewModeStatus.VIEWMODE_2D, v.CurrentMode);
-					Assert.Equal(3, Get<My2dDrawerView>(v, "m_2dView")._pickers.Count);
+					My2dDrawerView plan = Get<My2dDrawerView>(v, "m_2dView");
+					Assert.Equal(3, plan._pickers.Count);
+					// Zoomed far out the plan keeps a size, and zooming in grows it again.
+					PictureBox map = Get<PictureBox>(plan, "pictureCrl");
+					for (int i = 0; i < 60; i++) Call(plan, "My2dDrawerView_MouseWheel", plan, new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+					int smallest = map.Width;
+					Call(plan, "My2dDrawerView_MouseWheel", plan, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+					Assert.True(map.Width > smallest && smallest > 0, smallest + " then " + map.Width);
 					Func<string> refusal = OnMessageBox();
 					ToolStripDropDownButton walls = Get<ToolStripDropDownButton>(v, "WallSettingDDBtn");
 					walls.ShowDropDown();
@@ -149,6 +156,9 @@ namespace MyelvoTor.Tests
 					Assert.Contains("南向きの二階建て", info.TmpTextBox.Text);
 					Call(attach, "CenterTabPanel_Click", null, EventArgs.Empty);
 					WaitFor(() => info.Visible);
+					// The memo spans the panel's one column.
+					Assert.Equal(3, info.TmpTextBox.Left);
+					Assert.True(info.TmpTextBox.Right > info.Width - 10, info.TmpTextBox.Bounds + " in " + info.Width);
 					ListView files = Get<ListView>(info, "FileListView");
 					WaitFor(() => files.Items.Count == 2);
 					Assert.Equal(new[] { "仕様書.txt", "見積書.pdf" }, files.Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -190,16 +200,8 @@ namespace MyelvoTor.Tests
 				MainForm form = ShowMainForm();
 				string path = Path.Combine(Path.GetTempPath(), "screen-" + Guid.NewGuid().ToString("N") + ".png");
 				ViewerForm viewer = (ViewerForm)CommentTests.ShowViewer(form, "1002").Tag;
-				Func<string> message = null;
-				OnDialog(f => f.GetType().Name == "DialogForm", f =>
-				{
-					message = OnMessageBox();
-					// Mono's file dialog: its name box and its Save button's handler.
-					var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-					object dialog = f.GetType().GetField("owner", flags).GetValue(f);
-					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
-					typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
-				});
+				Func<string> message = OnMessageBox();
+				ChooseFile(path);
 				Get<ToolStripMenuItem>(viewer, "SaveScreenToolStripMenuItem").PerformClick();
 				Assert.True(File.Exists(path));
 				Assert.Contains("保存しました", message());
