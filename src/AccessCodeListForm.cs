@@ -269,6 +269,9 @@ namespace MyelvoTor
             // テキストファイル読み込み処理
             int count = 0;
             StreamReader sr = null;
+            // Whether the server confirms the built-in code, asked once, at the first code it
+            // does not confirm.
+            bool? reached = null;
             try
             {
                 sr = File.OpenText(_iniFilePath);
@@ -299,7 +302,11 @@ namespace MyelvoTor
                     if(_downloader.GetHeaderList3D(line, ref tmpFolderName) == false)
                     {
                         string builtInName = null;
-                        if (_downloader.GetHeaderList3D("XTCRNEHFIN", ref builtInName))
+                        if (reached == null)
+                        {
+                            reached = _downloader.GetHeaderList3D("XTCRNEHFIN", ref builtInName);
+                        }
+                        if (reached.Value)
                         {
                             continue;
                         }
