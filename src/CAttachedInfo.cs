@@ -52,11 +52,11 @@ partial class CAttachedInfo : System.IDisposable
 
         Boolean existTmpFile = false;
 
-        if (Module1.vk != e_MainStatus.TEST)
+        if (Module1.m_MainStatus != e_MainStatus.TEST)
             existTmpFile = this.GetTmpFileInfo(this._id);
 
         Boolean existDoc = false;
-        if (Module1.vk != e_MainStatus.TEST) 
+        if (Module1.m_MainStatus != e_MainStatus.TEST) 
         {
             // memo and urlStr must not be null here, or Equals throws; in TEST mode this check and
             // the temp-file lookup are skipped, so the bar is created but never shown.

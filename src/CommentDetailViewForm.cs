@@ -597,8 +597,8 @@ namespace MyelvoTor
         /// </summary>
         private void CommentDetailViewForm_Load(object sender, EventArgs e)
         {
-            this._PrevMode = Module1.vj;
-            Module1.vj = e_3DStatus.MODE_COMMENT;
+            this._PrevMode = Module1.Current3DStatus;
+            Module1.Current3DStatus = e_3DStatus.MODE_COMMENT;
             this.m_ParentDelete = false;
             this.m_TopComment = new CommentComponents(this.m_ParentCrl, true, true);
             this.m_TopComment.DoDeleteBtn.Click += new EventHandler(this.DoAllDeleteBtn_Click);
@@ -703,7 +703,7 @@ namespace MyelvoTor
             }
             this.m_ParentDelete = true;
             this.m_CommentList.Clear();
-            Module1.vj = this._PrevMode;
+            Module1.Current3DStatus = this._PrevMode;
             this.CloseWindow();
             Application.DoEvents();
             this.Cursor = Cursors.Default;
@@ -776,7 +776,7 @@ namespace MyelvoTor
                 }
                 GuideForm.CurrentGuideNumber = 10;
                 GuideForm.PageMode = 10;
-                Module1.vj = e_3DStatus.MODE_COMMENT;
+                Module1.Current3DStatus = e_3DStatus.MODE_COMMENT;
                 this._status = e_CommentListStatus.SIMPLE;
                 this.AddCommonComponents(this._margin, this.m_TopComment, true);
                 this.EnableEditButtons(false);
@@ -786,7 +786,7 @@ namespace MyelvoTor
                 this.Resize();
                 return;
             }
-            Module1.vj = this._PrevMode;
+            Module1.Current3DStatus = this._PrevMode;
             this.m_3DView = null;
             this.Hide();
             this.CloseWindow();

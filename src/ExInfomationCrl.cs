@@ -430,7 +430,7 @@ namespace MyelvoTor
 
             // Restores the status saved by SetOpenedMode; if the bar is closed before ever being
             // opened, _PrevMode still holds its default value.
-            Module1.vj = _PrevMode;
+            Module1.Current3DStatus = _PrevMode;
 
             // A new Bitmap is loaded from the res folder on every call and the previous image is
             // not disposed; a missing file throws here before any size changes.
@@ -465,8 +465,8 @@ namespace MyelvoTor
               // The current 3D status is saved before switching to limited camera mode, and
               // SetClosedMode restores it. Calling SetOpenedMode twice in a row overwrites the
               // saved value with the limited mode.
-              _PrevMode = Module1.vj;
-              Module1.vj = e_3DStatus.LimitedCameraOperationMode;
+              _PrevMode = Module1.Current3DStatus;
+              Module1.Current3DStatus = e_3DStatus.LimitedCameraOperationMode;
               HideLabel.Enabled = true;
               HideLabel.Visible = true;
               Bitmap bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/res/win_fuzokubar_open_0.png");

@@ -898,19 +898,19 @@ namespace MyelvoTor
                         //free_flag(BAN,TMP,LOCAL)
                         if (_crl.dFreeFlag == "NULL")
                         {
-                            Module1.vi = e_FavStatus.Ban;
+                            Module1.m_FavStatus = e_FavStatus.Ban;
                         }
                         else if (_crl.dFreeFlag == "")
                         {
-                            Module1.vi = e_FavStatus.Third;
+                            Module1.m_FavStatus = e_FavStatus.Third;
                         }
                         else if (_crl.dFreeFlag == "0")
                         {
-                            Module1.vi = e_FavStatus.Local;
+                            Module1.m_FavStatus = e_FavStatus.Local;
                         }
                         else if (_crl.dFreeFlag == "1")
                         {
-                            Module1.vi = e_FavStatus.Temporary;
+                            Module1.m_FavStatus = e_FavStatus.Temporary;
                         }
                         this.m_SelectedCrl = _crl;
 
@@ -999,7 +999,7 @@ namespace MyelvoTor
             {
                 // Saving to the data box is refused when the list already shows the local data
                 // box.
-                if (Module1.vk == e_MainStatus.eLocalMode)
+                if (Module1.m_MainStatus == e_MainStatus.eLocalMode)
                 {
                     MessageBox.Show(
                         "データBOXではこの機能は使用できません。",

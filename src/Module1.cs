@@ -12,29 +12,17 @@ internal partial class Module1
     /// <summary>true when the program was started with a placeviewer:// link.</summary>
     internal static bool m_Argments;
 
-    /// <summary>The list's area (also read as vk).</summary>
+    /// <summary>The list's area.</summary>
     internal static e_MainStatus m_MainStatus;
 
-    internal static e_MainStatus vk
-    {
-        get { return m_MainStatus; }
-        set { m_MainStatus = value; }
-    }
-
-    /// <summary>The viewer's 3D state (also read as Current3DStatus).</summary>
-    internal static e_3DStatus vj;
-
-    internal static e_3DStatus Current3DStatus
-    {
-        get { return vj; }
-        set { vj = value; }
-    }
+    /// <summary>The viewer's 3D state.</summary>
+    internal static e_3DStatus Current3DStatus;
 
     /// <summary>The open model's sharing state, from its free_flag.</summary>
-    internal static e_FavStatus vi;
+    internal static e_FavStatus m_FavStatus;
 
-    /// <summary>2 or 3 refuses the viewer's wall menu.</summary>
-    internal static int vn;
+    /// <summary>The kind of program that made the open model's 3D data: 2 or 3 refuses the viewer's wall menu.</summary>
+    internal static int m_ModelMakerType;
 
     /// <summary>
     /// The program's data folder, holding the access-code file and the Data BOX: ELVOTOR in the
@@ -284,23 +272,23 @@ internal partial class Module1
     internal static string CreateViewerUrlScheme(string accessCode, string fileId, string commentId, AreaType.enum_t area)
     {
         string str = string.Empty;
-        // The form of the link follows the vi and vk states; the area argument does not select it.
-        if (vi == e_FavStatus.Both)
+        // The form of the link follows the m_FavStatus and m_MainStatus states; the area argument does not select it.
+        if (m_FavStatus == e_FavStatus.Both)
         {
-            if (vk == default(e_MainStatus))
+            if (m_MainStatus == default(e_MainStatus))
             {
                 str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
             }
-            else if (vk == e_MainStatus.Member)
+            else if (m_MainStatus == e_MainStatus.Member)
             {
                 str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
             }
         }
-        else if ((vi == default(e_FavStatus)) || (vi == e_FavStatus.Favorite))
+        else if ((m_FavStatus == default(e_FavStatus)) || (m_FavStatus == e_FavStatus.Favorite))
         {
             str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
         }
-        else if (vi == e_FavStatus.Shared)
+        else if (m_FavStatus == e_FavStatus.Shared)
         {
             str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
         }

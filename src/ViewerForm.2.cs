@@ -410,8 +410,8 @@ namespace MyelvoTor
 
         private bool IsDataBox()
         {
-            // "DataBox" mode is decided globally by Module1.vk, not per form.
-            return (Module1.vk == e_MainStatus.DataBox);
+            // "DataBox" mode is decided globally by Module1.m_MainStatus, not per form.
+            return (Module1.m_MainStatus == e_MainStatus.DataBox);
         }
 
         private void ShowWallErrorMessage()
@@ -543,9 +543,9 @@ namespace MyelvoTor
             GuideForm.CurrentGuideNumber = 6;
             GuideForm.PageMode = 6;
 
-            // Module1.vj is set here and again inside ChangeViewModeStatus. Both agree on
+            // Module1.Current3DStatus is set here and again inside ChangeViewModeStatus. Both agree on
             // VIEW_3D_ONLY.
-            Module1.vj = e_3DStatus.VIEW_3D_ONLY;
+            Module1.Current3DStatus = e_3DStatus.VIEW_3D_ONLY;
             ThreeDView_ToolStripMenuItem.Checked = true;
             BothView_ToolStripMenuItem.Checked = false;
             TwoDView_ToolStripMenuItem.Checked = false;
@@ -568,7 +568,7 @@ namespace MyelvoTor
             }
             else
             {
-                Module1.vj = e_3DStatus.BASE_2D_3D;
+                Module1.Current3DStatus = e_3DStatus.BASE_2D_3D;
                 GuideForm.CurrentGuideNumber = 7;
                 GuideForm.PageMode = 7;
                 ThreeDView_ToolStripMenuItem.Checked = false;
@@ -590,7 +590,7 @@ namespace MyelvoTor
             }
             else
             {
-                Module1.vj = e_3DStatus.BASE_2D;
+                Module1.Current3DStatus = e_3DStatus.BASE_2D;
                 GuideForm.CurrentGuideNumber = 7;
                 GuideForm.PageMode = 7;
                 // Forced collection before showing the plan, in the same collect/wait/collect
@@ -616,7 +616,7 @@ namespace MyelvoTor
             }
             else
             {
-                Module1.vj = e_3DStatus.BASE_2D;
+                Module1.Current3DStatus = e_3DStatus.BASE_2D;
                 GuideForm.CurrentGuideNumber = 7;
                 GuideForm.PageMode = 7;
                 ThreeDView_ToolStripMenuItem.Checked = false;
@@ -1085,7 +1085,7 @@ namespace MyelvoTor
         }
 
         /// <summary>
-        /// Single place that sets the column split, view visibility and Module1.vj for a mode. Menu
+        /// Single place that sets the column split, view visibility and Module1.Current3DStatus for a mode. Menu
         /// check marks are the caller's job.
         /// </summary>
         public void ChangeViewModeStatus(e_ViewModeStatus viewMode)
@@ -1113,7 +1113,7 @@ namespace MyelvoTor
                             m_2dView.Visible = false;
                         }
                         m_3dView.UpdateControlPadPos();
-                        Module1.vj = e_3DStatus.VIEW_3D_ONLY;
+                        Module1.Current3DStatus = e_3DStatus.VIEW_3D_ONLY;
                     }
                     break;
                 case e_ViewModeStatus.VIEWMODE_2D:
@@ -1131,7 +1131,7 @@ namespace MyelvoTor
                         }
                         m_3dView.Enabled = false;
                         m_3dView.Visible = false;
-                        Module1.vj = e_3DStatus.BASE_2D;
+                        Module1.Current3DStatus = e_3DStatus.BASE_2D;
                     }
                     break;
                 case e_ViewModeStatus.VIEWMODE_2D_PICKER_OFF:
@@ -1148,7 +1148,7 @@ namespace MyelvoTor
                         }
                         m_3dView.Enabled = false;
                         m_3dView.Visible = false;
-                        Module1.vj = e_3DStatus.BASE_2D;
+                        Module1.Current3DStatus = e_3DStatus.BASE_2D;
                     }
                     break;
                 case e_ViewModeStatus.VIEWMODE_3D_2D:
@@ -1165,7 +1165,7 @@ namespace MyelvoTor
                         m_3dView.Enabled = true;
                         m_3dView.Visible = true;
                         m_3dView.UpdateControlPadPos();
-                        Module1.vj = e_3DStatus.BASE_2D_3D;
+                        Module1.Current3DStatus = e_3DStatus.BASE_2D_3D;
                     }
                     break;
             }
@@ -1325,7 +1325,7 @@ namespace MyelvoTor
             // page.
             if (m_CommonMenu != null)
             {
-                switch (Module1.vj)
+                switch (Module1.Current3DStatus)
                 {
                     case e_3DStatus.VIEW_3D_ONLY:
                         GuideForm.PageMode = 6;
@@ -1682,9 +1682,9 @@ namespace MyelvoTor
         }
         private void WallSettingDDBtn_Click(object sender, EventArgs e)
         {
-            // Module1.vn values 2 and 3 refuse the wall menu with a notice, and its button is put
+            // Module1.m_ModelMakerType values 2 and 3 refuse the wall menu with a notice, and its button is put
             // back to unpressed.
-            if (Module1.vn != 2 && Module1.vn != 3)
+            if (Module1.m_ModelMakerType != 2 && Module1.m_ModelMakerType != 3)
             {
                 m_MenuBtn_Click = true;
                 if (!WallSettingDDBtn.Pressed)
