@@ -215,8 +215,8 @@ namespace MyelvoTor
             {
                 num2 = 4294967295u;
             }
-            float* ptr = (float*)Module1.bdk(num2);
-            // When the tag is not "3D", the block is passed to bdj without being filled by this
+            float* ptr = (float*)Module1.AllocViewPoint(num2);
+            // When the tag is not "3D", the block is passed to MoveToViewPoint without being filled by this
             // method.
             if (array[0] == "3D")
             {
@@ -238,12 +238,12 @@ namespace MyelvoTor
                     while (num3 < array.Length);
                 }
             }
-            Module1.bdj(ptr, false);
+            Module1.MoveToViewPoint(ptr, false);
         }
         
         public void ToggleMarkState()
         {
-            Module1.bdi(this.m_ViewID);
+            Module1.ToggleCommentMarker(this.m_ViewID);
         }
         
         public PictureExCrl TargetInfo

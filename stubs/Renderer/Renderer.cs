@@ -122,15 +122,15 @@ internal partial class Module1
 	internal static void DeleteCommentMarker(int id) { RendererState.Markers.Remove(id); }
 
 	/// <summary>Allocates a block of the given size in bytes for a viewpoint.</summary>
-	internal static unsafe void* bdk(uint size) => Marshal.AllocHGlobal((int)System.Math.Max(size, 4u)).ToPointer();
+	internal static unsafe void* AllocViewPoint(uint size) => Marshal.AllocHGlobal((int)System.Math.Max(size, 4u)).ToPointer();
 
-	/// <summary>Moves the camera to the viewpoint in the block from bdk, which it then frees.</summary>
-	internal static unsafe void bdj(float* viewPoint, bool smooth)
+	/// <summary>Moves the camera to the viewpoint in the block from AllocViewPoint, which it then frees.</summary>
+	internal static unsafe void MoveToViewPoint(float* viewPoint, bool smooth)
 	{
 		RendererState.ViewPoint = new[] { viewPoint[0] };
 		Marshal.FreeHGlobal((System.IntPtr)viewPoint);
 	}
 
 	/// <summary>Toggles the selection of a comment marker.</summary>
-	internal static void bdi(int id) { RendererState.SelectedComment = RendererState.SelectedComment == id ? -1 : id; }
+	internal static void ToggleCommentMarker(int id) { RendererState.SelectedComment = RendererState.SelectedComment == id ? -1 : id; }
 }
