@@ -51,11 +51,11 @@ namespace MyelvoTor
 			}
 		}
 
-		/// <summary>The chosen control pad position, eRight until one is chosen.</summary>
+		/// <summary>The chosen control pad position, RightUp until one is chosen.</summary>
 		public e_ControlPadPos GetControlPadPosState()
 		{
 			string read = EditRegistry.ReadKey("Software\\zenlerix", "pad_state");
-			return read != null ? (e_ControlPadPos)int.Parse(read) : e_ControlPadPos.eRight;
+			return read != null ? (e_ControlPadPos)int.Parse(read) : e_ControlPadPos.RightUp;
 		}
 
 		public void Dispose()

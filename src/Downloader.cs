@@ -127,9 +127,9 @@ namespace MyelvoTor
 				}
 			}
 			m_folderPath = Path.GetTempPath() + "ELVOTOR\\";
-			_listMode = e_OrderStatus.NORMAL;
+			_listMode = e_OrderStatus.ORDER_STATUS_NEW;
 			// 24 matches the non-history value that dListMode applies, so a new instance behaves
-			// as if NORMAL had been assigned through the property.
+			// as if ORDER_STATUS_NEW had been assigned through the property.
 			dLoadLimit = 24;
 		}
 

@@ -1,18 +1,16 @@
 namespace MyelvoTor
 {
-	/// <summary>
-	/// The list's area. The code names one area under several names; each group is one value.
-	/// </summary>
+	/// <summary>The list's area.</summary>
 	public enum e_MainStatus
 	{
-		MAIN_STATUS_OPEN = 0, MS_OPEN_AREA = 0, eOnline = 0,
-		MAIN_STATUS_CLOSE = 1, MS_CLOSED_AREA = 1, eOnline_3DMode = 1, Member = 1,
-		MAIN_STATUS_DATABOX = 2, MS_BOX_AREA = 2, eLocalMode = 2, DataBox = 2,
-		MAIN_STATUS_FAV = 3, MS_FAV_AREA = 3, eOnline_MyRoom = 3,
+		MAIN_STATUS_OPEN = 0,
+		MAIN_STATUS_CLOSE = 1,
+		MAIN_STATUS_DATABOX = 2,
+		MAIN_STATUS_FAV = 3,
 		TEST = 4
 	}
 
-	public enum e_OrderStatus { NORMAL = 0, ORDER_STATUS_NEW = 0, ORDER_STATUS_FAV = 1, HISTORY = 2 }
+	public enum e_OrderStatus { ORDER_STATUS_NEW = 0, ORDER_STATUS_FAV = 1, HISTORY = 2 }
 
 	public enum e_ScriptType
 	{
@@ -22,9 +20,9 @@ namespace MyelvoTor
 
 	public enum e_FavStatus { Ban, Third, Local, Temporary, Both, Favorite, Shared }
 
-	public enum e_ControlPadPos { LeftUp = 0, RightUp = 1, eRight = 1, LeftStand = 2, RightStand = 3, Under = 4 }
+	public enum e_ControlPadPos { LeftUp = 0, RightUp = 1, LeftStand = 2, RightStand = 3, Under = 4 }
 
-	public enum e_ShowWallState { Show = 0, WALLVIEW_ALLSHOW = 0, WALLVIEW_EXHIDE = 1, WALLVIEW_ALLHIDE = 2 }
+	public enum e_ShowWallState { WALLVIEW_ALLSHOW = 0, WALLVIEW_EXHIDE = 1, WALLVIEW_ALLHIDE = 2 }
 
 	public enum e_3DStatus
 	{

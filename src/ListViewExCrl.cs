@@ -129,7 +129,7 @@ namespace MyelvoTor
             // The last page index; page 0 is the one read here.
             this._pageLimit = this._downloader.dLoadLimit > 0 ? (this._allCount - 1) / this._downloader.dLoadLimit : 0;
             AddListItems(list, this.FirstUpdateBgw);
-            if (status == e_MainStatus.eLocalMode)
+            if (status == e_MainStatus.MAIN_STATUS_DATABOX)
             {
                 // Data BOX models open from their folders, and OutputLocalSearch searches them.
                 this.m_LocalList.Clear();
@@ -209,7 +209,7 @@ namespace MyelvoTor
             }
             foreach (PictureExCrl crl in chosen)
             {
-                if (status == e_MainStatus.eLocalMode)
+                if (status == e_MainStatus.MAIN_STATUS_DATABOX)
                 {
                     if (Directory.Exists(crl.dLocalFolderPath))
                     {
@@ -222,7 +222,7 @@ namespace MyelvoTor
                     Downloader.SetFavorite("delete", crl.dIdStr);
                 }
             }
-            if (status == e_MainStatus.eLocalMode)
+            if (status == e_MainStatus.MAIN_STATUS_DATABOX)
             {
                 // The entries leave the Data BOX list, and the list shown (a search's matches or all).
                 foreach (string path in new HashSet<string> { Module1.DataFolder + "databox.xml", this._targetXmlPath })
@@ -429,7 +429,7 @@ namespace MyelvoTor
 
             switch (status)
             {
-                case e_MainStatus.eOnline:
+                case e_MainStatus.MAIN_STATUS_OPEN:
                     this._downloader = new Downloader(e_ScriptType.GET_LIST);
                     this._downloader.dListMode = _orderStatus;
                     // Each online mode caches into its own subfolder of dFolderPath, so open,
@@ -445,7 +445,7 @@ namespace MyelvoTor
                     }
                     break;
 
-                case e_MainStatus.eOnline_3DMode:
+                case e_MainStatus.MAIN_STATUS_CLOSE:
                     this._downloader = new Downloader(e_ScriptType.GET_LIST_3D);
                     this._downloader.dAccessCode = _accessCodeStr;
                     this._downloader.dFolderPath += "ClosedArea\\";
@@ -459,14 +459,14 @@ namespace MyelvoTor
                     break;
 
 
-                case e_MainStatus.eLocalMode:
+                case e_MainStatus.MAIN_STATUS_DATABOX:
                     this._downloader = new Downloader(e_ScriptType.OFFLINE);
                     this._downloader.GetOfflineList(list, this._targetXmlPath, _searchWord);
                     // In local mode the count is simply the number of entries read from the XML.
                     this._allCount = list.Count;
                     break;
 
-                case e_MainStatus.eOnline_MyRoom:
+                case e_MainStatus.MAIN_STATUS_FAV:
                     this._downloader = new Downloader(e_ScriptType.GET_FAV);
                     this._downloader.dFolderPath += "Favorite\\";
                     // The favourites come in one read, so the count is the number of entries read.
@@ -574,7 +574,7 @@ namespace MyelvoTor
                 frm.m_CommonMenu = m_CommonMenu;
 
                 // The pad position stored in the registry is parsed as an int. If the key is
-                // missing, it defaults to eRight; text that is not numeric makes int.Parse throw.
+                // missing, it defaults to RightUp; text that is not numeric makes int.Parse throw.
                 var read = EditRegistry.ReadKey("Software\\zenlerix", "pad_state");
                 if (read != null)
                 {
@@ -582,7 +582,7 @@ namespace MyelvoTor
                 }
                 else
                 {
-                    this._padPosState = e_ControlPadPos.eRight;
+                    this._padPosState = e_ControlPadPos.RightUp;
                 }
                 frm.UpdateControlPadPos(this._padPosState, false);
 
@@ -937,7 +937,7 @@ namespace MyelvoTor
                                 }
                                 else
                                 {
-                                    this._padPosState = e_ControlPadPos.eRight;
+                                    this._padPosState = e_ControlPadPos.RightUp;
                                 }
                                 frm.UpdateControlPadPos(this._padPosState, false);
 
@@ -999,7 +999,7 @@ namespace MyelvoTor
             {
                 // Saving to the data box is refused when the list already shows the local data
                 // box.
-                if (Module1.m_MainStatus == e_MainStatus.eLocalMode)
+                if (Module1.m_MainStatus == e_MainStatus.MAIN_STATUS_DATABOX)
                 {
                     MessageBox.Show(
                         "データBOXではこの機能は使用できません。",

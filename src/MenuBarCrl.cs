@@ -33,7 +33,7 @@ namespace MyelvoTor
             buttonWidth = (int)this.SortDropDownBtn.Width;
 
             // Starts in the open-area state. The host strip is not touched until SetBar is called.
-            this._mainStatus = e_MainStatus.MS_OPEN_AREA;
+            this._mainStatus = e_MainStatus.MAIN_STATUS_OPEN;
 
             // 並べ替えボタン用の画像を読み込む
             LoadResImg();
@@ -366,7 +366,7 @@ namespace MyelvoTor
             {
                 switch (status)
                 {
-                    case e_MainStatus.MS_OPEN_AREA:
+                    case e_MainStatus.MAIN_STATUS_OPEN:
                         {
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.SortDropDownBtn);
@@ -378,7 +378,7 @@ namespace MyelvoTor
                             this._parentLabel.Text = this.OpenAreaLabel.Text;
                             break;
                         }
-                    case e_MainStatus.MS_CLOSED_AREA:
+                    case e_MainStatus.MAIN_STATUS_CLOSE:
                         {
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.AccessDropDownBtn);
@@ -388,7 +388,7 @@ namespace MyelvoTor
                             this._parentLabel.Text = this.ClosedAreaLabel.Text;
                             break;
                         }
-                    case e_MainStatus.MS_BOX_AREA:
+                    case e_MainStatus.MAIN_STATUS_DATABOX:
                         {
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.DbDeleteBtn);
@@ -398,7 +398,7 @@ namespace MyelvoTor
                             this._parentLabel.Text = this.DataboxLabel.Text;
                             break;
                         }
-                    case e_MainStatus.MS_FAV_AREA:
+                    case e_MainStatus.MAIN_STATUS_FAV:
                         {
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.FavDeleteBtn);

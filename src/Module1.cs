@@ -230,7 +230,7 @@ internal partial class Module1
             area = 0;
         }
         AreaType.enum_t t = (AreaType.enum_t) area;
-        string link = URLSchemeGenerator.Generate(accessCode, fileId, postData.commentId, t, default(PlatformType.enum_t)) + "\n";
+        string link = URLSchemeGenerator.Generate(accessCode, fileId, postData.commentId, t, PlatformType.enum_t.WINDOWS) + "\n";
         return ("【３Ｄで見るならこちらから】\n" + link) + "\n";
     }
 
@@ -275,16 +275,16 @@ internal partial class Module1
         // The form of the link follows the m_FavStatus and m_MainStatus states; the area argument does not select it.
         if (m_FavStatus == e_FavStatus.Both)
         {
-            if (m_MainStatus == default(e_MainStatus))
+            if (m_MainStatus == e_MainStatus.MAIN_STATUS_OPEN)
             {
                 str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
             }
-            else if (m_MainStatus == e_MainStatus.Member)
+            else if (m_MainStatus == e_MainStatus.MAIN_STATUS_CLOSE)
             {
                 str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
             }
         }
-        else if ((m_FavStatus == default(e_FavStatus)) || (m_FavStatus == e_FavStatus.Favorite))
+        else if ((m_FavStatus == e_FavStatus.Ban) || (m_FavStatus == e_FavStatus.Favorite))
         {
             str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
         }

@@ -22,7 +22,7 @@ namespace MyelvoTor {
             m_OnZoomKey = false;
             m_PadPosState = e_ControlPadPos.RightUp;
             m_padPosMargin = 10;
-            m_showWallState = e_ShowWallState.Show;
+            m_showWallState = e_ShowWallState.WALLVIEW_ALLSHOW;
             m_InsertNewCommentForm = null;
             _anti = false;
             m_ViewID = default(int);

@@ -411,7 +411,7 @@ namespace MyelvoTor
         private bool IsDataBox()
         {
             // "DataBox" mode is decided globally by Module1.m_MainStatus, not per form.
-            return (Module1.m_MainStatus == e_MainStatus.DataBox);
+            return (Module1.m_MainStatus == e_MainStatus.MAIN_STATUS_DATABOX);
         }
 
         private void ShowWallErrorMessage()
