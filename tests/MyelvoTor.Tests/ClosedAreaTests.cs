@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>Closed areas and access codes (part B).</summary>
+	/// <summary>Closed areas and access codes.</summary>
 	public class ClosedAreaTests
 	{
 		private static void EnterCode(MainForm form, string code)

@@ -8,7 +8,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>Comments (part D), in the viewer of model 1001 (comment 1 and its reply 2).</summary>
+	/// <summary>Comments, in the viewer of model 1001 (comment 1 and its reply 2).</summary>
 	public class CommentTests
 	{
 		[Fact]

@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>The Data BOX and the favourites (part E).</summary>
+	/// <summary>The Data BOX and the favourites.</summary>
 	public class DataBoxFavoriteTests
 	{
 		private static void SaveFromViewer(MainForm form, string id, string menuItem, string done)

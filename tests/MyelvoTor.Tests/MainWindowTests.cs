@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>The main window on the open area (part A).</summary>
+	/// <summary>The main window on the open area.</summary>
 	public class MainWindowTests
 	{
 		[Fact]

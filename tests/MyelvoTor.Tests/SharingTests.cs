@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>Sharing by Facebook and mail (part F), into the stand-ins' outbox.</summary>
+	/// <summary>Sharing by Facebook and mail, into the stand-ins' outbox.</summary>
 	public class SharingTests
 	{
 		internal static string NewOutbox()

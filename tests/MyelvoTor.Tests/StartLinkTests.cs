@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>Starting from a placeviewer:// link (part G).</summary>
+	/// <summary>Starting from a placeviewer:// link.</summary>
 	public class StartLinkTests
 	{
 		[Fact]

@@ -7,7 +7,7 @@ using static MyelvoTor.Tests.Host;
 
 namespace MyelvoTor.Tests
 {
-	/// <summary>The viewer (part C).</summary>
+	/// <summary>The viewer.</summary>
 	public class ViewerTests
 	{
 		/// <summary>Runs inViewer in the next viewer shown and then goes back; gives whether one was shown.</summary>
