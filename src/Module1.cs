@@ -1,5 +1,4 @@
 using MyelvoTor;
-using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,42 +94,41 @@ internal partial class Module1
         {
             List<string> list = new List<string>();
             StreamWriter writer;
-            string text = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + "\\ELVOTOR\\codelist.txt";
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + "\\ELVOTOR\\codelist.txt";
             // On first use the file is seeded with the default code so that it is never empty;
             // StreamWriter throws if the ELVOTOR folder does not exist.
-            if (!System.IO.File.Exists(text))
+            if (!System.IO.File.Exists(path))
             {
-                StreamWriter writer2 = new StreamWriter(text, false);
-                writer2.WriteLine("DEFAULT_ACCESS_CODE");
-                writer2.Close();
+                writer = new StreamWriter(path, false);
+                writer.WriteLine("DEFAULT_ACCESS_CODE");
+                writer.Close();
             }
-            StreamReader reader2 = new StreamReader(text);
-            if (reader2.Peek() >= 0)
+            StreamReader reader = new StreamReader(path);
+            if (reader.Peek() >= 0)
             {
                 do
                 {
-                    string item = reader2.ReadLine();
+                    string item = reader.ReadLine();
                     if (!list.Contains(item))
                     {
                         list.Add(item);
                     }
                 }
-                while (reader2.Peek() >= 0);
+                while (reader.Peek() >= 0);
             }
             // The reader must be closed before the same file is reopened for overwriting.
-            reader2.Close();
+            reader.Close();
             if (!list.Contains(accessCode))
             {
                 list.Add(accessCode);
             }
             // Rewrites the whole file: the old entries without duplicates, in file order, then the
             // new code if it was absent.
-            writer = new StreamWriter(text, false);
+            writer = new StreamWriter(path, false);
             IEnumerator enumerator = list.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                string str2 = Conversions.ToString(enumerator.Current);
-                writer.WriteLine(str2);
+                writer.WriteLine(enumerator.Current);
             }
             writer.Close();
         }
@@ -145,48 +143,48 @@ internal partial class Module1
     /// Math.Atan(1.0) * 4.0 is pi, so the factor is about 57.2958; for example 1.5708 becomes 90.
     /// </summary>
     internal static float ToDegree(float angle) => 
-        (float) ((double) (float) (180.0 / (Math.Atan(1.0) * 4.0)) * (double) angle);
+        (float) (180.0 / (Math.Atan(1.0) * 4.0)) * angle;
 
     internal static int CompareByCommentUpdateTime(CommentInfoCrl item1, CommentInfoCrl item2)
     {
-        int num;
+        int order;
         // Newest first: a later _commentUpdateTime sorts before an earlier one, and equal times
         // fall back to the larger _myId first, so the order is stable for the same data.
-        int num2 = item1._commentUpdateTime.CompareTo(item2._commentUpdateTime);
-        if (num2 > 0)
+        int comparison = item1._commentUpdateTime.CompareTo(item2._commentUpdateTime);
+        if (comparison > 0)
         {
-            num = -1;
+            order = -1;
         }
         else
         {
-            if (num2 == 0)
+            if (comparison == 0)
             {
                 return -item1._myId.CompareTo(item2._myId);
             }
-            num = 1;
+            order = 1;
         }
-        return num;
+        return order;
     }
 
     internal static int CompareByUpdateTimeString(CommentInfoCrl item1, CommentInfoCrl item2)
     {
-        int num;
+        int order;
         // Compares as strings with culture-sensitive CompareTo, not as times, so the order is
         // descending text order; ties again put the larger _myId first.
-        int num2 = item1._updatetimeStr.CompareTo(item2._updatetimeStr);
-        if (num2 > 0)
+        int comparison = item1._updatetimeStr.CompareTo(item2._updatetimeStr);
+        if (comparison > 0)
         {
-            num = -1;
+            order = -1;
         }
         else
         {
-            if (num2 == 0)
+            if (comparison == 0)
             {
                 return -item1._myId.CompareTo(item2._myId);
             }
-            num = 1;
+            order = 1;
         }
-        return num;
+        return order;
     }
 
     internal static bool IsPostDataNull(PostData data) => 
@@ -219,34 +217,30 @@ internal partial class Module1
 
     internal static string CreateViewerLinkText(string accessCode, string fileId, PostData postData)
     {
-        int area;
-        // A non-empty access code selects area 1, and an empty one selects area 0.
+        AreaType.enum_t area;
+        // A non-empty access code selects the closed area, and an empty one the open area.
         if (!accessCode.Equals(string.Empty))
         {
-            area = 1;
+            area = AreaType.enum_t.CLOSED;
         }
         else
         {
-            area = 0;
+            area = AreaType.enum_t.OPEN;
         }
-        AreaType.enum_t t = (AreaType.enum_t) area;
-        string link = URLSchemeGenerator.Generate(accessCode, fileId, postData.commentId, t, PlatformType.enum_t.WINDOWS) + "\n";
+        string link = URLSchemeGenerator.Generate(accessCode, fileId, postData.commentId, area, PlatformType.enum_t.WINDOWS) + "\n";
         return ("【３Ｄで見るならこちらから】\n" + link) + "\n";
     }
 
     internal static string CreatePostText(PostData post, string url)
     {
-        string str3 = string.Empty;
         // A null post yields an empty string; any other post has its null fields filled in place
         // first.
         if (post == null)
         {
-            return str3;
+            return string.Empty;
         }
         NormalizePostData(post, url);
-        string str2 = " ";
-        string str = "\n";
-        return str + post.comment + str + url + str + str2 + "(" + post.user + str2 + post.dataName + "へのコメント " + post.updateTime + ")\n";
+        return "\n" + post.comment + "\n" + url + "\n" + " (" + post.user + " " + post.dataName + "へのコメント " + post.updateTime + ")\n";
     }
 
     /// <summary>The text that posts a whole model: its memo, then the post text as CreatePostText makes it.</summary>
@@ -257,13 +251,12 @@ internal partial class Module1
 
     internal static string CreateServiceDescription(bool isFacebook)
     {
-        bool flag = true;
-        string str = "※「3Dプレイス」は建築3Dデータをスマホ／タブレットで表示するサービスです。";
-        if (isFacebook == flag)
+        string text = "※「3Dプレイス」は建築3Dデータをスマホ／タブレットで表示するサービスです。";
+        if (isFacebook)
         {
-            str = str + "\n\n#エグザンプル社 #マイホームデザイナー #3Dプレイス\n";
+            text = text + "\n\n#エグザンプル社 #マイホームデザイナー #3Dプレイス\n";
         }
-        return str;
+        return text;
     }
 
     internal static string CreateCommentKey(string fileId, string commentId) => 
@@ -271,27 +264,27 @@ internal partial class Module1
 
     internal static string CreateViewerUrlScheme(string accessCode, string fileId, string commentId, AreaType.enum_t area)
     {
-        string str = string.Empty;
+        string link = string.Empty;
         // The form of the link follows the m_FavStatus and m_MainStatus states; the area argument does not select it.
         if (m_FavStatus == e_FavStatus.Both)
         {
             if (m_MainStatus == e_MainStatus.MAIN_STATUS_OPEN)
             {
-                str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
+                link = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
             }
             else if (m_MainStatus == e_MainStatus.MAIN_STATUS_CLOSE)
             {
-                str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
+                link = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
             }
         }
         else if ((m_FavStatus == e_FavStatus.Ban) || (m_FavStatus == e_FavStatus.Favorite))
         {
-            str = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
+            link = string.Concat(new string[] { "placeviewer://", "path?fileID=", fileId, "&commentID=", commentId });
         }
         else if (m_FavStatus == e_FavStatus.Shared)
         {
-            str = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
+            link = string.Concat(new string[] { "placeviewer://", accessCode, "/path?fileID=", fileId, "&commentID=", commentId });
         }
-        return HttpUtility.UrlEncode(str);
+        return HttpUtility.UrlEncode(link);
     }
 }
