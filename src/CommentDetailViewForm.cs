@@ -63,10 +63,9 @@ namespace MyelvoTor
                 this.AddChildCommentBtn.Tag = this.m_ParentCrl;
                 this.AddChildCommentBtn.Enabled = false;
                 this.AddChildCommentBtn.Visible = false;
-                Size size1 = this.Size;
                 // The starting size is kept so that Resize can return to it whenever the list fits
                 // into the compact row.
-                this._orgSize = size1;
+                this._orgSize = this.Size;
                 initialized = true;
             }
             finally
@@ -167,11 +166,7 @@ namespace MyelvoTor
                 // The top comment was already added to the panel at 133, so here it is only laid
                 // out again at the top position (addControl is false).
                 this.AddCommonComponents(pos_y, topComment, false);
-                Size size2;
-                Size size3;
-                topComment = this.m_TopComment;
-                size2 = topComment.Size;
-                pos_y = size2.Height + this._margin + pos_y;
+                pos_y = topComment.Size.Height + this._margin + pos_y;
                 if (this.m_ChildCrl.Count > 0)
                 {
                     foreach (CommentComponents commentComponents2 in this.m_CommentList.Values)
@@ -181,13 +176,11 @@ namespace MyelvoTor
                         if (!commentComponents2.m_IsParent)
                         {
                             this.AddCommonComponents(pos_y, commentComponents2, true);
-                            size3 = commentComponents2.Size;
-                            pos_y = size3.Height + this._margin + pos_y;
+                            pos_y = commentComponents2.Size.Height + this._margin + pos_y;
                         }
                     }
                 }
-                Bitmap image = new Bitmap(Application.StartupPath + "/res/win_comment_open_2.png");
-                this.MoreReadBtn.Image = image;
+                this.MoreReadBtn.Image = new Bitmap(Application.StartupPath + "/res/win_comment_open_2.png");
                 this.MoreReadBtn.Enabled = false;
                 this.Resize();
             }
@@ -199,46 +192,46 @@ namespace MyelvoTor
         
         public unsafe void ChangeViewPoint()
         {
-        	char[] temp= {'A'};
-            string[] array = this.m_ParentCrl._viewPosStr.Split(temp);
+        	char[] separator= {'A'};
+            string[] parts = this.m_ParentCrl._viewPosStr.Split(separator);
             // One float slot per value after the leading "3D" tag. For "3DA1A2A3" the split gives
-            // four parts, so num is 3 and the block is 3 * 4 = 12 bytes.
-            uint num = (uint)(array.Length - 1);
-            uint num2;
+            // four parts, so count is 3 and the block is 3 * 4 = 12 bytes.
+            uint count = (uint)(parts.Length - 1);
+            uint byteSize;
             // 1073741823 is the largest count whose byte size (count << 2) still fits in a uint;
             // above it the size is pinned to uint.MaxValue instead of wrapping to a small number.
-            if (num <= 1073741823u)
+            if (count <= 1073741823u)
             {
-                num2 = num << 2;
+                byteSize = count << 2;
             }
             else
             {
-                num2 = 4294967295u;
+                byteSize = uint.MaxValue;
             }
-            float* ptr = (float*)Module1.AllocViewPoint(num2);
+            float* viewPoint = (float*)Module1.AllocViewPoint(byteSize);
             // When the tag is not "3D", the block is passed to MoveToViewPoint without being filled by this
             // method.
-            if (array[0] == "3D")
+            if (parts[0] == "3D")
             {
-                int num3 = 1;
-                if (1 < array.Length)
+                int index = 1;
+                if (1 < parts.Length)
                 {
-                    float* ptr2 = ptr;
+                    float* slot = viewPoint;
                     do
                     {
                         // The stored viewpoint writes the minus sign as 'M' and the decimal point
                         // as 'B', so "M1B5" becomes "-1.5" before parsing. 'A' is the separator,
                         // which is why none of these three letters can appear as digits.
-                        array[num3] = array[num3].Replace('M', '-');
-                        array[num3] = array[num3].Replace('B', '.');
-                        *ptr2 = float.Parse(array[num3]);
-                        num3++;
-                        ptr2 += 1;
+                        parts[index] = parts[index].Replace('M', '-');
+                        parts[index] = parts[index].Replace('B', '.');
+                        *slot = float.Parse(parts[index]);
+                        index++;
+                        slot += 1;
                     }
-                    while (num3 < array.Length);
+                    while (index < parts.Length);
                 }
             }
-            Module1.MoveToViewPoint(ptr, false);
+            Module1.MoveToViewPoint(viewPoint, false);
         }
         
         public void ToggleMarkState()
@@ -555,7 +548,6 @@ namespace MyelvoTor
         /// </summary>
         private void AddCommonComponents(int pos_y, CommentComponents targetComp, bool addControl)
         {
-            bool flag = true;
             if (this._status == e_CommentListStatus.DETAIL)
             {
                 targetComp.SetDetailLayout();
@@ -567,22 +559,19 @@ namespace MyelvoTor
             Size size = targetComp.Size;
             int height = size.Height;
             int x;
-            if (targetComp.m_IsParent == flag)
+            if (targetComp.m_IsParent)
             {
                 size = this.ListPanel.Size;
-                Size size2 = new Size(size.Width - 60, height);
-                targetComp.Size = size2;
+                targetComp.Size = new Size(size.Width - 60, height);
                 x = 30;
             }
             else
             {
                 size = this.ListPanel.Size;
-                Size size2 = new Size(size.Width - 120, height);
-                targetComp.Size = size2;
+                targetComp.Size = new Size(size.Width - 120, height);
                 x = 90;
             }
-            Point location = new Point(x, pos_y);
-            targetComp.Location = location;
+            targetComp.Location = new Point(x, pos_y);
             if (addControl)
             {
                 this.ListPanel.Controls.Add(targetComp);
@@ -603,16 +592,7 @@ namespace MyelvoTor
             this.m_TopComment = new CommentComponents(this.m_ParentCrl, true, true);
             this.m_TopComment.DoDeleteBtn.Click += new EventHandler(this.DoAllDeleteBtn_Click);
             this.m_TopComment.DoEditBtn.Click += new EventHandler(this.DoEditTopBtn_Click);
-            int num;
-            if (!this.m_ParentCrl.GetReadFlg())
-            {
-                num = 0;
-            }
-            else
-            {
-                num = 1;
-            }
-            bool flag = num != 0;
+            bool isNew = this.m_ParentCrl.GetReadFlg();
             int pos_y = this._margin;
             AddCommonComponents(pos_y, this.m_TopComment, true);
             CommentComponents topComment = this.m_TopComment;
@@ -631,15 +611,15 @@ namespace MyelvoTor
                     this.m_CommentList.Add(commentInfoCrl._myId, commentComponents);
                     // The NEW marker is shown when the parent or at least one reply reports its
                     // read flag as set.
-                    if (!flag && commentInfoCrl.GetReadFlg())
+                    if (!isNew && commentInfoCrl.GetReadFlg())
                     {
-                        flag = true;
+                        isNew = true;
                     }
                     index = index + 1;
                 }
                 while (index < this.m_ChildCrl.Count);
             }
-            this.NewLabel.Visible = flag;
+            this.NewLabel.Visible = isNew;
             GuideForm.CurrentGuideNumber = 10;
             GuideForm.PageMode = 10;
             // In detail mode the expanded list is built by the MoreReadBtn handler, so the compact
@@ -651,15 +631,13 @@ namespace MyelvoTor
             }
             if (this.m_ChildCrl.Count == 0)
             {
-                Bitmap image = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
-                this.MoreReadBtn.Image = image;
+                this.MoreReadBtn.Image = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
                 this.MoreReadBtn.Enabled = true;
                 return;
             }
             this.NewCountStr.Text = "コメント(" + this.m_ChildCrl.Count + "件)";
             this.NewCountStr.Visible = true;
-            Bitmap image2 = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
-            this.MoreReadBtn.Image = image2;
+            this.MoreReadBtn.Image = new Bitmap(Application.StartupPath + "/res/win_comment_open_0.png");
             this.MoreReadBtn.Enabled = true;
             Application.DoEvents();
         }
@@ -906,64 +884,49 @@ namespace MyelvoTor
                 // The compact mode always returns to the fixed 184-pixel list row and the height
                 // saved in the constructor.
                 this.tableLayoutPanel3.RowStyles[1] = new RowStyle(SizeType.Absolute, 184F);
-                Size size = this.Size;
-                Size size2 = new Size(size.Width, this._orgSize.Height);
-                this.Size = size2;
+                this.Size = new Size(this.Size.Width, this._orgSize.Height);
                 this.ListPanel.AutoScroll = false;
                 return;
             }
-            int num = 0;
+            int listHeight = 0;
 			
 			Dictionary<string, CommentComponents>.ValueCollection.Enumerator enumComments=this.m_CommentList.Values.GetEnumerator();
-			Size temp;
 			if(enumComments.MoveNext()){
 			do{
-                temp = enumComments.Current.Size;
-                num = temp.Height + num;
+                listHeight = enumComments.Current.Size.Height + listHeight;
             }while(enumComments.MoveNext());}
             
             // Each comment is followed by one margin, plus one more above the first: 2 comments of
             // heights 100 and 80 with margin 4 give 180 + 3 * 4 = 192.
-            num = (this.m_CommentList.Count + 1) * this._margin + num;
-            int height2;
+            listHeight = (this.m_CommentList.Count + 1) * this._margin + listHeight;
+            int frameHeight;
             // 184 is the list row height of the compact window; content that fits keeps the
             // original window height.
-            if (num <= 184)
+            if (listHeight <= 184)
             {
                 this.tableLayoutPanel3.RowStyles[1] = new RowStyle(SizeType.Absolute, 184F);
-                Size size3 = this.Size;
-                Size size4 = new Size(size3.Width, this._orgSize.Height);
-                this.Size = size4;
+                this.Size = new Size(this.Size.Width, this._orgSize.Height);
             }
             else
             {
-                Size size = this.tableLayoutPanel1.Size;
-                Size size2 = this.tableLayoutPanel2.Size;
-                Size size5 = this.TitleLayoutPanel.Size;
-                int num2 = size2.Height + size5.Height;
-                height2 = size.Height + num2;
+                frameHeight = this.tableLayoutPanel1.Size.Height + (this.tableLayoutPanel2.Size.Height + this.TitleLayoutPanel.Size.Height);
                 // The list row is capped at 380 pixels; taller content is reached by scrolling.
                 // The window height is the list row plus the title bar, comment title row and
                 // button row.
-                if (num >= 380)
+                if (listHeight >= 380)
                 {
                     this.tableLayoutPanel3.RowStyles[1] = new RowStyle(SizeType.Absolute, 380F);
-                    Size size3 = this.Size;
-                    Size size6 = new Size(size3.Width, height2 + 380);
-                    this.Size = size6;
+                    this.Size = new Size(this.Size.Width, frameHeight + 380);
                 }
                 else
                 {
-                    this.tableLayoutPanel3.RowStyles[1] = new RowStyle(SizeType.Absolute, (float)num);
-                    Size size3 = this.Size;
-                    Size size6 = new Size(size3.Width, height2 + num);
-                    this.Size = size6;
+                    this.tableLayoutPanel3.RowStyles[1] = new RowStyle(SizeType.Absolute, listHeight);
+                    this.Size = new Size(this.Size.Width, frameHeight + listHeight);
                 }
             }
-            Size size7 = this.ListPanel.Size;
             // Scrolling is turned on only when the list panel ended up taller than the compact
             // 184-pixel row.
-            if (size7.Height > 184)
+            if (this.ListPanel.Size.Height > 184)
             {
                 this.ListPanel.AutoScroll = true;
                 return;
