@@ -17,15 +17,15 @@ namespace MyelvoTor {
             m_isCalled = false;
             m_isLeave = false;
             m_walkThroughFlag = false;
-            m_deltaX = default(int);
-            m_deltaY = default(int);
+            m_deltaX = 0;
+            m_deltaY = 0;
             m_OnZoomKey = false;
             m_PadPosState = e_ControlPadPos.RightUp;
             m_padPosMargin = 10;
             m_showWallState = e_ShowWallState.WALLVIEW_ALLSHOW;
             m_InsertNewCommentForm = null;
             _anti = false;
-            m_ViewID = default(int);
+            m_ViewID = 0;
             m_RedrawStop = false;
             m_IsCommentVisible = true;
             _dataIdStr = null;
@@ -404,7 +404,6 @@ namespace MyelvoTor {
         //描画
         public unsafe void Draw()
         {
-            bool flag = true;
             if (this.m_RedrawStop == true)
             {
                 return;
@@ -413,7 +412,7 @@ namespace MyelvoTor {
             // come out 0, so rotate and pan stay still, but the walk offset from the pad centre is
             // resent. That keeps walking while the mouse is still. The replay always reports the
             // left button.
-            if (m_isDown == flag && m_isCalled == false)
+            if (m_isDown == true && m_isCalled == false)
             {
                 My3dModelView_MouseMove(this, new MouseEventArgs(MouseButtons.Left, 0, this.m_oldPointX, this.m_oldPointY, 0));
             }
@@ -431,8 +430,7 @@ namespace MyelvoTor {
         {
             // Nothing is drawn while m_Init is true. It is set true in the constructor and again
             // in Load.
-            bool flag = true;
-            if (this.m_Init != flag && this.m_RedrawStop == false)
+            if (this.m_Init != true && this.m_RedrawStop == false)
             {
                 Module1.DrawSceneSmooth();
                 Module1.SwapBuffers(m_hDC);
@@ -466,8 +464,8 @@ namespace MyelvoTor {
 
         public void UpdateControlPadPos()
         {
-            int height = default(int);
-            int width = default(int);
+            int height = 0;
+            int width = 0;
             switch (m_PadPosState)
             {
                 case e_ControlPadPos.LeftUp:
@@ -633,8 +631,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempPic = (PictureBox)sender;
-            var num = (string)tempPic.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempPic.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
 
             if (tempCom != null)
             {
@@ -648,7 +646,7 @@ namespace MyelvoTor {
                 {
                     ChangeCommentView(tempCom, false, true);
 
-                    if (CreateCommentDetailViewForm(num))
+                    if (CreateCommentDetailViewForm(commentId))
                     {
                         m_CommentDetailForm.Show(this);
                         // Pending messages are handled so the detail form appears before the list
@@ -677,8 +675,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempTxt = (TextBox)(sender);
-            string num = (string)tempTxt.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            string commentId = (string)tempTxt.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
             if (tempCom != null)
             {
                 if (!tempCom.m_EnableShowComment)
@@ -689,7 +687,7 @@ namespace MyelvoTor {
                 {
                     ChangeCommentView(tempCom, false, true);
 
-                    if (CreateCommentDetailViewForm(num))
+                    if (CreateCommentDetailViewForm(commentId))
                     {
                         m_CommentDetailForm.Show(this);
                         Application.DoEvents();
@@ -716,8 +714,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempTxt = (Label)sender;
-            var num = (string)tempTxt.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempTxt.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
 
             if (tempCom != null)
             {
@@ -728,7 +726,7 @@ namespace MyelvoTor {
                 else
                 {
                     ChangeCommentView(tempCom, false, true);
-                    if (CreateCommentDetailViewForm(num))
+                    if (CreateCommentDetailViewForm(commentId))
                     {
                         m_CommentDetailForm.Show(this);
                         Application.DoEvents();
@@ -754,8 +752,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempPanel = (TableLayoutPanel)sender;
-            var num = (string)tempPanel.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempPanel.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
 
             if (tempCom != null)
             {
@@ -767,7 +765,7 @@ namespace MyelvoTor {
                 {
                     ChangeCommentView(tempCom, false, true);
 
-                    if (CreateCommentDetailViewForm(num))
+                    if (CreateCommentDetailViewForm(commentId))
                     {
                         m_CommentDetailForm.Show(this);
                         Application.DoEvents();
@@ -890,8 +888,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempPic = (PictureBox)sender;
-            var num = (string)tempPic.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempPic.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
 
             if (tempCom != null)
             {
@@ -908,8 +906,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempTxt = (TextBox)(sender);
-            var num = (string)tempTxt.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempTxt.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
             if (tempCom != null)
             {
                 if (!tempCom.m_EnableShowComment)
@@ -924,8 +922,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempTxt = (System.Windows.Forms.Label)sender;
-            var num = (string)tempTxt.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempTxt.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
 
             if (tempCom != null)
             {
@@ -941,8 +939,8 @@ namespace MyelvoTor {
             CommentInfoCrl tempCom = null;
 
             var tempPanel = (TableLayoutPanel)sender;
-            var num = (string)tempPanel.Tag;
-            m_CommentInfoList.TryGetValue(num, out tempCom);
+            var commentId = (string)tempPanel.Tag;
+            m_CommentInfoList.TryGetValue(commentId, out tempCom);
             if (tempCom != null)
             {
                 if (!tempCom.m_EnableShowComment)
