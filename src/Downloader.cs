@@ -57,72 +57,72 @@ namespace MyelvoTor
 			{
 				_scriptType = scriptType;
 				m_searchWord = "";
-				ArrayList array = new ArrayList();
-				m_loadElementKeys = array;
+				ArrayList keys = new ArrayList();
+				m_loadElementKeys = keys;
 				// Each case pairs a server script path, relative to a base address kept elsewhere,
 				// with the tag names expected in its reply. The default case leaves m_csUrl null.
 				switch( _scriptType ){
 				case e_ScriptType.UPLOAD_LIST:
 					m_csUrl = "cgi-bin/uplist.pl";
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					break;
 				case e_ScriptType.GET_LIST:
 					m_csUrl = "cgi-bin/getlist.pl";
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					break;
 				case e_ScriptType.GET_LIST_3D:
 					m_csUrl = "cgi-bin/getlist3dpl.pl";
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					break;
 				case e_ScriptType.GET_LIST_COMMENT:
 					m_csUrl = "cgi-bin/getcomment.pl";
-					SetupLoadXmlFormat( "heder", "comment", array );
+					SetupLoadXmlFormat( "heder", "comment", keys );
 					break;
 				case e_ScriptType.UPLOAD_COMMENT:
 					m_csUrl = "cgi-bin/upcomment.pl";
-					SetupLoadXmlFormat( "heder", "respons", array );
+					SetupLoadXmlFormat( "heder", "respons", keys );
 					break;
 				case e_ScriptType.UPLOAD_PHOTO:
 					m_csUrl = "cgi-bin/upcommentphoto.pl";
-					SetupLoadXmlFormat( "heder", "respons", array );
+					SetupLoadXmlFormat( "heder", "respons", keys );
 					break;
 				case e_ScriptType.GET_FAV:
 					m_csUrl = "cgi-bin/getfavorite3dpl.pl";
-					SetupLoadXmlFormat( "heder", "favorite", array );
+					SetupLoadXmlFormat( "heder", "favorite", keys );
 					break;
 				case e_ScriptType.SET_FAV:
 					m_csUrl = "cgi-bin/setfavorite.pl";
 					// SET_FAV is the only layout with an empty header tag, because its reply
 					// carries just "msg" elements.
-					SetupLoadXmlFormat( "", "msg", array );
+					SetupLoadXmlFormat( "", "msg", keys );
 					break;
 				case e_ScriptType.UPLOAD_DOC:
 					m_csUrl = "cgi-bin/updocument.pl";
-					SetupLoadXmlFormat( "heder", "documents", array );
+					SetupLoadXmlFormat( "heder", "documents", keys );
 					break;
 				case e_ScriptType.UPLOAD_FACEBOOKID:
 					m_csUrl = "cgi-bin/upfacebookid.pl";
-					SetupLoadXmlFormat( "heder", "respons", array );
+					SetupLoadXmlFormat( "heder", "respons", keys );
 					break;
 				case e_ScriptType.CREATE_HTML:
 					m_csUrl = "cgi-bin/createhtml.pl";
-					// The local array and m_loadElementKeys are the same list, so passing either
+					// The local keys and m_loadElementKeys are the same list, so passing either
 					// here fills the same key set.
 					SetupLoadXmlFormat( "heder", "entry", m_loadElementKeys );
 					break;
 				case e_ScriptType.CHANGE_OPENID:
 					m_csUrl = "cgi-bin/changeopenid.pl";
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					break;
 				case e_ScriptType.OFFLINE:
 					// OFFLINE runs setup twice on the same list; any keys added are appended
 					// again, so the list may hold duplicates.
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					m_csUrl = "cgi-bin/createhtml.pl";
 					SetupLoadXmlFormat( "heder", "entry", m_loadElementKeys );
 					break;
 				default:
-					SetupLoadXmlFormat( "heder", "entry", array );
+					SetupLoadXmlFormat( "heder", "entry", keys );
 					break;
 				}
 			}
@@ -229,10 +229,10 @@ namespace MyelvoTor
 						XmlNode node2 = (ienum.Current as XmlNode);
 						XmlNodeList entryNodeList = node2.ChildNodes;
 						Dictionary<string, string> dictionary = new Dictionary<string, string>();
-						IEnumerator enumerator2 = entryNodeList.GetEnumerator();
+						IEnumerator enumerator = entryNodeList.GetEnumerator();
 						try{
-							while (enumerator2.MoveNext()){
-								XmlNode node = (XmlNode)enumerator2.Current;
+							while (enumerator.MoveNext()){
+								XmlNode node = (XmlNode)enumerator.Current;
 								// Only child elements whose names are in m_loadElementKeys are
 								// kept. A repeated child name within one entry makes
 								// Dictionary.Add throw, and that exception is not caught here.
@@ -241,7 +241,7 @@ namespace MyelvoTor
 								}
 							}
 						} finally{
-							(enumerator2 as IDisposable)?.Dispose();
+							(enumerator as IDisposable)?.Dispose();
 						}
 						// Each row is added even when no keys matched, so an entry always yields a
 						// dictionary, possibly an empty one.
