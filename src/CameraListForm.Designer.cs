@@ -179,7 +179,7 @@ namespace MyelvoTor
 		public void CameraList_Checked(object sender, EventArgs e)
 		{
 			CheckBox checkBox = (CheckBox)sender;
-			bool flag = checkBox.Checked;
+			bool isChecked = checkBox.Checked;
 			int index;
 			if (IsAddedCameraList)
 			{
@@ -204,7 +204,7 @@ namespace MyelvoTor
 					((CheckBox)control).Checked = false;
 				}
 
-				checkBox.Checked = flag;
+				checkBox.Checked = isChecked;
 				ModelView.AntiDraw();
 			}
 		}

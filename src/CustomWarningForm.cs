@@ -37,10 +37,9 @@ namespace MyelvoTor
 
         private void DisposeComponents()
         {
-            Container container = this.components;
-            if (container != null)
+            if (this.components != null)
             {
-                ((IDisposable)container).Dispose();
+                this.components.Dispose();
             }
         }
 

@@ -357,49 +357,26 @@ namespace MyelvoTor
         public BackgroundWorker MultiUpdateBgw;
         private System.ComponentModel.Container components = null;
 
-        protected override void Dispose(bool e)
+        protected override void Dispose(bool disposing)
         {
-            if (e == true)
+            if (disposing == true)
             {
                 try
                 {
-                    // ArrayList and Dictionary do not implement IDisposable, so these checks never
-                    // dispose anything. The downloader and the menu are disposed only when they
-                    // are not null.
-                    if (this._pageIndexManager is IDisposable)
-                    {
-                        ((IDisposable)this._pageIndexManager).Dispose();
-                    }
-                    if (this.m_TmpArrayList is IDisposable)
-                    {
-                        ((IDisposable)this.m_TmpArrayList).Dispose();
-                    }
-                    if (this.m_TmpList is IDisposable)
-                    {
-                        ((IDisposable)this.m_TmpList).Dispose();
-                    }
-                    if (this.m_LocalList is IDisposable)
-                    {
-                        ((IDisposable)this.m_LocalList).Dispose();
-                    }
+                    // The downloader and the menu are disposed only when they are not null.
                     if (this.m_CommonMenu != null)
                     {
-                        ((IDisposable)this.m_CommonMenu).Dispose();
+                        this.m_CommonMenu.Dispose();
                     }
                     if (this._downloader != null)
                     {
 
-                        ((IDisposable)this._downloader).Dispose();
+                        this._downloader.Dispose();
                     }
-
-                    IContainer e2;
 
                     if (this.components != null)
                     {
-                        e2 = this.components;
-                        if (e2 != null) {
-                            ((IDisposable)e2).Dispose();
-                        }
+                        this.components.Dispose();
                     }
                 }
                 finally
@@ -604,7 +581,7 @@ namespace MyelvoTor
                     }
                     else
                     {
-                        ((IDisposable)frm).Dispose();
+                        frm.Dispose();
                         m_SelectedCrl = null;
                         Application.Exit();
                         return;
@@ -613,7 +590,7 @@ namespace MyelvoTor
             }
             if (frm != null)
             {
-                ((IDisposable)frm).Dispose();
+                frm.Dispose();
             }
 
             m_SelectedCrl = null;
@@ -954,7 +931,7 @@ namespace MyelvoTor
                                     }
                                     else
                                     {
-                                        ((IDisposable)frm).Dispose();
+                                        frm.Dispose();
                                         this.m_SelectedCrl = null;
                                         Application.Exit();
                                         return;
@@ -975,7 +952,7 @@ namespace MyelvoTor
 
                         if (frm != null)
                         {
-                            ((IDisposable)frm).Dispose();
+                            frm.Dispose();
                         }
                         this.m_SelectedCrl = null;
                         this.Focus();
