@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace MyelvoTor
 {
     /// <summary>
-    /// Static-only helper. Its constructors are private, so it is never instantiated.
+    /// Static-only helper. Its constructor is private, so it is never instantiated.
     /// </summary>
     public class CommentValidator
     {
@@ -26,17 +26,8 @@ namespace MyelvoTor
             return isValidated;
         }
 
-        private CommentValidator(CommentValidator other)
-        {
-        }
-
         private CommentValidator()
         {
-        }
-
-        private CommentValidator op_Assign(CommentValidator other)
-        {
-            return null;
         }
     }
 }

@@ -244,7 +244,7 @@ internal partial class Module1
     }
 
     /// <summary>The text that posts a whole model: its memo, then the post text as CreatePostText makes it.</summary>
-    internal static string urlCommentAll(PostData post, string url, string memo)
+    internal static string CreateModelPostText(PostData post, string url, string memo)
     {
         return memo + CreatePostText(post, url);
     }

@@ -80,7 +80,7 @@ namespace MyelvoTor
 
             //現地C交差点
             //段差０(地上)・東31°北35°
-            postText = postText + Module1.urlCommentAll(data, url, memo);
+            postText = postText + Module1.CreateModelPostText(data, url, memo);
             postText = postText + "\n";
             postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data);
 
@@ -97,7 +97,7 @@ namespace MyelvoTor
         {
             string postText = string.Empty;
             //段差０(地上)・東31°北35°
-            postText = postText + Module1.urlCommentAll(data, url, memo);
+            postText = postText + Module1.CreateModelPostText(data, url, memo);
             postText = postText + "\n";
             postText = postText + Module1.CreateViewerLinkText(accessCode, fileId, data);
 
