@@ -181,15 +181,13 @@ partial class CAttachedInfo : System.IDisposable
             {
                 Point parentLocation = new Point(_offsetExBar.X, _offsetExBar.Y);
 
-                Point test = _parent.PointToScreen(parentLocation);
-
-                m_ExBarCrl.Location = test;
+                m_ExBarCrl.Location = _parent.PointToScreen(parentLocation);
             }
             else
             {
-                Point test2 = new Point(_offsetExBar.X, _offsetExBar.Y);
+                Point infoOffset = new Point(_offsetExBar.X, _offsetExBar.Y);
 
-                Point parentLocation = _parent.PointToScreen(test2);
+                Point parentLocation = _parent.PointToScreen(infoOffset);
 
                 this.m_ExInfomation.Location = parentLocation;
 
@@ -197,11 +195,9 @@ partial class CAttachedInfo : System.IDisposable
 
                 // When open, the bar sits directly below the info panel: with offset (0, 20) and a
                 // panel 300 high, the bar goes to client point (0, 320).
-                Point test = new Point(_offsetExBar.X, verSize.Height + _offsetExBar.Y);
+                Point barOffset = new Point(_offsetExBar.X, verSize.Height + _offsetExBar.Y);
 
-                Point live = this._parent.PointToScreen(test);
-
-                this.m_ExBarCrl.Location = live;
+                this.m_ExBarCrl.Location = this._parent.PointToScreen(barOffset);
             }
         }
 

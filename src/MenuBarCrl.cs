@@ -373,8 +373,7 @@ namespace MyelvoTor
                             // The host label copies its image, colour and text from the matching
                             // template label, so these labels act only as style sources.
                             _parentLabel.Image = this.OpenAreaLabel.Image;
-                            Color col = OpenAreaLabel.ForeColor;
-                            this._parentLabel.ForeColor = col;
+                            this._parentLabel.ForeColor = OpenAreaLabel.ForeColor;
                             this._parentLabel.Text = this.OpenAreaLabel.Text;
                             break;
                         }
@@ -383,8 +382,7 @@ namespace MyelvoTor
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.AccessDropDownBtn);
                             this._parentLabel.Image = this.ClosedAreaLabel.Image;
-                            Color col = this.ClosedAreaLabel.ForeColor;
-                            this._parentLabel.ForeColor = col;
+                            this._parentLabel.ForeColor = this.ClosedAreaLabel.ForeColor;
                             this._parentLabel.Text = this.ClosedAreaLabel.Text;
                             break;
                         }
@@ -393,8 +391,7 @@ namespace MyelvoTor
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.DbDeleteBtn);
                             this._parentLabel.Image = this.DataboxLabel.Image;
-                            Color col = this.DataboxLabel.ForeColor;
-                            this._parentLabel.ForeColor = col;
+                            this._parentLabel.ForeColor = this.DataboxLabel.ForeColor;
                             this._parentLabel.Text = this.DataboxLabel.Text;
                             break;
                         }
@@ -403,8 +400,7 @@ namespace MyelvoTor
                             sampleStrip.Items.RemoveAt(0);
                             sampleStrip.Items.Insert(0, this.FavDeleteBtn);
                             this._parentLabel.Image = this.FavoriteLabel.Image;
-                            Color col = this.FavoriteLabel.ForeColor;
-                            this._parentLabel.ForeColor = col;
+                            this._parentLabel.ForeColor = this.FavoriteLabel.ForeColor;
                             this._parentLabel.Text = this.FavoriteLabel.Text;
                             break;
                         }
