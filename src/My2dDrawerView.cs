@@ -452,9 +452,8 @@ namespace MyelvoTor
             // is applied to the location the picture had at mouse-down, not to its current
             // location, so rounding errors do not build up over many move events.
             Point relate_p = new Point(e.Location.X - _clickPos.X, e.Location.Y - _clickPos.Y);
-            Point pd = relate_p;
 
-            Point NewLocation = new Point(_picLocation.X + pd.X, _picLocation.Y + pd.Y);
+            Point NewLocation = new Point(_picLocation.X + relate_p.X, _picLocation.Y + relate_p.Y);
 
             pictureCrl.Location = NewLocation;
 
@@ -642,11 +641,10 @@ namespace MyelvoTor
             // location, because e.Location is relative to the picture, which moves while it is
             // dragged. _clickPos is stored in the same panel coordinates by pictureCrl_MouseDown.
             Point relate_p = new Point(pictureCrl.Location.X + e.Location.X - this._clickPos.X, pictureCrl.Location.Y + e.Location.Y - this._clickPos.Y);
-            Point pd = relate_p;
 
             // This adds _picLocation to a value that already contains the current location. Each
             // move event therefore adds the current offset to the stored start position.
-            var NewLocation = new Point(_picLocation.X + pd.X, _picLocation.Y + pd.Y);
+            var NewLocation = new Point(_picLocation.X + relate_p.X, _picLocation.Y + relate_p.Y);
 
             pictureCrl.Location = NewLocation;
 
