@@ -11,7 +11,7 @@ namespace MyelvoTor
     /// </summary>
     public class CameraNameCrl : UserControl
     {
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button CameraNameBtn;
         private System.Windows.Forms.Timer timer;
         private System.ComponentModel.IContainer components;
 
@@ -23,7 +23,7 @@ namespace MyelvoTor
 
                 Debug.Assert(cameraName != null);
                 
-                this.button1.Text = cameraName;
+                this.CameraNameBtn.Text = cameraName;
 
                 Debug.Assert(parent != null);
                 // Adding to the parent before placing it means the position is relative to the
@@ -82,23 +82,23 @@ namespace MyelvoTor
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.button1 = new System.Windows.Forms.Button();
+            this.CameraNameBtn = new System.Windows.Forms.Button();
             this.timer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
-            // button1
+            // CameraNameBtn
             // 
-            this.button1.AutoSize = true;
-            this.button1.BackColor = System.Drawing.Color.Black;
-            this.button1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.ForeColor = System.Drawing.Color.White;
-            this.button1.Location = new System.Drawing.Point(0, 0);
-            this.button1.Margin = new System.Windows.Forms.Padding(0);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(200, 30);
-            this.button1.TabIndex = 0;
-            this.button1.UseVisualStyleBackColor = false;
+            this.CameraNameBtn.AutoSize = true;
+            this.CameraNameBtn.BackColor = System.Drawing.Color.Black;
+            this.CameraNameBtn.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.CameraNameBtn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.CameraNameBtn.ForeColor = System.Drawing.Color.White;
+            this.CameraNameBtn.Location = new System.Drawing.Point(0, 0);
+            this.CameraNameBtn.Margin = new System.Windows.Forms.Padding(0);
+            this.CameraNameBtn.Name = "CameraNameBtn";
+            this.CameraNameBtn.Size = new System.Drawing.Size(200, 30);
+            this.CameraNameBtn.TabIndex = 0;
+            this.CameraNameBtn.UseVisualStyleBackColor = false;
             // 
             // timer
             // 
@@ -109,7 +109,7 @@ namespace MyelvoTor
             // CameraNameCrl
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.CameraNameBtn);
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "CameraNameCrl";
             this.Size = new System.Drawing.Size(200, 30);

@@ -19,14 +19,14 @@ namespace MyelvoTor{
 		
 		private TableLayoutPanel TopLayoutPanel;
 		private Panel FormBarPanel;
-		private Label label1;
+		private Label TitleLabel;
 		private PictureBox TumbPicBox;
 		private Panel BacePanel;
 		private RichTextBox CommentTextBox;
 		private ComboBox GroupCmbBox;
 		private ComboBox PublicCmbBox;
-		private Label label2;
-		private Label label3;
+		private Label GroupLabel;
+		private Label PublicLabel;
 		private string _postId; //投稿終了時のポストID
         private string _parentId = null; //発信元（親）のポストID
         private PictureExCrl _targetInfo = null; //ユーザ情報など関連付け用のオブジェクト
@@ -35,7 +35,7 @@ namespace MyelvoTor{
 		private System.ComponentModel.Container components;
 		private System.Windows.Forms.Form _parent;
 		private FacebookUtil.FacebookUtility _fbUtil;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button CancelBtn;
 		private System.Windows.Forms.Button SendBtn;
 		string _PostImagePath;
 		/// <summary>
@@ -184,15 +184,15 @@ namespace MyelvoTor{
             this.TopLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.FormBarPanel = new System.Windows.Forms.Panel();
             this.SendBtn = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.CancelBtn = new System.Windows.Forms.Button();
+            this.TitleLabel = new System.Windows.Forms.Label();
             this.BacePanel = new System.Windows.Forms.Panel();
             this.CommentTextBox = new System.Windows.Forms.RichTextBox();
             this.TumbPicBox = new System.Windows.Forms.PictureBox();
             this.GroupCmbBox = new System.Windows.Forms.ComboBox();
             this.PublicCmbBox = new System.Windows.Forms.ComboBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.GroupLabel = new System.Windows.Forms.Label();
+            this.PublicLabel = new System.Windows.Forms.Label();
             this.TopLayoutPanel.SuspendLayout();
             this.FormBarPanel.SuspendLayout();
             this.BacePanel.SuspendLayout();
@@ -219,8 +219,8 @@ namespace MyelvoTor{
             // 
             this.FormBarPanel.BackColor = System.Drawing.Color.SteelBlue;
             this.FormBarPanel.Controls.Add(this.SendBtn);
-            this.FormBarPanel.Controls.Add(this.button1);
-            this.FormBarPanel.Controls.Add(this.label1);
+            this.FormBarPanel.Controls.Add(this.CancelBtn);
+            this.FormBarPanel.Controls.Add(this.TitleLabel);
             this.FormBarPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.FormBarPanel.Location = new System.Drawing.Point(4, 4);
             this.FormBarPanel.Name = "FormBarPanel";
@@ -240,29 +240,29 @@ namespace MyelvoTor{
             this.SendBtn.UseVisualStyleBackColor = false;
             this.SendBtn.Click += new System.EventHandler(this.SendBtn_Click);
             // 
-            // button1
+            // CancelBtn
             // 
-            this.button1.BackColor = System.Drawing.SystemColors.Control;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.button1.ForeColor = System.Drawing.Color.Black;
-            this.button1.Location = new System.Drawing.Point(3, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(77, 28);
-            this.button1.TabIndex = 5;
-            this.button1.Text = "キャンセル";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.CancelBtn_Click);
+            this.CancelBtn.BackColor = System.Drawing.SystemColors.Control;
+            this.CancelBtn.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.CancelBtn.ForeColor = System.Drawing.Color.Black;
+            this.CancelBtn.Location = new System.Drawing.Point(3, 4);
+            this.CancelBtn.Name = "CancelBtn";
+            this.CancelBtn.Size = new System.Drawing.Size(77, 28);
+            this.CancelBtn.TabIndex = 5;
+            this.CancelBtn.Text = "キャンセル";
+            this.CancelBtn.UseVisualStyleBackColor = false;
+            this.CancelBtn.Click += new System.EventHandler(this.CancelBtn_Click);
             // 
-            // label1
+            // TitleLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.BackColor = System.Drawing.Color.Transparent;
-            this.label1.Font = new System.Drawing.Font("MS UI Gothic", 9.75F, System.Drawing.FontStyle.Bold);
-            this.label1.Location = new System.Drawing.Point(199, 10);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(108, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Facebookへ投稿";
+            this.TitleLabel.AutoSize = true;
+            this.TitleLabel.BackColor = System.Drawing.Color.Transparent;
+            this.TitleLabel.Font = new System.Drawing.Font("MS UI Gothic", 9.75F, System.Drawing.FontStyle.Bold);
+            this.TitleLabel.Location = new System.Drawing.Point(199, 10);
+            this.TitleLabel.Name = "TitleLabel";
+            this.TitleLabel.Size = new System.Drawing.Size(108, 13);
+            this.TitleLabel.TabIndex = 0;
+            this.TitleLabel.Text = "Facebookへ投稿";
             // 
             // BacePanel
             // 
@@ -322,35 +322,35 @@ namespace MyelvoTor{
             this.PublicCmbBox.TabIndex = 2;
             this.PublicCmbBox.SelectedIndexChanged += new System.EventHandler(this.PublicCmbBox_SelectedIndexChanged);
             // 
-            // label2
+            // GroupLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Font = new System.Drawing.Font("MS UI Gothic", 9F);
-            this.label2.ForeColor = System.Drawing.Color.Black;
-            this.label2.Location = new System.Drawing.Point(19, 406);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(63, 12);
-            this.label2.TabIndex = 4;
-            this.label2.Text = "投稿先　：　";
+            this.GroupLabel.AutoSize = true;
+            this.GroupLabel.Font = new System.Drawing.Font("MS UI Gothic", 9F);
+            this.GroupLabel.ForeColor = System.Drawing.Color.Black;
+            this.GroupLabel.Location = new System.Drawing.Point(19, 406);
+            this.GroupLabel.Name = "GroupLabel";
+            this.GroupLabel.Size = new System.Drawing.Size(63, 12);
+            this.GroupLabel.TabIndex = 4;
+            this.GroupLabel.Text = "投稿先　：　";
             // 
-            // label3
+            // PublicLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Font = new System.Drawing.Font("MS UI Gothic", 9F);
-            this.label3.ForeColor = System.Drawing.Color.Black;
-            this.label3.Location = new System.Drawing.Point(7, 438);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(75, 12);
-            this.label3.TabIndex = 5;
-            this.label3.Text = "公開範囲　：　";
+            this.PublicLabel.AutoSize = true;
+            this.PublicLabel.Font = new System.Drawing.Font("MS UI Gothic", 9F);
+            this.PublicLabel.ForeColor = System.Drawing.Color.Black;
+            this.PublicLabel.Location = new System.Drawing.Point(7, 438);
+            this.PublicLabel.Name = "PublicLabel";
+            this.PublicLabel.Size = new System.Drawing.Size(75, 12);
+            this.PublicLabel.TabIndex = 5;
+            this.PublicLabel.Text = "公開範囲　：　";
             // 
             // FacebookForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.SystemColors.ButtonHighlight;
             this.ClientSize = new System.Drawing.Size(512, 490);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.PublicLabel);
+            this.Controls.Add(this.GroupLabel);
             this.Controls.Add(this.PublicCmbBox);
             this.Controls.Add(this.GroupCmbBox);
             this.Controls.Add(this.TumbPicBox);

@@ -59,7 +59,7 @@ namespace MyelvoTor {
             // 
             // timer
             // 
-            this.timer.Tick += new System.EventHandler(this.timer1_Tick);
+            this.timer.Tick += new System.EventHandler(this.timer_Tick);
             // 
             // AntiTimer
             // 

@@ -530,7 +530,7 @@ namespace MyelvoTor {
             return File.Exists(savePath);
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer_Tick(object sender, EventArgs e)
         {
             My3dModelView_Paint(this, null);              
         }
