@@ -77,7 +77,6 @@ namespace MyelvoTor
         /// </summary>
         public global::System.Windows.Forms.ToolStripMenuItem SaveDataBox_ToolStripMenuItem;
         private global::System.Windows.Forms.ToolStripMenuItem MailToolStripMenuItem;
-        private global::System.Windows.Forms.Timer timer1;
         private global::System.Windows.Forms.ToolStripPanel BottomToolStripPanel;
         private global::System.Windows.Forms.ToolStripPanel TopToolStripPanel;
         private global::System.Windows.Forms.ToolStripPanel RightToolStripPanel;
@@ -174,7 +173,6 @@ namespace MyelvoTor
             this.UpperToolStrip = new global::System.Windows.Forms.ToolStrip();
             this.HeaderLine = new System.Windows.Forms.Panel();
             this.FooterLine = new System.Windows.Forms.Panel();
-            this.timer1 = new global::System.Windows.Forms.Timer(this.components);
             this.LowerToolStrip.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.View_zenlerix_logo)).BeginInit();
             this.UpperToolStrip.SuspendLayout();
@@ -811,11 +809,6 @@ namespace MyelvoTor
             this.FooterLine.Name = "FooterLine";
             this.FooterLine.Size = new System.Drawing.Size(768, 1);
             this.FooterLine.TabIndex = 13;
-            // 
-            // timer1
-            // 
-            this.timer1.Enabled = true;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // ViewerForm
             // 

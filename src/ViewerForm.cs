@@ -1948,10 +1948,6 @@ namespace MyelvoTor
         }
         #endregion
 
-        private void timer1_Tick(object sender, EventArgs e)
-        {
-        }
-
         #region ⑨Win716:update 20110705 ドロップダウンボタンを押下解除に戻す対応
         /// <summary>
         /// Each drop-down returns to its unpressed image once its menu closes, however it was
