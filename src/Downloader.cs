@@ -145,7 +145,6 @@ namespace MyelvoTor
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing ){
-				(m_loadElementKeys as IDisposable)?.Dispose();
 				if (components != null) {
 					components.Dispose();
 				}

@@ -400,9 +400,8 @@ namespace MyelvoTor
         {
             string ago = null;
             var list = new ArrayList();
-            list.Clear();
             // The previous list's downloader is released before a new one takes its place.
-            (this._downloader as IDisposable)?.Dispose();
+            this._downloader?.Dispose();
 
             switch (status)
             {

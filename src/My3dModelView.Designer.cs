@@ -18,17 +18,13 @@ namespace MyelvoTor {
                     if (this.m_InsertNewCommentForm != null) {
                         this.m_InsertNewCommentForm.Dispose();
                     }
-                    if (this.m_CommentIdManager != null) {
-                        (this.m_CommentIdManager as IDisposable)?.Dispose();
-                    }
                     if (this.m_CommentInfoList != null) {
                         foreach (var item in this.m_CommentInfoList.Values) {
                             item?.Dispose();
                         }
-                        (this.m_CommentInfoList as IDisposable)?.Dispose();
                     }
 
-                    this.CrealScene();
+                    this.ClearScene();
                     Module1.wglMakeCurrent(null, null);
                     Module1.wglDeleteContext(this.m_GLRC);
                     Module1.DeleteDC(this.m_hDC);

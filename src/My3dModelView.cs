@@ -190,7 +190,7 @@ namespace MyelvoTor {
             Module1.SetDrawMode(1);
         }
 
-        private void CrealScene()
+        private void ClearScene()
         {
             Module1.ClearScene();
         }
@@ -264,7 +264,6 @@ namespace MyelvoTor {
             // The comment list is rebuilt from scratch, so the screen reflects whatever changed
             // while the detail form was open.
             this.m_CommentInfoList.Clear();
-            (this.m_CommentInfoList as IDisposable)?.Dispose();
             this.m_CommentInfoList = CreateCommentntInfoList();
             // m_ParentDelete is consumed once. It is reset before the marker for m_ViewID is
             // removed.
@@ -288,7 +287,6 @@ namespace MyelvoTor {
             if (m_CommentDetailForm.UpdateCheck.Checked)
             {
                 m_CommentInfoList.Clear();
-                (m_CommentInfoList as IDisposable)?.Dispose();
                 m_CommentInfoList = CreateCommentntInfoList();
                 this.UpdateDetailViewForm();
                 m_CommentDetailForm.UpdateCheck.Checked = false;
