@@ -243,13 +243,9 @@ namespace MyelvoTor
             // example, the first entry changes a 37-high table to 109 and the form to 115.
             MainLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 66f));
           
-            Size buf = MainLayoutPanel.Size;
-            var buf2 = MainLayoutPanel.Size;
-            MainLayoutPanel.Size = new Size(buf2.Width, buf.Height + 72);
+            MainLayoutPanel.Size = new Size(MainLayoutPanel.Size.Width, MainLayoutPanel.Size.Height + 72);
 
-            var buf3 = MainLayoutPanel.Size;
-            var buf4 = MainLayoutPanel.Size;
-            Size = new Size(buf4.Width, buf3.Height + 6);
+            Size = new Size(MainLayoutPanel.Size.Width, MainLayoutPanel.Size.Height + 6);
 
             return true;
         }

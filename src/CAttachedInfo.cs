@@ -257,20 +257,15 @@ partial class CAttachedInfo : System.IDisposable
         m_ExInfomation.richTextBox.Text = this._referenceUrlStr;
     }
 
-    protected virtual void Dispose(Boolean bRelease)
+    protected virtual void Dispose(Boolean disposing)
     {
-        if (bRelease)
+        if (disposing)
         {
-            ExBarForm crl;
-            ExInfomationCrl crl2;
+            if (this.m_ExBarCrl != null)
+                this.m_ExBarCrl.Dispose();
 
-            crl = this.m_ExBarCrl;
-            if (crl != null)
-                crl.Dispose();
-
-            crl2 = this.m_ExInfomation;
-            if (crl2 != null)
-                crl2.Dispose();
+            if (this.m_ExInfomation != null)
+                this.m_ExInfomation.Dispose();
         }
     }
 

@@ -225,8 +225,8 @@ namespace MyelvoTor
 				IEnumerator ienum = doc.GetElementsByTagName(m_entryKey).GetEnumerator();
 				try{
 					while (ienum.MoveNext()){
-						XmlNode node2 = (ienum.Current as XmlNode);
-						XmlNodeList entryNodeList = node2.ChildNodes;
+						XmlNode entryNode = (ienum.Current as XmlNode);
+						XmlNodeList entryNodeList = entryNode.ChildNodes;
 						Dictionary<string, string> dictionary = new Dictionary<string, string>();
 						IEnumerator enumerator = entryNodeList.GetEnumerator();
 						try{
