@@ -299,18 +299,18 @@ namespace MyelvoTor{
 		}
 
 		private void DeleteBtn_Click(object sender, EventArgs e){
-			bool tmpBool = false;
+			bool removed = false;
 			// Codes already gone from the owning list are skipped, so only a real removal counts
 			// as a change.
 			foreach(string code in _removeList){
 				if(!_codeListForm._codeList.ContainsKey(code)) continue;
 
 				_codeListForm._codeList.Remove(code);
-				tmpBool = true;
+				removed = true;
 			}
 
 			// With nothing removed the dialog stays open so the user can pick codes.
-			if(!tmpBool){
+			if(!removed){
 				MessageBox.Show("削除するするアクセスコードを選択してから決定を押してください。", "アクセスコード削除について", MessageBoxButtons.OK);
 			}else{
 				// The owning list is refreshed and saved before this dialog rebuilds itself from

@@ -245,13 +245,13 @@ partial class CAttachedInfo : System.IDisposable
 
     public void SetInfo(string memo, string urlStr)
     {
-        string tmp1 = memo.Replace("\n", "\r\n");
+        string memoText = memo.Replace("\n", "\r\n");
 
-        _memo = tmp1;
+        _memo = memoText;
         _referenceUrlStr = urlStr;
 
         // 情報開示バーにメモ情報を設定
-        m_ExInfomation.TmpTextBox.Text = tmp1;
+        m_ExInfomation.TmpTextBox.Text = memoText;
 
         // 情報開示バーに参考URLを設定
         m_ExInfomation.richTextBox.Text = this._referenceUrlStr;

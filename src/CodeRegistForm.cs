@@ -44,9 +44,8 @@ public class CodeRegistForm : System.Windows.Forms.Form
         /*フォームの消去処理*/
         private void Disposeinform()
         {
-            IContainer tmp1 = components;
-            if (tmp1 != null)
-                tmp1.Dispose();
+            if (components != null)
+                components.Dispose();
             return;
         }
 

@@ -463,16 +463,16 @@ namespace MyelvoTor
                /// <param name="wantEdit"></param>
         public void EditModeChange(bool wantEdit)
         {
-            foreach (PictureExCrl v2 in this.m_TmpList.Values)
+            foreach (PictureExCrl item in this.m_TmpList.Values)
             {
 
                 // A checkbox is brought to the front only when it is shown, so it sits above the
                 // thumbnail image.
                 if (wantEdit == true)
                 {
-                    v2.SelectCheckBox.BringToFront();
+                    item.SelectCheckBox.BringToFront();
                 }
-                v2.SelectCheckBox.Visible = wantEdit;
+                item.SelectCheckBox.Visible = wantEdit;
             }
             this._isEditMode = wantEdit;
         }
@@ -492,12 +492,11 @@ namespace MyelvoTor
             PictureExCrl crl;
             var xml_count = 0;
             var xmlList = new ArrayList();
-            var xmlList2 = new ArrayList();
 
             string title, editorname;
-            foreach (PictureExCrl v2 in this.m_LocalList.Values)
+            foreach (PictureExCrl item in this.m_LocalList.Values)
             {
-                crl = v2;
+                crl = item;
                 title = crl.dTitleName;
                 editorname = crl.dEditorName;
 

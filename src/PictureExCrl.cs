@@ -58,7 +58,7 @@ namespace MyelvoTor {
 		{
 			// Receives the "madori" value; any value other than "0" counts as having one,
 			// including an empty string.
-			string tmpGomi = null;
+			string madori = null;
 			InitializeComponent();
 
 			{
@@ -77,8 +77,8 @@ namespace MyelvoTor {
 				if (info.TryGetValue("comment_flag", out _commentFlag) == false) { _commentFlag = ""; }
 				if (info.TryGetValue("access_code", out _accessCode) == false) { _accessCode = ""; }
 				if (info.TryGetValue("free_flag", out _free_flag) == false) { _free_flag = "NULL"; }
-				if (info.TryGetValue("madori", out tmpGomi) == true) {
-					if (tmpGomi.Equals("0")) {
+				if (info.TryGetValue("madori", out madori) == true) {
+					if (madori.Equals("0")) {
 						_havMadori = false;
 					} else {
 						_havMadori = true;

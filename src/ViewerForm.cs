@@ -1450,9 +1450,7 @@ namespace MyelvoTor
             m_CommentListForm.TargetInfo = this._targetInfo;
 
             Point pos = new Point(offsetX, offsetY);
-            Point prePos = this.PointToScreen(pos);
-            Point formPos = new Point(prePos.X, prePos.Y);
-            m_CommentListForm._offsetPos = formPos;
+            m_CommentListForm._offsetPos = this.PointToScreen(pos);
             m_CommentListForm.UpdataCommentList();
 
             // After a send-mode list, a second view-mode form replaces the first, and that second
@@ -1464,10 +1462,7 @@ namespace MyelvoTor
                 Debug.Assert(m_CommentListForm != null);
                 m_3dView.m_ComenntListForm = m_CommentListForm;
                 m_CommentListForm.TargetInfo = this._targetInfo;
-                Point pos2 = new Point(offsetX, offsetY);
-                Point prePos2 = this.PointToScreen(pos2);
-                Point formPos2 = new Point(prePos2.X, prePos2.Y);
-                m_CommentListForm._offsetPos = formPos2;
+                m_CommentListForm._offsetPos = this.PointToScreen(pos);
                 m_CommentListForm.UpdataCommentList();
             }
             // Modal. The last mode is recorded only after the dialog closes.
@@ -1503,9 +1498,7 @@ namespace MyelvoTor
             // The Facebook list is shifted 10 px left of the view-list position.
             offsetX = offsetX - 10;
             Point pos = new Point(offsetX, offsetY);
-            Point prePos = this.PointToScreen(pos);
-            Point formPos = new Point(prePos.X, prePos.Y);
-            m_CommentListForm._offsetPos = formPos;
+            m_CommentListForm._offsetPos = this.PointToScreen(pos);
             m_CommentListForm.UpdataCommentList();
             m_CommentListForm.ShowDialog();
             m_LastListMode = e_CommentListMode.SEND_MODE;
@@ -1539,9 +1532,7 @@ namespace MyelvoTor
             m_3dView.m_ComenntListForm = m_CommentListForm;
 
             Point pos = new Point(offsetX, offsetY);
-            Point prePos = this.PointToScreen(pos);
-            Point formPos = new Point(prePos.X, prePos.Y);
-            m_CommentListForm._offsetPos = formPos;
+            m_CommentListForm._offsetPos = this.PointToScreen(pos);
             m_CommentListForm.UpdataCommentList();
             m_CommentListForm.ShowDialog();
             m_LastListMode = e_CommentListMode.SEND_MODE;
