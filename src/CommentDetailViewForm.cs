@@ -29,9 +29,6 @@ namespace MyelvoTor
         private int _margin;
         private e_CommentListStatus _status;
         private Dictionary<string, CommentComponents> m_CommentList;
-        private bool _isDraged;
-        private bool _isMouseClicked;
-        private ValueType _prePos;
         private e_3DStatus _PrevMode;
         private UserControl m_3DView;
         private Size _orgSize;

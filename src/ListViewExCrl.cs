@@ -32,8 +32,6 @@ namespace MyelvoTor
         private Downloader _downloader;
         //! 部屋の削除モード
         private bool _isEditMode;
-        //! ダウンロード先情報
-        private string _copyThumbFolder;
 
 
         private Cursor m_OldCursor;
@@ -47,10 +45,7 @@ namespace MyelvoTor
         //取得できるアイテムの最大個数(ソートように変更)
         private int _total;
 
-        //マウスを掴んだ時のスクロール位置
-        private int m_ScrollValue;
         private bool m_ScroolMax = false;
-        private CameraNameCrl m_crl;
 
         //! 内部使用.Fly中の情報
         private ArrayList m_TmpArrayList = new ArrayList();
@@ -68,8 +63,6 @@ namespace MyelvoTor
         //解凍後のフォルダ先
         private string _targetUnzipPath;
 
-        //スクロールバーの場所管理変数
-        private ValueType _tmpScrlPos = null;
 
         //更新報知用ラベル
         private Label _targetLabel;

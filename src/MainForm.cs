@@ -60,8 +60,6 @@ namespace MyelvoTor
 		
 		private Panel HeaderLine;
 		private Panel FooterLine;
-		private bool _isDraged;
-		private bool _isMouseClicked;
 		private AccessCodeListForm	m_CodeListForm;
 		private MenuBarCrl			m_MenuBar;
 		private Point _prePos;

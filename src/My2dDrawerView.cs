@@ -15,8 +15,6 @@ namespace MyelvoTor
         private double _scale;
         public PictureBox pictureCrl;
         private Image _defImg;
-        private int _width;
-        private int _height;
         public Dictionary<string, PictureBox> _pickers;
         private Point _focusPoint;
         private Point _clickPos;

@@ -85,7 +85,6 @@ namespace MyelvoTor {
         private unsafe HDC__* m_hDC;
         private unsafe HGLRC__* m_GLRC;
         private string _dataFolderPath;
-        private string m_Thumnail_file;
         private bool m_isDown;
         private bool m_isCalled;
         private bool m_isLeave;

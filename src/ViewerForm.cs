@@ -50,8 +50,6 @@ namespace MyelvoTor
         private string _unzipPath;
         private string _tmpFolderPath;
         private e_ViewModeStatus _mode;
-        private bool _isDraged;
-        private bool _isMouseClicked;
         private Point _prePos;
         private FormProgress m_FormProgress;
         private bool m_UpperToolStrip_Down;
