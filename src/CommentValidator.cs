@@ -16,14 +16,14 @@ namespace MyelvoTor
         /// </summary>
         public static bool Validate(String comment)
         {
-            bool isValidated = new Regex(@"[\\%<>&*]").IsMatch(comment);
-            if(isValidated)
+            bool hasForbiddenChars = new Regex(@"[\\%<>&*]").IsMatch(comment);
+            if(hasForbiddenChars)
             {
                 MessageBox.Show("\\%<>'&*は入力することができません", "コメント登録", System.Windows.Forms.MessageBoxButtons.OK);
 
             }
 
-            return isValidated;
+            return hasForbiddenChars;
         }
 
         private CommentValidator()

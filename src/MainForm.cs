@@ -1437,18 +1437,6 @@ namespace MyelvoTor
 			toolStripBar_low01.Margin = setPadd;
 		}
 
-		private void 	Load_OpenAreaSet(){
-		}
-
-		private void 	Load_ClosedAreaSet(){
-		}
-
-		private void Load_DataBoxSet(){
-		}
-
-		private void Load_FavoriteSet(){
-		}
-		
 		/// <summary>
 		/// Finds the model with fileId in the list, loading further pages if needed, then opens the
 		/// viewer for it. accessCode and commentId are not read here.

@@ -101,10 +101,6 @@ namespace MyelvoTor
                 base.Dispose(false);
             }
         }
-        void MovePicture()
-        {
-
-        }
         private void UpdatePickers(Point p)
         {
             foreach (var pick in _pickers.Values)

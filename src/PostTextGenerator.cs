@@ -106,19 +106,10 @@ namespace MyelvoTor
         }
 
         /// <summary>
-        /// Private constructors keep this class usable only through its static members.
+        /// The private constructor keeps this class usable only through its static members.
         /// </summary>
-        private PostTextGenerator(PostTextGenerator other)
-        {
-        }
-
         private PostTextGenerator()
         {
-        }
-
-        private PostTextGenerator op_Assign(PostTextGenerator other)
-        {
-            return null;
         }
     }
 }
