@@ -21,17 +21,6 @@ namespace MyelvoTor
             this._parentStrip = targetStrip;
             this._parentLabel = targetLabel;
 
-            Size stripSize = targetStrip.Size;
-            int stripWidth = stripSize.Width;
-            Size labelSize = this.OpenAreaLabel.Size;
-            int labelWidth = labelSize.Width;
-
-            int buttonWidth;
-            // Only the later assignment survives; the host item is read but its width is never
-            // used.
-            buttonWidth = (int)_parentStrip.Items[1].Width;
-            buttonWidth = (int)this.SortDropDownBtn.Width;
-
             // Starts in the open-area state. The host strip is not touched until SetBar is called.
             this._mainStatus = e_MainStatus.MAIN_STATUS_OPEN;
 

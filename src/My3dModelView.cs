@@ -496,16 +496,12 @@ namespace MyelvoTor {
 
         public bool IsPointOnControlPad(int px, int py)
         {
-            int top = 0;
-            int right = 0;
-            int left = 0;
             // The pad is a 128x128 square around its centre, with edges inclusive. "top" holds the
             // larger Y. For a centre of (694, 292), the pad covers x 630 to 758 and y 228 to 356.
-            left = m_padCenter.X - 64;
-            right = m_padCenter.X + 64;
-            top = m_padCenter.Y + 64;
-            int bottom = 0;
-            bottom = m_padCenter.Y - 64;
+            int left = m_padCenter.X - 64;
+            int right = m_padCenter.X + 64;
+            int top = m_padCenter.Y + 64;
+            int bottom = m_padCenter.Y - 64;
             if ((px >= left) && (px <= right) && (py <= top) && (py >= bottom))
             {
                 return true;

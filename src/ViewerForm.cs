@@ -1750,7 +1750,7 @@ namespace MyelvoTor
             stringFormat.LineAlignment = System.Drawing.StringAlignment.Center;
 
             string drawString = m_ModelInfoText;
-            RectangleF originalRect = new RectangleF(0, 0, (float)ModelInfoText.Width, (float)ModelInfoText.Height);
+            RectangleF originalRect = new RectangleF(0, 0, ModelInfoText.Width, ModelInfoText.Height);
             RectangleF layoutRect = originalRect;
             g.DrawString(drawString, fontTitle, Brushes.Black, layoutRect, stringFormat);
             fontTitle.Dispose();
@@ -1913,7 +1913,6 @@ namespace MyelvoTor
 
         private void ViewModeDDBtn_MouseUp(object sender, MouseEventArgs e)
         {
-            ToolStripDropDownButton wT = (ToolStripDropDownButton)sender;
             if (m_MenuBtn_Click == true)
                 m_MenuBtn_Click = false;
         }
