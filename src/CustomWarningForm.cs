@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Facebook.Entity;
 namespace MyelvoTor
 {
     public class CustomWarningForm : Form

@@ -24,9 +24,3 @@ namespace FacebookUtil
 			Outbox.Write("facebook", "group " + group, message, imagePath);
 	}
 }
-
-namespace Facebook.Entity
-{
-	/// <summary>The library's entity namespace, which the program imports; no type of it is used.</summary>
-	internal static class EntityNamespace { }
-}
