@@ -782,11 +782,11 @@ namespace MyelvoTor
 			}
 			// The guide is shown only for a normal start, and only if the "showguide" registry
 			// value is missing or not exactly "true".
-			if(Module1.m_Argments == false){ // 起動アプリではない場合
+			if(Module1.m_StartedWithLink == false){ // 起動アプリではない場合
 				string readData;
 				readData = EditRegistry.ReadKey("Software\\zenlerix\\","showguide");
 				if(readData == null || !readData.Equals("true")){  //ガイドを表示
-					if(Module1.m_Argments == false){	// 起動アプリではない場合
+					if(Module1.m_StartedWithLink == false){	// 起動アプリではない場合
 						GuideForm.ActivatedApp = false;
 						GuideForm iGuideForm = new GuideForm();
 						Point		newPos;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 internal partial class Module1
 {
     /// <summary>true when the program was started with a placeviewer:// link.</summary>
-    internal static bool m_Argments;
+    internal static bool m_StartedWithLink;
 
     /// <summary>The list's area.</summary>
     internal static e_MainStatus m_MainStatus;
@@ -81,7 +81,7 @@ internal partial class Module1
     [STAThread]
     internal static void Main(string[] args)
     {
-        m_Argments = args.Length > 0 && ReadLink(args[0]);
+        m_StartedWithLink = args.Length > 0 && ReadLink(args[0]);
         Directory.CreateDirectory(DataFolder);
         Application.EnableVisualStyles();
         Application.Run(new MainForm());

@@ -25,7 +25,7 @@ namespace MyelvoTor.Tests
 		{
 			try
 			{
-				Module1.m_Argments = Module1.ReadLink(link);
+				Module1.m_StartedWithLink = Module1.ReadLink(link);
 				Func<bool> opened = ViewerTests.OnViewer(inViewer);
 				MainForm form = ShowMainForm();
 				Assert.True(opened());
@@ -33,7 +33,7 @@ namespace MyelvoTor.Tests
 			}
 			finally
 			{
-				Module1.m_Argments = false;
+				Module1.m_StartedWithLink = false;
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace MyelvoTor.Tests
 			{
 				try
 				{
-					Module1.m_Argments = Module1.ReadLink("placeviewer://path?fileID=9999&commentID=");
+					Module1.m_StartedWithLink = Module1.ReadLink("placeviewer://path?fileID=9999&commentID=");
 					Func<string> message = OnMessageBox();
 					ShowMainForm();
 					WaitFor(() => message() != null);
@@ -76,7 +76,7 @@ namespace MyelvoTor.Tests
 				}
 				finally
 				{
-					Module1.m_Argments = false;
+					Module1.m_StartedWithLink = false;
 				}
 			});
 		}
