@@ -391,7 +391,7 @@ namespace MyelvoTor
         /// <returns></returns>
         private ArrayList CreateXmlList(e_MainStatus status)
         {
-            string ago = null;
+            string countText = null;
             var list = new ArrayList();
             // The previous list's downloader is released before a new one takes its place.
             this._downloader?.Dispose();
@@ -404,10 +404,10 @@ namespace MyelvoTor
                     // Each online mode caches into its own subfolder of dFolderPath, so open,
                     // closed and favourite thumbnails never share files.
                     this._downloader.dFolderPath += "OpenArea\\";
-                    this._downloader.GetFirstFeedsList(list, _orderStatus, _searchWord, ref this._timeStr, ref ago);
-                    // The server's item count comes back as text in ago. If it cannot be parsed,
+                    this._downloader.GetFirstFeedsList(list, _orderStatus, _searchWord, ref this._timeStr, ref countText);
+                    // The server's item count comes back as text in countText. If it cannot be parsed,
                     // the count falls back to 0.
-                    if (!Int32.TryParse(ago, out this._allCount))
+                    if (!Int32.TryParse(countText, out this._allCount))
                     {
                         Debug.Print("Int32::TryParse xmlList error");
                         this._allCount = 0;
@@ -419,8 +419,8 @@ namespace MyelvoTor
                     this._downloader.dAccessCode = _accessCodeStr;
                     this._downloader.dFolderPath += "ClosedArea\\";
                     string ave = null;
-                    this._downloader.GetFirstFeedsList3D(list, _searchWord, ref this._timeStr, ref ago,ref ave );
-                    if (!Int32.TryParse(ago, out this._allCount))
+                    this._downloader.GetFirstFeedsList3D(list, _searchWord, ref this._timeStr, ref countText,ref ave );
+                    if (!Int32.TryParse(countText, out this._allCount))
                     {
                         Debug.Print("Int32::TryParse xmlList error");
                         this._allCount = 0;
@@ -532,8 +532,7 @@ namespace MyelvoTor
             if (frm.Cancelled == false)
             {
                 frm.HeaderLabel.Image = _targetLabel.Image;
-                var fc = _targetLabel.ForeColor;
-                frm.HeaderLabel.ForeColor = fc;
+                frm.HeaderLabel.ForeColor = _targetLabel.ForeColor;
                 frm.HeaderLabel.Text = _targetLabel.Text;
                 //解凍先を送る
                 this._targetUnzipPath = frm.dUnzipPath;
@@ -890,8 +889,7 @@ namespace MyelvoTor
                             if (frm.Cancelled == false)
                             {
                                 frm.HeaderLabel.Image = _targetLabel.Image;
-                                var fc = _targetLabel.ForeColor;
-                                frm.HeaderLabel.ForeColor = fc;
+                                frm.HeaderLabel.ForeColor = _targetLabel.ForeColor;
                                 frm.HeaderLabel.Text = _targetLabel.Text;
                                 //解凍先を送る
                                 this._targetUnzipPath = frm.dUnzipPath;
