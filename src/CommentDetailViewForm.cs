@@ -896,7 +896,6 @@ namespace MyelvoTor
             // Each comment is followed by one margin, plus one more above the first: 2 comments of
             // heights 100 and 80 with margin 4 give 180 + 3 * 4 = 192.
             listHeight = (this.m_CommentList.Count + 1) * this._margin + listHeight;
-            int frameHeight;
             // 184 is the list row height of the compact window; content that fits keeps the
             // original window height.
             if (listHeight <= 184)
@@ -906,7 +905,7 @@ namespace MyelvoTor
             }
             else
             {
-                frameHeight = this.tableLayoutPanel1.Size.Height + (this.tableLayoutPanel2.Size.Height + this.TitleLayoutPanel.Size.Height);
+                int frameHeight = this.tableLayoutPanel1.Size.Height + this.tableLayoutPanel2.Size.Height + this.TitleLayoutPanel.Size.Height;
                 // The list row is capped at 380 pixels; taller content is reached by scrolling.
                 // The window height is the list row plus the title bar, comment title row and
                 // button row.
