@@ -559,6 +559,9 @@ namespace MyelvoTor
                 parent.Hide();
                 frm.SetUrlSchemeFlag(isUrlScheme);
                 frm.ShowDialog(parent);
+                // Mono disables the owner of a modal form until it closes, and 戻る only hides
+                // the viewer.
+                parent.Enabled = true;
                 if (frm != null)
                 {
                     // When the viewer sets _exitFlag, the whole application exits instead of

@@ -264,17 +264,22 @@ namespace MyelvoTor {
             // while the detail form was open.
             this.m_CommentInfoList.Clear();
             this.m_CommentInfoList = CreateCommentntInfoList();
-            // m_ParentDelete is consumed once. It is reset before the marker for m_ViewID is
-            // removed.
-            if (this.m_CommentDetailForm.m_ParentDelete)
+            // The window that closes is the sender: another, opened from the list, may be the
+            // one m_CommentDetailForm holds. m_ParentDelete is consumed once. It is reset before
+            // the window's marker is removed.
+            var form = (CommentDetailViewForm)sender;
+            if (form.m_ParentDelete)
             {
-                this.m_CommentDetailForm.m_ParentDelete = false;
-                Module1.DeleteCommentMarker(this.m_ViewID);
+                form.m_ParentDelete = false;
+                Module1.DeleteCommentMarker(form.m_ViewID);
             }
 
             this.SetupCommentScreen();
-            this.m_CommentDetailForm?.Dispose();
-            this.m_CommentDetailForm = null;
+            form.Dispose();
+            if (this.m_CommentDetailForm == form)
+            {
+                this.m_CommentDetailForm = null;
+            }
 
             Draw();
         }
@@ -1028,11 +1033,15 @@ namespace MyelvoTor {
         }
 
         /// <summary>
-        /// Puts a marker for each comment (not the replies) at the point its viewpoint names;
-        /// m_CommentIdManager maps marker to comment.
+        /// Puts a marker for each comment (not the replies) at the point its viewpoint names,
+        /// in place of the markers put before; m_CommentIdManager maps marker to comment.
         /// </summary>
         public void SetupCommentScreen()
         {
+            foreach (int marker in m_CommentIdManager.Keys)
+            {
+                Module1.DeleteCommentMarker(marker);
+            }
             m_CommentIdManager.Clear();
             foreach (var crl in m_CommentInfoList.Values)
             {

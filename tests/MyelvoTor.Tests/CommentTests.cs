@@ -44,8 +44,37 @@ namespace MyelvoTor.Tests
 					Call(detail, "CloseBtn_Click", detail, EventArgs.Empty);
 					Assert.True(detail.IsDisposed);
 					view.ShowCommentViewForm();
+
+					// Two comments opened from the list stay open together, and close in either order.
+					foreach (bool newerFirst in new[] { true, false })
+					{
+						CommentDetailViewForm older = OpenFromList(v, "1"), newer = OpenFromList(v, "2");
+						Assert.False(older.IsDisposed);
+						foreach (CommentDetailViewForm closing in newerFirst ? new[] { newer, older } : new[] { older, newer })
+						{
+							Call(closing, "CloseBtn_Click", closing, EventArgs.Empty);
+						}
+						Assert.True(older.IsDisposed && newer.IsDisposed);
+					}
 				});
 			});
+		}
+
+		/// <summary>Opens the comment from the viewer's list, clicking its row once to show it and once to open it; gives its window.</summary>
+		private static CommentDetailViewForm OpenFromList(ViewerForm v, string id)
+		{
+			OnDialog(f => f is CommentListForm, f =>
+			{
+				WaitUntilActive(f);
+				CommentInfoCrl row = Host.AllControls(f).OfType<CommentInfoCrl>().Single(c => c._myId == id);
+				Call(row, "OnClick", EventArgs.Empty);
+				Call(row, "OnClick", EventArgs.Empty);
+			});
+			Get<ToolStripMenuItem>(v, "ShowCommentListTSMenuItem").PerformClick();
+			CommentDetailViewForm detail = Get<My3dModelView>(v, "m_3dView").m_CommentDetailForm;
+			Assert.Equal(id, detail.m_ParentCrl._myId);
+			WaitFor(() => detail.Visible);
+			return detail;
 		}
 
 		/// <summary>The viewer of the model as the list makes it, shown beside the list.</summary>
@@ -134,23 +163,34 @@ namespace MyelvoTor.Tests
 				{
 					My3dModelView view = Get<My3dModelView>(v, "m_3dView");
 					PostNewComment(view, "最初の文", new string[0]);
+					PostNewComment(view, "次の文", new string[0]);
 					Assert.False(Directory.Exists(outbox));
-					string id = view.m_CommentInfoList.Keys.Single();
+					string id = view.m_CommentInfoList.Values.Single(c => c._comment == "最初の文")._myId;
 					Assert.True(view.CreateCommentDetailViewForm(id));
 					CommentDetailViewForm detail = view.m_CommentDetailForm;
 					detail.Show(view);
 					detail.ShowDetailMode();
 					OnDialog(f => f is EditCommentForm, f =>
 					{
+						WaitUntilActive(f);
 						Get<TextBox>(f, "CommentTextBox").Text = "直した文";
 						Get<CheckBox>(f, "PostWithFbCheckBox").Checked = true;
 						SharingTests.SendWhenShown<FacebookForm>();
 						Get<Button>(f, "PostCommentBtn").PerformClick();
 					});
 					detail.m_TopComment.DoEditBtn.PerformClick();
-					WaitFor(() => view.m_CommentInfoList.Values.Single()._comment == "直した文");
+					WaitFor(() => view.m_CommentInfoList[id]._comment == "直した文");
 					WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "facebook_*.txt").Length == 1);
 					Assert.Contains("直した文", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
+					// Deleting the older comment, then the newer, leaves a marker for each comment still shown.
+					detail.m_TopComment.DoDeleteBtn.PerformClick();
+					Assert.True(detail.IsDisposed);
+					Assert.Single(view.m_CommentInfoList);
+					Assert.Single(Module1.RendererState.Markers);
+					Assert.True(view.CreateCommentDetailViewForm(view.m_CommentInfoList.Keys.Single()));
+					detail = view.m_CommentDetailForm;
+					detail.Show(view);
+					detail.ShowDetailMode();
 					detail.m_TopComment.DoDeleteBtn.PerformClick();
 					Assert.True(detail.IsDisposed);
 					Assert.Empty(view.m_CommentInfoList);

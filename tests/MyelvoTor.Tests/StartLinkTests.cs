@@ -40,13 +40,19 @@ namespace MyelvoTor.Tests
 		[Fact]
 		public void AnOpenAreaLinkOpensItsModelOnItsComment()
 		{
-			Run(() => StartWith("placeviewer://path?fileID=1001&commentID=1", v =>
+			Run(() =>
 			{
-				CommentDetailViewForm detail = Get<My3dModelView>(v, "m_3dView").m_CommentDetailForm;
-				WaitFor(() => detail != null && detail.Visible);
-				Assert.Equal("1", detail.m_ParentCrl._myId);
-				Assert.True(TakesInput(detail));
-			}));
+				MainForm form = StartWith("placeviewer://path?fileID=1001&commentID=1", v =>
+				{
+					CommentDetailViewForm detail = Get<My3dModelView>(v, "m_3dView").m_CommentDetailForm;
+					WaitFor(() => detail != null && detail.Visible);
+					Assert.Equal("1", detail.m_ParentCrl._myId);
+					Assert.True(TakesInput(detail));
+				});
+				// After 戻る the list takes the user's clicks again, and a thumbnail opens another model.
+				Assert.True(TakesInput(form));
+				ViewerTests.OpenViewer(form, "1002", v => Assert.Equal("1002", Get<My3dModelView>(v, "m_3dView")._dataIdStr));
+			});
 		}
 
 		[Fact]
