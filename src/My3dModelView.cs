@@ -287,13 +287,15 @@ namespace MyelvoTor {
         private void UpdateCheck_CheckedChanged(Object sender, EventArgs e)
         {
             // The checkbox acts as a refresh trigger. Setting it back to false calls this handler
-            // again, but the Checked test stops a second refresh.
-            if (m_CommentDetailForm.UpdateCheck.Checked)
+            // again, but the Checked test stops a second refresh. The window refreshed is the
+            // check box's own (its Tag): m_CommentDetailForm may hold another, or none.
+            var form = (CommentDetailViewForm)((CheckBox)sender).Tag;
+            if (form.UpdateCheck.Checked)
             {
                 m_CommentInfoList.Clear();
                 m_CommentInfoList = CreateCommentntInfoList();
-                this.UpdateDetailViewForm();
-                m_CommentDetailForm.UpdateCheck.Checked = false;
+                this.UpdateDetailViewForm(form);
+                form.UpdateCheck.Checked = false;
             }
         }
 
@@ -1102,6 +1104,7 @@ namespace MyelvoTor {
             }
             m_CommentDetailForm.m_ViewID = m_ViewID;
             m_CommentDetailForm.FormClosing += CommentDetailViewForm_FormClosing;
+            m_CommentDetailForm.UpdateCheck.Tag = m_CommentDetailForm;
             m_CommentDetailForm.UpdateCheck.CheckedChanged += UpdateCheck_CheckedChanged;
             Module1.SelectComment(m_ViewID);
             return true;
@@ -1171,11 +1174,11 @@ namespace MyelvoTor {
         }
 
         //コメントリストの更新
-        private bool UpdateDetailViewForm()
+        private bool UpdateDetailViewForm(CommentDetailViewForm form)
         {
             CommentInfoCrl tempCom = null;
             ArrayList tempCommentList = new ArrayList();
-            string selfId = m_CommentDetailForm.m_TopComment.m_MyIdStr;
+            string selfId = form.m_TopComment.m_MyIdStr;
 
             // Returns false when the top comment is no longer in the list, for example after it
             // was removed elsewhere.
@@ -1194,9 +1197,9 @@ namespace MyelvoTor {
                     tempCommentList.Add(tempCommentInfoCrl);
                 }
             }
-            m_CommentDetailForm.UpdateList(tempCom, tempCommentList);
+            form.UpdateList(tempCom, tempCommentList);
 
-            m_CommentDetailForm.ShowDetailMode();
+            form.ShowDetailMode();
 
             return true;
         }

@@ -166,9 +166,9 @@ namespace MyelvoTor.Tests
 					PostNewComment(view, "次の文", new string[0]);
 					Assert.False(Directory.Exists(outbox));
 					string id = view.m_CommentInfoList.Values.Single(c => c._comment == "最初の文")._myId;
-					Assert.True(view.CreateCommentDetailViewForm(id));
-					CommentDetailViewForm detail = view.m_CommentDetailForm;
-					detail.Show(view);
+					// The older of two windows opened from the list is edited after the newer has closed.
+					CommentDetailViewForm detail = OpenFromList(v, id), newer = OpenFromList(v, view.m_CommentInfoList.Keys.Single(k => k != id));
+					Call(newer, "CloseBtn_Click", newer, EventArgs.Empty);
 					detail.ShowDetailMode();
 					OnDialog(f => f is EditCommentForm, f =>
 					{
@@ -180,6 +180,7 @@ namespace MyelvoTor.Tests
 					});
 					detail.m_TopComment.DoEditBtn.PerformClick();
 					WaitFor(() => view.m_CommentInfoList[id]._comment == "直した文");
+					Assert.Contains("直した文", Host.AllControls(detail).OfType<TextBox>().Select(t => t.Text));
 					WaitFor(() => Directory.Exists(outbox) && Directory.GetFiles(outbox, "facebook_*.txt").Length == 1);
 					Assert.Contains("直した文", File.ReadAllText(Directory.GetFiles(outbox, "facebook_*.txt").Single()));
 					// Deleting the older comment, then the newer, leaves a marker for each comment still shown.
